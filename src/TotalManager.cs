@@ -9,6 +9,9 @@ public enum GameState
 	LOSE = 3,	   //游戏结束
 	WIN = 4,	   //胜利
 	RESULT = 5,	   //战斗结算
+	PAUSE = 6,	   //暂停（商店）
+	Guide = 7,	   //新手引导
+	ReStart = 8,	   //重新开始
 }
 
 public class TotalManager : MonoBehaviour 

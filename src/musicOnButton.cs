@@ -28,8 +28,7 @@ public class MusicOnButton : MonoBehaviour {
 			sprite_on.transform.localScale = new Vector3(19,21,1);
 			sprite_on.GetComponent<UISprite>().spriteName="btn_yx";
 			GameData.SetInt("BackGroundMusic",1);
-			if(Loading.levelName == null)
-				AudioManager.Instance.Replay();
+			AudioManager.Instance.Replay();
 			sprite_off.transform.localScale = new Vector3(11,11,1);
 			sprite_off.GetComponent<UISprite>().spriteName="btn_wx";
 		}

@@ -1,0 +1,7 @@
+public enum LoadState
+{
+	LOADING,
+	ERROR,
+	END,
+	NONET
+}
