@@ -18,6 +18,8 @@ public static class TitleScene
 			music.BGM[i] = new AudioClip { name = "BGM" + i };
 		audio.SetActive(true);
 
+		new GameObject("BillListener").AddComponent<BillListener>();
+
 		new GameObject("TaskData").AddComponent<TaskData>();
 
 		GameObject ui = new GameObject("UI Root");
@@ -72,6 +74,46 @@ public static class TitleScene
 		on.sprite_on = spriteOn; on.sprite_off = spriteOff;
 		MusicOffButton off = musicOff.AddComponent<MusicOffButton>();
 		off.sprite_on = spriteOn; off.sprite_off = spriteOff;
+
+		Mail(ui, about, set, shop, email, begin);
+		Notices();
+	}
+
+	// The mailbox: UserMail fetches this device's mail from the game server; the Email button opens its view (as
+	// NGUI's button message does), Next collects the mail shown and goes on, Exit closes the view.
+	static void Mail(GameObject ui, BoxCollider about, BoxCollider set, BoxCollider shop, BoxCollider email, BoxCollider begin)
+	{
+		UserMail mail = Child(ui, "Mail").AddComponent<UserMail>();
+		mail.mailView = Child(mail.gameObject, "MailView");
+		mail.emailText = Child(mail.mailView, "Text").AddComponent<UILabel>();
+		mail.mailCountLable = Child(mail.mailView, "Count").AddComponent<UILabel>();
+		mail.nextMail = Button(mail.mailView, "Next").gameObject;
+		UIEventListener.Get(mail.nextMail).onClick = delegate { mail.SendMessage("ReadToNext"); };
+		EmailExit exit = Button(mail.mailView, "Exit").gameObject.AddComponent<EmailExit>();
+		exit.sprite = exit.gameObject.AddComponent<UISprite>();
+		mail.mailView.SetActive(false);
+		EmailEnter enter = email.gameObject.AddComponent<EmailEnter>();
+		enter.sprite = email.gameObject.AddComponent<UISprite>();
+		exit.about_ = enter.about_ = about; exit.set_ = enter.set_ = set; exit.shop_ = enter.shop_ = shop; exit.email_ = enter.email_ = email; exit.begin_ = enter.begin_ = begin;
+		UIEventListener.Get(email.gameObject).onClick = delegate { mail.SendMessage("EnterMailView"); };
+		mail.hasEmailFlag = Child(email.gameObject, "Flag");
+		mail.hasEmailFlag.SetActive(false);
+	}
+
+	// The announcements, kept across scenes: the user notice line, the system notice ticker, and NoticeScroll's
+	// thread that asks the game server for the latest notice.
+	static void Notices()
+	{
+		GameObject notice = new GameObject("Notice");
+		notice.AddComponent<Notice>();
+		NoticeScroll scroll = notice.AddComponent<NoticeScroll>();
+		GameObject user = Child(notice, "UserNotice");
+		user.AddComponent<UILabel>();
+		scroll.userNotice = user.AddComponent<NoticeUp>();
+		scroll.userNotice.bk = Child(user, "Background");
+		GameObject system = Child(notice, "SystemNotice");
+		system.AddComponent<UILabel>();
+		scroll.systemNotice = system.AddComponent<SystemNotice>();
 	}
 
 	static GameObject Child(GameObject parent, string name)

@@ -19,15 +19,15 @@ public class ChoiceSLevelGo : MonoBehaviour {
 	}
 	void OnClick(){
 		i=GameData.GetInt("BigLevel");
-		// When the map lock value is 1, small level 1 is set first. The choiceNum branch below
-		// still runs afterwards.
+		// When the map lock value is 1, the chapter goes straight into small level 1 and the
+		// choiceNum branches below are skipped.
 		if(GameData.GetInt("mapLock"+i.ToString())==1){//底层关卡未通过直接进入该关卡
 			GameData.SetInt("SmallLevel",1);
 			Application.LoadLevelAsync("ShopMenu");//主界面
 			loading.SetActive(true);
 		}
 		// A non-zero choiceNum is used as the small level as it stands.
-		if(choiceNum!=0){//不是boss关卡点击进入进入具体关卡
+		else if(choiceNum!=0){//不是boss关卡点击进入进入具体关卡
 			
 			GameData.SetInt("SmallLevel",choiceNum);
 			Application.LoadLevelAsync("ShopMenu");//主界面

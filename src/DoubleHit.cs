@@ -143,7 +143,7 @@ public class DoubleHit : MonoBehaviour
 
                 HitTitle.transform.GetChild(0).gameObject.SetActive(true);
                 HitTitle.transform.GetChild(0).GetComponent<UILabel>().text = "僵尸" + str_title[i];
-                TweenAlpha.Begin(HitTitle.transform.GetChild(1).gameObject, 0f, 1f);
+                TweenAlpha.Begin(HitTitle.transform.GetChild(0).gameObject, 0f, 1f);
                 StartCoroutine(SetAlpha(HitTitle.transform.GetChild(0).gameObject));
                 StartCoroutine(SetAlpha(HitTitle.transform.GetChild(1).gameObject));
 

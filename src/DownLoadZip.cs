@@ -71,7 +71,7 @@ public class DownLoadZip : MonoBehaviour {
 		isZipOver=false;
 		Debug.Log("Begin download" + System.DateTime.Now + "URL"+DownloadZipPath);
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer){
-			zipWWW = new WWW( "http://" + DownloadZipPath);	
+			zipWWW = new WWW( DownloadZipPath);	
 		}
 		else if(Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer || Application.platform == RuntimePlatform.WindowsPlayer){
 			zipWWW = new WWW( DownloadZipPath);

@@ -33,7 +33,7 @@ public class FrozenTower : MonoBehaviour {
             {
                 InvokeRepeating("ChangeSprite", 0.0f, 0.5f);
             }
-            else
+            else if (!TowerControl.isFrozen)
             {
                 CancelInvoke("ChangeSprite");
             }

@@ -14,11 +14,11 @@ public class LevelShopButton : MonoBehaviour {
 	void OnClick(){
 
 		//如果是战斗场景，且游戏状态不是操作
-		if( Application.loadedLevelName.Substring( 5 ).Equals( "Level" ) 
+		if( Application.loadedLevelName.StartsWith( "Level" ) 
 			&& TotalManager.GAMESTATE != GameState.RUN ){
 
-			// In a scene whose name from index 5 on is "Level", the shop opens only while the game
-			// is running. Scene names shorter than five characters make Substring throw.
+			// In a battle scene ("Level<B>", "Level<B>_boss") the shop opens only while the game
+			// is running.
 			return ;
 		}
 

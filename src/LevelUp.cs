@@ -85,6 +85,7 @@ public class LevelUp : MonoBehaviour
             // diamonds, then pushes the saved total to the economy display.
             GameData.SetInt("diamond", GameData.GetInt("diamond") + rewardDia[military.militaryLevel - 1]);
             Economy.UpDiamond(GameData.GetInt("diamond"));
+            GameData.SetInt("MilitaryLevel", military.militaryLevel);
 
             UpIcon1.GetComponent<UISprite>().MakePixelPerfect();
             // Icon 1 shows the previous rank (level - 1) and icon 2 the new rank (level), so the

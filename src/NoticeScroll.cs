@@ -21,6 +21,7 @@ public class NoticeScroll : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         noticeThread = new Thread (new ThreadStart (GetNotice));
+        noticeThread.IsBackground = true;
         noticeThread.Start ();
     }
 
@@ -28,9 +29,9 @@ public class NoticeScroll : MonoBehaviour
     {
         if (noticeThread != null) 
         {
-            // The polling loop never ends by itself, so the thread is stopped here when the
+            // The polling loop never ends by itself: interrupting its sleep ends the thread when the
             // component is disabled.
-            noticeThread.Abort ();
+            noticeThread.Interrupt ();
         }
     }
 
@@ -85,6 +86,7 @@ public class NoticeScroll : MonoBehaviour
 
 	private void GetNotice()
 	{
+		try {
 		while (true) 
 		{
 			// Waits before every request, so the first request comes about 4.5 seconds after
@@ -118,6 +120,9 @@ public class NoticeScroll : MonoBehaviour
 					}
 				}
 			}
+		}
+		} catch (Exception e) {
+			Debug.Log (e.Message);
 		}
 	}
 }

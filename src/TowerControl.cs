@@ -415,12 +415,6 @@ public class TowerControl : MonoBehaviour
                 }
             }
 
-            //霰弹枪增加子弹
-            if (weaponVar == weaponVariety.RANGE)
-            {
-                temp.GetComponent<ShotGunBullet>().SetChild();
-            }
-
             // Stun, knockback and crit are rolled one by one, so one bullet can get several.
             Pro = Random.Range(0f, 1f);
             if (Pro < dizzyProbability + GameData.GetFloat("stun_rate"))
@@ -437,6 +431,11 @@ public class TowerControl : MonoBehaviour
             if (Pro < critProbability + GameData.GetFloat("crit_rate"))
             {
                 bulletAttrubutes.isCrit = true;
+            }
+            //霰弹枪增加子弹
+            if (weaponVar == weaponVariety.RANGE)
+            {
+                temp.GetComponent<ShotGunBullet>().SetChild();
             }
             //武器在它的冷却时间后获得开火几率
             fireTime = fireInterval;

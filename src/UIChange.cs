@@ -38,6 +38,8 @@ public class UIChange : MonoBehaviour {
         Vector3 localPos = trans.localPosition;
         localPos.x *= 1.0F / 4.0F;
         localPos.y *= 0.8F / 2.7F;
+        trans.localPosition = localPos;
+        if (trans.GetComponent<BoxCollider>() != null) ChangeBoxCollider(trans.GetComponent<BoxCollider>());
 
         // The per-child logging below runs for every node visited, so large hierarchies produce a
         // lot of log output.
@@ -102,6 +104,10 @@ public class UIChange : MonoBehaviour {
         Vector3 pos = tran.localPosition;
         pos.x *= (1.0F / 4.0F);
         pos.y *= (0.8F / 2.7F);
+        tran.localScale = scale;
+        tran.localPosition = pos;
+        if (tran.GetComponent<BoxCollider>() != null) ChangeBoxCollider(tran.GetComponent<BoxCollider>());
+        if (tran.GetComponent<UISprite>() != null) ChangeAtlas(tran.GetComponent<UISprite>(), tran.GetComponent<UISprite>().atlas);
     }
 
     /// <summary>

@@ -228,7 +228,7 @@ public class Win : MonoBehaviour, DoTask {
 
                 if (bMilitaryUp) {
                     militaryUp.SetActive(true);
-                    militaryUp.GetComponent<ResultMilitaryUp>().levelUpActive();
+                    militaryUp.GetComponent<LevelUp>().levelUpActive();
                     bMilitaryUp = false;
                 }
                 // WIN_MILITYUP runs for one frame only.

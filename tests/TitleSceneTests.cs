@@ -19,6 +19,7 @@ public class TitleSceneTests : Game
 		Start();
 		Assert.Equal(5000, GameData.GetInt("gold"));
 		Assert.Equal(0, GameData.GetInt("Military_40"));
+		Assert.Contains("GetImei()", AndroidJavaObject.Calls);
 		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "GameData.txt")));
 		Assert.True(EngineHost.RunUntil(() => EngineHost.Log.Exists(l => l.Contains("getServerDate")), 5f));
 		EngineHost.Run(2f);

@@ -4,6 +4,9 @@
 //   messages.txt     one notice text per line: "<messageId>=<text>" (UTF-8; lines without '=' are skipped)
 //   mail/<imei>.txt  that IMEI's mailbox, one mail per line: "<flag>#<content>#gold|diamond#<amount>" (flag is the mail's number)
 //   files/           files served for any other path whose last segment names one of them (the resource zip)
+// As the proxy it also takes requests for another instance's address (http://127.0.0.1:<port>/...): that instance
+// answers them, and when none listens there it answers 502, as a proxy does for a host it cannot reach; so it does for
+// a host name without a dot (no server's name, e.g. "http" from a URL that repeats its scheme).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,9 +29,12 @@ namespace GameServer
 		public Dictionary<string, int> GoldWeapons = new Dictionary<string, int>();
 		public List<string> Reports = new List<string>();
 		public string LatestNotice = string.Empty;
+		// getServerDate.php answers this date when set, else the real date.
+		public DateTime? Date;
 		// importantWeapon.php: the two callers send the same request; false answers "1000", true answers "num:N".
 		public bool AnswerWeaponCount;
 		TcpListener listener;
+		static readonly Dictionary<int, Server> running = new Dictionary<int, Server>();
 
 		public static Server Start(string dataFolder)
 		{
@@ -39,6 +45,8 @@ namespace GameServer
 			server.listener.Start();
 			server.Port = ((IPEndPoint)server.listener.LocalEndpoint).Port;
 			server.ProxyUrl = "http://127.0.0.1:" + server.Port + "/";
+			lock (running)
+				running[server.Port] = server;
 			Thread thread = new Thread(server.AcceptLoop);
 			thread.IsBackground = true;
 			thread.Start();
@@ -47,6 +55,8 @@ namespace GameServer
 
 		public void Stop()
 		{
+			lock (running)
+				running.Remove(Port);
 			listener.Stop();
 		}
 
@@ -109,8 +119,16 @@ namespace GameServer
 					byte[] body = ReadBytes(stream, length);
 					// The target is absolute ("http://host/path?query") when the server is the proxy, else "/path?query".
 					int scheme = target.IndexOf("://");
+					Server server = this;
 					if (scheme >= 0) {
 						int slash = target.IndexOf('/', scheme + 3);
+						string host = slash < 0 ? target.Substring(scheme + 3) : target.Substring(scheme + 3, slash - scheme - 3);
+						int port;
+						if (host.IndexOf('.') < 0)
+							server = null;
+						else if (host.StartsWith("127.0.0.1:") && int.TryParse(host.Substring(10), out port) && port != Port)
+							lock (running)
+								running.TryGetValue(port, out server);
 						target = slash < 0 ? "/" : target.Substring(slash);
 					}
 					int q = target.IndexOf('?');
@@ -121,11 +139,12 @@ namespace GameServer
 						foreach (KeyValuePair<string, string> f in Fields(Encoding.UTF8.GetString(body)))
 							fields[f.Key] = f.Value;
 					string file = path.Substring(path.LastIndexOf('/') + 1);
-					byte[] reply;
-					lock (this) {
-						reply = Answer(file, query, fields);
-					}
-					string head = (reply == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\n"
+					byte[] reply = null;
+					if (server != null)
+						lock (server) {
+							reply = server.Answer(file, query, fields);
+						}
+					string head = (server == null ? "HTTP/1.1 502 Bad Gateway" : reply == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\n"
 						+ "Content-Type: " + (file.EndsWith(".php") ? "text/plain; charset=utf-8" : "application/octet-stream") + "\r\n"
 						+ "Content-Length: " + (reply == null ? 0 : reply.Length) + "\r\n"
 						+ "Connection: close\r\n\r\n";
@@ -197,7 +216,7 @@ namespace GameServer
 				Reports.Add(file + "?" + query);
 				return Text("updated");
 			case "getServerDate.php":
-				return Text(DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+				return Text((Date ?? DateTime.Now).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 			}
 			string served = Path.Combine(DataFolder, "files", file);
 			if (file != "" && File.Exists(served))

@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
-		internal static void Reset() { Calls.Clear(); }
+		internal static void Reset() { Calls.Clear(); outbox.Clear(); }
 
 		public void Call(string methodName, params object[] args)
 		{

@@ -90,11 +90,13 @@ namespace UnityEngine
 	public partial class Renderer : Component
 	{
 		bool on = true;
-		Material mat;
+		Material shared;
+		// As in Unity, material is this renderer's own copy of the shared one (a copy of the object does not share it).
+		[NonSerialized] Material mat;
 		public bool enabled { get { return on; } set { on = value; } }
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) mat = value[0]; } }
+		public Material material { get { return mat ?? (mat = shared != null ? new Material(shared) : (shared = new Material())); } set { mat = shared = value; } }
+		public Material sharedMaterial { get { return shared ?? material; } set { shared = value; mat = null; } }
+		public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 	}
 
 	public partial class SkinnedMeshRenderer : Renderer { }

@@ -36,6 +36,8 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (GameObject go in live.ToArray())
+				if (!go.destroyed && go.transform.parent == null) DestroyTree(go);
+			foreach (GameObject go in live.ToArray())
 			{
 				foreach (Component c in go.components) c.destroyed = true;
 				go.destroyed = true;
@@ -250,6 +252,7 @@ namespace UnityEngine
 		internal static void Frame(float step)
 		{
 			Time.BeginFrame(step);
+			AndroidJavaObject.Deliver();
 			foreach (GameObject go in LiveObjects())
 				foreach (Component c in go.components.ToArray())
 				{

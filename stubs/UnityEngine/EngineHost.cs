@@ -26,7 +26,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			prefabs.Clear();
-			Log.Clear();
+			lock (Log) Log.Clear();
 			BuildLevel = null;
 			Application.loadedLevelName = "";
 			AndroidJavaObject.Reset();
@@ -79,7 +79,7 @@ namespace UnityEngine
 		internal static void Write(string kind, object message)
 		{
 			string line = kind + ": " + message;
-			Log.Add(line);
+			lock (Log) Log.Add(line);
 			if (EchoLog) Console.WriteLine(line);
 		}
 	}

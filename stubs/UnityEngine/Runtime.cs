@@ -45,7 +45,8 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string dataPath = AppContext.BaseDirectory;
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-persistent");
-		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		// On Android the streaming assets are reached by URL (WWW reads file:// URLs).
+		public static string streamingAssetsPath = "file://" + Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string loadedLevelName = "";
 		public static bool isWebPlayer { get { return platform == RuntimePlatform.OSXWebPlayer || platform == RuntimePlatform.WindowsWebPlayer; } }
 		public static bool isEditor { get { return false; } }
