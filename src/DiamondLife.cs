@@ -24,7 +24,6 @@ public class DiamondLife : MonoBehaviour
                 dd -= 2;          
                 GameData.SetInt("diamond",dd);
                 ShowNum.Instance.ShowDiamond(dd);
-                GameData.SetInt("CutDiamond", GameData.GetInt("CutDiamond") + 2);
                 if (Defense.instanse.health > Defense.instanse.healthMax)
                 {
                     Defense.instanse.health = Defense.instanse.healthMax;

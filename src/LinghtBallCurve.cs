@@ -5,6 +5,7 @@ public class LinghtBallCurve : SwordCurve {
 	void Start () {
 		disappearEffect=Resources.Load("Prefabs_Effect/WeaponDisappear") as GameObject;		
 		ProduceEnemy.enemyWeapon.Add(this);		
+		startPos=transform.position;
 		
 		endPos=TotalManager.instance.towerPosition.position+new Vector3(0,0.5f,0);			
 		

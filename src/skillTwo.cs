@@ -105,6 +105,7 @@ public class skillTwo : MonoBehaviour
 			curr_k = 1f;
 			point_2 = 0;
 			Instantiate (Resources.Load ("Prefabs_Avatar/Frozen"), transform.position, Quaternion.identity);
+			TotalManager.instance.FrozenZombie (GameData.GetFloat ("frost_time"));
 		}
 	}
 

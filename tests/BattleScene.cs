@@ -18,7 +18,7 @@ public static class BattleScene
 {
 	public const int GroundLayer = 11, ZombieLayer = 12;
 	public static readonly Vector3 TowerPos = new Vector3(0f, 0f, -10f);
-	public static readonly Vector3[] EndPoints = { new Vector3(-2f, 0f, -6f), new Vector3(0f, 0f, -6f), new Vector3(2f, 0f, -6f) };
+	public static readonly Vector3[] EndPoints = { new Vector3(-2f, 0f, -8f), new Vector3(0f, 0f, -8f), new Vector3(2f, 0f, -8f) };
 	public static readonly Vector3[][] Paths = {
 		new[] { new Vector3(-9f, 0f, 14f), new Vector3(-6f, 0f, 6f), new Vector3(-3f, 0f, 0f) },
 		new[] { new Vector3(9f, 0f, 14f), new Vector3(6f, 0f, 6f), new Vector3(3f, 0f, 0f) } };

@@ -99,7 +99,7 @@ namespace UnityEngine
 		public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 	}
 
-	public partial class SkinnedMeshRenderer : Renderer { }
+	public partial class SkinnedMeshRenderer : Renderer { public Transform rootBone; }
 
 	public partial class TrailRenderer : Renderer { public float time, startWidth, endWidth; }
 
