@@ -4,7 +4,7 @@ public class OpenWeal : MonoBehaviour
 {
 	public GameObject[] Produce;//0:輪盤掉落獎勵
 	/// <summary>
-	/// Kill target of the lucky round by LuckyTime, where index = LuckyTime - 1.
+	/// Kill target of the lucky round by LuckyTime, where index = LuckyTime - 1 (the sixth and later use the last).
 	/// </summary>
 	public static short[] LuckyEnemyMax = new short[5] {200,400,600,800, 1000};
 	public static short[] EnemyHealth = new short[6]{300,900,900,1500,1500,2500};
@@ -19,7 +19,7 @@ public class OpenWeal : MonoBehaviour
     {
 		int n = Random.Range(0,3);
 		GameData.SetInt("WealLevel",0);
-		if(GameData.HasKey("LuckyTime"))
+		if(!GameData.HasKey("LuckyTime"))
 			GameData.SetInt("LuckyTime",0);
 		// The count goes up by one per call and is capped at 6.
 		int t_lucky = GameData.GetInt("LuckyTime");
@@ -27,7 +27,7 @@ public class OpenWeal : MonoBehaviour
 		if(t_lucky>6)
 			t_lucky = 6;
 		GameData.SetInt("LuckyTime",t_lucky);
-		GameData.SetInt("LuckyEnemyMax",LuckyEnemyMax[GameData.GetInt("LuckyTime")-1]);
+		GameData.SetInt("LuckyEnemyMax",LuckyEnemyMax[Mathf.Min(t_lucky,LuckyEnemyMax.Length)-1]);
 		Produce[0].SetActive(true);
     }
 

@@ -9,7 +9,8 @@
 // BattleScene.BuildLevel(name) does the same for a level the game loads (EngineHost.BuildLevel), with the
 // save's levels. Hold(world)/Release() press and release the touch over a world point (the tower fires).
 // Prefabs: zombies "Prefabs_Monster/Z1_zombie_Z0NN" (Zombies says which class each number is), weapons
-// "Prefabs_Avatar/weapon<id>" with their bullets, the base "Prefabs_Avatar/dizuo", the gold pop-up.
+// "Prefabs_Avatar/weapon<id>" with their bullets, the base "Prefabs_Avatar/dizuo", the gold pop-up, the weapon
+// pictures "Prefabs_Ui/WeaponTexture/<name>" and the heartbeat clip.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -264,10 +265,13 @@ public static class BattleScene
 			Weapon(id);
 		GameObject dizuo = EngineHost.Prefab("Prefabs_Avatar/dizuo");
 		EngineHost.PrefabChild(dizuo, "bottom");
+		foreach (string name in Loading.textureName)
+			EngineHost.Register("Prefabs_Ui/WeaponTexture/" + name, new Texture2D { name = name });
+		EngineHost.Register("Audio/Sound/heartBeat", new AudioClip { name = "heartBeat" });
 	}
 
 	// A zombie: its class, the health bar over it, its animation, a body to tint and a box collider tagged "Zombie".
-	static void Zombie(string name, Type type)
+	public static void Zombie(string name, Type type)
 	{
 		GameObject z = EngineHost.Prefab("Prefabs_Monster/" + name);
 		z.tag = "Zombie";

@@ -41,6 +41,22 @@ public class ShopTests : Game
 		return pack;
 	}
 
+	// The battle HUD's shop button, the shop it opens and the UI camera.
+	static LevelShopButton ShopButton(string level, GameState state)
+	{
+		Billing();
+		Application.loadedLevelName = level;
+		GameObject shop = new GameObject("Shop");
+		shop.SetActive(false);
+		LevelShopButton open = new GameObject("ShopButton").AddComponent<LevelShopButton>();
+		open.shop = shop;
+		open.camera_ = new GameObject("Camera").AddComponent<UICamera>();
+		open.sprite = open.gameObject.AddComponent<UISprite>();
+		EngineHost.Step(0.05f);
+		TotalManager.GAMESTATE = state;
+		return open;
+	}
+
 	static AudioSource Music()
 	{
 		AudioManager music = new GameObject("AudioManager").AddComponent<AudioManager>();
@@ -101,6 +117,40 @@ public class ShopTests : Game
 		weapons.select_num = 4;
 		Click(enchanting.Enchant[0]);
 		Assert.Equal(0, GameData.GetInt("Enchanting4"));
+	}
+
+	[Fact]
+	public void J15_TheShopOpenedInARunningBattlePausesItAndClosingItResumes()
+	{
+		AudioSource music = Music();
+		LevelShopButton open = ShopButton("Level1", GameState.RUN);
+		LevelShopBack back = Child(open.shop, "Back").AddComponent<LevelShopBack>();
+		back.shop = open.shop;
+		back.camera_ = open.camera_;
+		Click(open.gameObject);
+		Assert.True(open.shop.activeSelf);
+		Assert.Equal(GameState.PAUSE, TotalManager.GAMESTATE);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.False(music.isPlaying);
+		Assert.Equal(1 << LayerMask.NameToLayer("Win"), open.camera_.eventReceiverMask.value);
+
+		Click(back.gameObject);
+		Assert.False(open.shop.activeSelf);
+		Assert.Equal(GameState.RUN, TotalManager.GAMESTATE);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(music.isPlaying);
+		Assert.Equal(1 << LayerMask.NameToLayer("Default"), open.camera_.eventReceiverMask.value);
+	}
+
+	[Fact]
+	public void J15_TheShopDoesNotOpenInABattleThatIsNotRunning()
+	{
+		Music();
+		LevelShopButton open = ShopButton("Level2_boss", GameState.WIN);
+		Click(open.gameObject);
+		Assert.False(open.shop.activeSelf);
+		Assert.Equal(GameState.WIN, TotalManager.GAMESTATE);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

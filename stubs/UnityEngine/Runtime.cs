@@ -136,6 +136,7 @@ namespace UnityEngine
 		internal byte[] data;
 		public string text { get { return content; } }
 		public byte[] bytes { get { return data; } }
+		public override string ToString() { return content; }
 	}
 
 	public static partial class Resources
