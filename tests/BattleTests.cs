@@ -179,6 +179,21 @@ public class BattleTests : Game
 	}
 
 	[Fact]
+	public void J21_TheLightningBeamHitsTheZombiesInItsReach()
+	{
+		GameData.SetInt("BarEquip1", 4);
+		BattleScene.Build(1, 1);
+		TotalManager.weaponIndex = 4;
+		BaseEnemy enemy = WaitFor(e => e.state == BaseEnemy.State.attack);
+		BattleScene.Hold(enemy.transform.position);
+		EngineHost.Step(0.05f);
+		BattleScene.Release();
+		Assert.True(EngineHost.RunUntil(() => enemy.attributes.health < enemy.healthMax, 1f));
+		Assert.Equal(Math.Max(enemy.healthMax - 100, 0), enemy.attributes.health);
+		Assert.All(ProduceEnemy.enemyArray.Where(e => e != enemy), e => Assert.Equal(e.healthMax, e.attributes.health));
+	}
+
+	[Fact]
 	public void J22_ABulletKillsAZombieWhichPaysItsGoldTimesBuffer3()
 	{
 		GameData.SetFloat("Buffer3", 1.5f);

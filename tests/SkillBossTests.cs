@@ -35,11 +35,15 @@ public class SkillBossTests : Game
 		return boss;
 	}
 
-	[Fact]
-	public void J30_BossDoom()
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	[InlineData(4)]
+	[InlineData(5)]
+	[InlineData(6)]
+	public void J30_Explore(int level)
 	{
-		EngineHost.EchoLog = true;
-		BaseBoss boss = Boss(2);
+		BaseBoss boss = Boss(level);
 		ProduceBoss spawner = BossScene.Spawner;
 		string seq = ""; int maxClones = 0; int last = -1; float t0 = Time.time;
 		bool won = Fight(() => {
@@ -47,7 +51,8 @@ public class SkillBossTests : Game
 			if (i != last) { seq += " " + i + ":" + typeof(BaseBoss).GetField("currentSkillType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(boss) + "@" + (int)(Time.time - t0) + "/" + (boss ? boss.attributes.health : 0); last = i; }
 			maxClones = Math.Max(maxClones, UnityEngine.Object.FindObjectsOfType(typeof(CloneBossDoom)).Length);
 			return TotalManager.GAMESTATE == GameState.WIN; }, 20, 200f);
-		Console.WriteLine(seq + " clones " + maxClones + " wall " + Defense.instanse.health);
+		foreach (string l in EngineHost.Log.Where(l => l.StartsWith("Exception")).Distinct().Take(3)) Console.WriteLine(l);
+		Console.WriteLine(level + seq + " clones " + maxClones + " wall " + Defense.instanse.health);
 		Console.WriteLine("events ended " + spawner.bossEvent.Count(e => e.isEnd) + " won " + won + " health " + boss.attributes.health);
 	}
 }
