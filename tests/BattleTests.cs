@@ -189,7 +189,7 @@ public class BattleTests : Game
 		EngineHost.Step(0.05f);
 		BattleScene.Release();
 		Assert.True(EngineHost.RunUntil(() => enemy.attributes.health < enemy.healthMax, 1f));
-		Assert.Equal(Math.Max(enemy.healthMax - 100, 0), enemy.attributes.health);
+		Assert.Equal(enemy.healthMax - 100, enemy.attributes.health);
 		Assert.All(ProduceEnemy.enemyArray.Where(e => e != enemy), e => Assert.Equal(e.healthMax, e.attributes.health));
 	}
 
