@@ -28,6 +28,7 @@ namespace UnityEngine
 		}
 
 		static List<GameObject> live = new List<GameObject>();
+		static List<MonoBehaviour> toStart = new List<MonoBehaviour>();
 		static List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static string pendingLevel;
@@ -43,6 +44,7 @@ namespace UnityEngine
 				go.destroyed = true;
 			}
 			live.Clear();
+			toStart.Clear();
 			pendingDestroy.Clear();
 			pendingLevel = null;
 			pendingAsync = null;
@@ -89,6 +91,7 @@ namespace UnityEngine
 			if (b.enabledFlag && !b.destroyed && b.gameObject.activeInHierarchy && !b.enabledCalled)
 			{
 				b.enabledCalled = true;
+				if (!b.started) { toStart.Remove(b); toStart.Add(b); }
 				Call(b, "OnEnable", null, false);
 			}
 		}
@@ -253,16 +256,16 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(step);
 			AndroidJavaObject.Deliver();
-			foreach (GameObject go in LiveObjects())
-				foreach (Component c in go.components.ToArray())
+			// Start runs in the order the behaviours were enabled, as Unity queues them.
+			foreach (MonoBehaviour b in toStart.ToArray())
+			{
+				toStart.Remove(b);
+				if (!b.started && b.enabledCalled && !b.destroyed && b.gameObject.activeInHierarchy)
 				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && !b.started && b.awoken && b.enabledFlag && !b.destroyed && go.activeInHierarchy)
-					{
-						b.started = true;
-						Call(b, "Start", null, false);
-					}
+					b.started = true;
+					Call(b, "Start", null, false);
 				}
+			}
 			ForEachEnabled("FixedUpdate");
 			ForEachEnabled("Update");
 			foreach (GameObject go in LiveObjects())
