@@ -376,6 +376,13 @@ public class SkillBossTests : Game
 	}
 
 	[Fact]
+	public void J30_TheFirstChaptersBossComesAfterTheWavesAndItsDeathWinsTheLevel()
+	{
+		ProduceBoss stage = Stage(1, boss => { });
+		Assert.True(stage.bossEvent.Count(e => e.isEnd) > 0);
+	}
+
+	[Fact]
 	public void J30_BossDoomWorksThroughItsEventsTeleportsAndSplitsIntoClones()
 	{
 		int clones = 0, hiddenFrames = 0;

@@ -69,6 +69,9 @@ namespace UnityEngine
 
 		internal static Object Placeholder(string path, Type type)
 		{
+			// An untyped load takes the kind its folder holds: Audio/ clips, the *Texture/ folders pictures, the rest prefabs.
+			if (type == typeof(Object) && path.StartsWith("Audio/")) type = typeof(AudioClip);
+			else if (type == typeof(Object) && path.Contains("Texture/")) type = typeof(Texture2D);
 			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(Path.GetFileName(path), true);
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
 			Object o = (Object)Activator.CreateInstance(type, true);
