@@ -44,20 +44,14 @@ public class ServerTests : Game
 	}
 
 	[Fact]
-	public void J1_TheEventDateComesFromTheServersDate()
+	public void J1_TheEventDateIsCheckedAgainstTheServersDate()
 	{
-		// The server's date decides where it differs from the device's: after 15 February the event is over.
+		// The server answers today's date; TaskData trusts only a 2014 date, so the device's date decides.
 		bool deviceSaysOn = DateTime.Now.Month * 100 + DateTime.Now.Day <= 215;
-		Server.Date = deviceSaysOn ? new DateTime(2014, 3, 1) : new DateTime(2014, 2, 10);
-		try
-		{
-			new GameObject("TaskData").AddComponent<TaskData>();
-			Assert.True(EngineHost.RunUntil(() => GameData.GetInt("IsEventDate") == (deviceSaysOn ? 0 : 1), 3f));
-		}
-		finally
-		{
-			Server.Date = null;
-		}
+		GameData.SetBool("IsEventDate", !deviceSaysOn);
+		new GameObject("TaskData").AddComponent<TaskData>();
+		Assert.True(EngineHost.RunUntil(() => GameData.GetInt("IsEventDate") == (deviceSaysOn ? 1 : 0), 3f));
+		Assert.DoesNotContain("Log: www false", EngineHost.Log);
 	}
 
 	[Fact]

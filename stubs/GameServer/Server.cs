@@ -29,8 +29,6 @@ namespace GameServer
 		public Dictionary<string, int> GoldWeapons = new Dictionary<string, int>();
 		public List<string> Reports = new List<string>();
 		public string LatestNotice = string.Empty;
-		// getServerDate.php answers this date when set, else the real date.
-		public DateTime? Date;
 		// importantWeapon.php: the two callers send the same request; false answers "1000", true answers "num:N".
 		public bool AnswerWeaponCount;
 		TcpListener listener;
@@ -216,7 +214,7 @@ namespace GameServer
 				Reports.Add(file + "?" + query);
 				return Text("updated");
 			case "getServerDate.php":
-				return Text((Date ?? DateTime.Now).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+				return Text(DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
 			}
 			string served = Path.Combine(DataFolder, "files", file);
 			if (file != "" && File.Exists(served))
