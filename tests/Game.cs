@@ -23,6 +23,21 @@ public abstract class Game : IDisposable
 		}
 	}
 
+	/// <summary>Runs the action while the game server is down, then starts it again at the same address.</summary>
+	protected static void WhileTheServerIsDown(Action action)
+	{
+		int port = Server.Port;
+		server.Stop();
+		try
+		{
+			action();
+		}
+		finally
+		{
+			server = GameServer.Server.Start(ServerData, port);
+		}
+	}
+
 	protected Game()
 	{
 		GameServer.Server s = Server;

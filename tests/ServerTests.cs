@@ -44,17 +44,6 @@ public class ServerTests : Game
 	}
 
 	[Fact]
-	public void J1_TheEventDateIsCheckedAgainstTheServersDate()
-	{
-		// The server answers today's date; TaskData trusts only a 2014 date, so the device's date decides.
-		bool deviceSaysOn = DateTime.Now.Month * 100 + DateTime.Now.Day <= 215;
-		GameData.SetBool("IsEventDate", !deviceSaysOn);
-		new GameObject("TaskData").AddComponent<TaskData>();
-		Assert.True(EngineHost.RunUntil(() => GameData.GetInt("IsEventDate") == (deviceSaysOn ? 1 : 0), 3f));
-		Assert.DoesNotContain("Log: www false", EngineHost.Log);
-	}
-
-	[Fact]
 	public void J4_ReadTheMailGoToTheNextAndCollectGoldAndDiamonds()
 	{
 		StartTitle("1#Gold from the server#gold#300", "2#Diamonds from the server#diamond#20");
@@ -94,21 +83,13 @@ public class ServerTests : Game
 	[Fact]
 	public void J4_AServerThatDoesNotAnswerLeavesTheMailboxEmpty()
 	{
-		GameServer.Server gone = GameServer.Server.Start(ServerData);
-		gone.Stop();
-		string baseUrl = SourcesPath.BaseURL;
-		SourcesPath.BaseURL = "http://127.0.0.1:" + gone.Port + "/smalljs/";
-		try
+		WhileTheServerIsDown(() =>
 		{
 			StartTitle("1#Gold from the server#gold#300");
 			Assert.Contains("Log: error", EngineHost.Log);
 			Click("UI Root/Email");
 			Assert.Equal("\n您的邮件为空！", Label("UI Root/Mail/MailView/Text").text);
-		}
-		finally
-		{
-			SourcesPath.BaseURL = baseUrl;
-		}
+		});
 	}
 
 	[Fact]

@@ -25,6 +25,7 @@ public class TitleSceneTests : Game
 		EngineHost.Run(2f);
 		int monthDay = DateTime.Now.Month * 100 + DateTime.Now.Day;
 		Assert.Equal(monthDay > 215 ? 0 : 1, GameData.GetInt("IsEventDate"));
+		Assert.DoesNotContain("Log: www false", EngineHost.Log);
 		Assert.True(GameObject.Find("UI Root/Daily").activeSelf);
 		Assert.False(GameObject.Find("UI Root/Begin").GetComponent<BoxCollider>().enabled);
 	}

@@ -4,9 +4,8 @@
 //   messages.txt     one notice text per line: "<messageId>=<text>" (UTF-8; lines without '=' are skipped)
 //   mail/<imei>.txt  that IMEI's mailbox, one mail per line: "<flag>#<content>#gold|diamond#<amount>" (flag is the mail's number)
 //   files/           files served for any other path whose last segment names one of them (the resource zip)
-// As the proxy it also takes requests for another instance's address (http://127.0.0.1:<port>/...): that instance
-// answers them, and when none listens there it answers 502, as a proxy does for a host it cannot reach; so it does for
-// a host name without a dot (no server's name, e.g. "http" from a URL that repeats its scheme).
+// As the proxy it answers 502, as a proxy does for a host it cannot reach, for a host name without a dot (no
+// server's name, e.g. "http" from a URL that repeats its scheme).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,19 +31,16 @@ namespace GameServer
 		// importantWeapon.php: the two callers send the same request; false answers "1000", true answers "num:N".
 		public bool AnswerWeaponCount;
 		TcpListener listener;
-		static readonly Dictionary<int, Server> running = new Dictionary<int, Server>();
 
-		public static Server Start(string dataFolder)
+		public static Server Start(string dataFolder, int port = 0)
 		{
 			Server server = new Server();
 			server.DataFolder = dataFolder;
 			server.Load();
-			server.listener = new TcpListener(IPAddress.Loopback, 0);
+			server.listener = new TcpListener(IPAddress.Loopback, port);
 			server.listener.Start();
 			server.Port = ((IPEndPoint)server.listener.LocalEndpoint).Port;
 			server.ProxyUrl = "http://127.0.0.1:" + server.Port + "/";
-			lock (running)
-				running[server.Port] = server;
 			Thread thread = new Thread(server.AcceptLoop);
 			thread.IsBackground = true;
 			thread.Start();
@@ -53,8 +49,6 @@ namespace GameServer
 
 		public void Stop()
 		{
-			lock (running)
-				running.Remove(Port);
 			listener.Stop();
 		}
 
@@ -121,12 +115,8 @@ namespace GameServer
 					if (scheme >= 0) {
 						int slash = target.IndexOf('/', scheme + 3);
 						string host = slash < 0 ? target.Substring(scheme + 3) : target.Substring(scheme + 3, slash - scheme - 3);
-						int port;
 						if (host.IndexOf('.') < 0)
 							server = null;
-						else if (host.StartsWith("127.0.0.1:") && int.TryParse(host.Substring(10), out port) && port != Port)
-							lock (running)
-								running.TryGetValue(port, out server);
 						target = slash < 0 ? "/" : target.Substring(slash);
 					}
 					int q = target.IndexOf('?');

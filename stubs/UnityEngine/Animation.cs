@@ -25,7 +25,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public bool enabled;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 	}
 
 	public partial class Animation : Behaviour, IEnumerable
@@ -34,7 +33,6 @@ namespace UnityEngine
 		readonly List<string> queue = new List<string>();
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 
 		public AnimationState this[string name]
 		{
@@ -46,8 +44,6 @@ namespace UnityEngine
 				return s;
 			}
 		}
-
-		public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
 
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(states.Values).GetEnumerator(); }
 

@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
 		public bool orthographic;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 
 		public static Camera main
 		{

@@ -73,8 +73,6 @@ namespace UnityEngine
 		internal readonly List<Engine.Routine> routines = new List<Engine.Routine>();
 		internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
-		public bool useGUILayout = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
@@ -86,8 +84,6 @@ namespace UnityEngine
 			object r = Engine.Call(this, methodName, value, true);
 			return r is IEnumerator ? Engine.StartRoutine(this, (IEnumerator)r, methodName) : null;
 		}
-
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		public void StopCoroutine(string methodName)
 		{

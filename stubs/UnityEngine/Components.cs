@@ -8,7 +8,6 @@ namespace UnityEngine
 	public partial class Collider : Component
 	{
 		bool on = true;
-		public bool isTrigger;
 		public bool enabled { get { return on; } set { on = value; } }
 		internal virtual bool Raycast(Ray ray, out float distance) { distance = 0f; return false; }
 	}
@@ -96,7 +95,6 @@ namespace UnityEngine
 		public bool enabled { get { return on; } set { on = value; } }
 		public Material material { get { return mat ?? (mat = shared != null ? new Material(shared) : (shared = new Material())); } set { mat = shared = value; } }
 		public Material sharedMaterial { get { return shared ?? material; } set { shared = value; mat = null; } }
-		public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 	}
 
 	public partial class SkinnedMeshRenderer : Renderer { public Transform rootBone; }
@@ -122,7 +120,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-		public void Apply() { }
 
 		// A blank picture (no renderer): a valid PNG of width x height transparent pixels.
 		public byte[] EncodeToPNG()
@@ -172,7 +169,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, playOnAwake = true;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = clip != null; }
@@ -187,9 +184,6 @@ namespace UnityEngine
 		public bool emit = true, enabled = true;
 		public float minEmission, maxEmission, minSize, maxSize, minEnergy, maxEnergy;
 		public int particleCount;
-		public void ClearParticles() { }
-		public void Emit() { }
-		public void Emit(int count) { }
 	}
 
 	public partial class ParticleSystem : Component

@@ -139,8 +139,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool HasMethod(MonoBehaviour b, string name) { return Find(b.GetType(), name) != null; }
-
 		// Calls a message by name; a returned IEnumerator runs as a coroutine unless the caller takes it.
 		internal static object Call(MonoBehaviour b, string name, object arg, bool returnRoutine)
 		{
@@ -360,13 +358,11 @@ namespace UnityEngine
 			foreach (GameObject go in LiveObjects())
 				if (go.transform.parent == null && !go.keep) DestroyTree(go);
 			Application.loadedLevelName = level;
-			Time.levelLoadTime = Time.time;
 			if (EngineHost.BuildLevel != null)
 			{
 				try { EngineHost.BuildLevel(level); }
 				catch (Exception e) { Debug.LogException(e); }
 			}
-			foreach (GameObject go in LiveObjects()) Send(go, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 
 		// --- Instantiate ---

@@ -58,13 +58,6 @@ namespace UnityEngine
 			else if (!was && activeInHierarchy) Engine.Activated(this);
 		}
 
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in trans.AllBelow()) t.gameObject.activeSelfFlag = value || t == trans ? value : t.gameObject.activeSelfFlag;
-			activeSelfFlag = !value;
-			SetActive(value);
-		}
-
 		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }

@@ -9,11 +9,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
-		public float deltaTime;
-		public int tapCount;
 	}
 
 	public static partial class Input
@@ -22,17 +19,13 @@ namespace UnityEngine
 		internal static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 		internal static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
-		public static bool multiTouchEnabled = true;
 
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool GetMouseButton(int button) { return mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 
 		/// <summary>Host: press or release a mouse button at a screen point, for the next frame.</summary>
 		public static void SetMouse(int button, bool down, Vector3 position)

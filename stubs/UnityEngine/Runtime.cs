@@ -12,19 +12,13 @@ namespace UnityEngine
 
 	public static partial class Time
 	{
-		public static float deltaTime, time, unscaledDeltaTime, realtimeSinceStartup;
+		public static float deltaTime, time;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		internal static float levelLoadTime;
-
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 
 		internal static void BeginFrame(float step)
 		{
-			unscaledDeltaTime = step;
-			realtimeSinceStartup += step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
 			frameCount++;
@@ -32,7 +26,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			deltaTime = time = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+			deltaTime = time = 0f;
 			timeScale = 1f;
 			fixedDeltaTime = 0.02f;
 			frameCount = 0;
@@ -41,7 +35,7 @@ namespace UnityEngine
 
 	public static partial class Application
 	{
-		public static RuntimePlatform platform = RuntimePlatform.Android;
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string dataPath = AppContext.BaseDirectory;
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-persistent");
@@ -49,17 +43,7 @@ namespace UnityEngine
 		public static string streamingAssetsPath = "file://" + Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string loadedLevelName = "";
 		public static bool isWebPlayer { get { return platform == RuntimePlatform.OSXWebPlayer || platform == RuntimePlatform.WindowsWebPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isLoadingLevel { get { return Engine.pendingLevel != null || Engine.pendingAsync != null; } }
-		public static bool runInBackground;
-		public static int targetFrameRate = -1;
-		public static readonly List<string> levels = new List<string>();
-
-		public static int loadedLevel { get { return levels.IndexOf(loadedLevelName); } }
-
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
-
-		public static void LoadLevel(int index) { LoadLevel(levels[index]); }
 
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
@@ -74,9 +58,6 @@ namespace UnityEngine
 			File.WriteAllBytes(Path.IsPathRooted(fileName) ? fileName : Path.Combine(persistentDataPath, fileName), shot.EncodeToPNG());
 		}
 
-		public static void Quit() { Debug.Log("Application.Quit"); }
-
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 	}
 
 	public static partial class Debug
@@ -89,16 +70,12 @@ namespace UnityEngine
 		public static void LogException(Exception e) { EngineHost.Write("Exception", e); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public static partial class Screen
 	{
 		public static int width = 800;
 		public static int height = 480;
-		public static float dpi = 240f;
-		public static int sleepTimeout;
 	}
 
 	public class YieldInstruction { }
@@ -167,7 +144,5 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path) { return new Object[0]; }
 
 		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.Finish(); return op; }
-
-		public static void UnloadAsset(Object o) { }
 	}
 }

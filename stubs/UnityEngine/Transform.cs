@@ -34,8 +34,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetParent(Transform p) { parent = p; }
-
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public int childCount { get { return children.Count; } }
@@ -68,14 +66,6 @@ namespace UnityEngine
 		}
 
 		public Transform FindChild(string path) { return Find(path); }
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.parentT) if (t == p) return true;
-			return false;
-		}
-
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		public Vector3 position
 		{
@@ -120,7 +110,6 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -148,13 +137,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 
 		public void RotateAroundLocal(Vector3 axis, float angle) { Rotate(axis, angle * Mathf.Rad2Deg, Space.Self); }

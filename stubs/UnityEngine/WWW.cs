@@ -57,20 +57,16 @@ namespace UnityEngine
 		public string error { get { task.Wait(); return failure; } }
 		public byte[] bytes { get { return task.Result; } }
 		public string text { get { return Encoding.UTF8.GetString(task.Result); } }
-		public int size { get { return task.Result.Length; } }
 		public AssetBundle assetBundle { get { return error == null ? new AssetBundle { name = url } : null; } }
 		public Texture2D texture { get { return new Texture2D(); } }
 
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
 		public void Dispose() { }
 	}
 
 	public partial class AssetBundle : Object
 	{
-		public Object mainAsset { get { return Load(name); } }
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public Object Load(string name, Type type) { return EngineHost.Placeholder(name, type); }
 		public Object[] LoadAll() { return new Object[0]; }
