@@ -116,7 +116,7 @@ public static class TitleScene
 		scroll.systemNotice = system.AddComponent<SystemNotice>();
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	public static GameObject Child(GameObject parent, string name)
 	{
 		GameObject go = new GameObject(name);
 		go.transform.parent = parent.transform;

@@ -14,6 +14,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static TitleScene;
 
 public static class BattleScene
 {
@@ -225,13 +226,6 @@ public static class BattleScene
 		foreach (GameObject p in prompt.GetComponent<Prompt>().prompts)
 			p.SetActive(false);
 		UI.SetActive(true);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static UILabel Label(GameObject parent, string name)

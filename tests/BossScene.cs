@@ -7,6 +7,7 @@
 // "Prefabs_Monster/Boss006_Opening", the danger and boss music clips. Nothing has started yet: run frames (EngineHost.Run).
 using System;
 using UnityEngine;
+using static TitleScene;
 
 public static class BossScene
 {
@@ -53,13 +54,6 @@ public static class BossScene
 		if (Spawner is ProduceBoss006)
 			((ProduceBoss006)Spawner).begin = begin;
 		root.SetActive(true);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static GameObject Points(GameObject parent, string name, params Vector3[] points)

@@ -4,6 +4,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using static TitleScene;
 
 public static class MenuScenes
 {
@@ -178,13 +179,6 @@ public static class MenuScenes
 		cam.AddComponent<Camera>();
 		cam.AddComponent<UICamera>();
 		return cam;
-	}
-
-	public static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static GameObject[] Many(GameObject parent, string prefix, int n)

@@ -37,7 +37,7 @@ public static class ResultScene
 		WinPrompt.AddComponent<ResultPre>().resultOb = WinPanel;
 		LosePrompt = Panel(ui, "LosePrompt");
 		LosePrompt.AddComponent<ResultPre>().resultOb = LosePanel;
-		GameOver over = MenuScenes.Child(ui, "GameOver").AddComponent<GameOver>();
+		GameOver over = TitleScene.Child(ui, "GameOver").AddComponent<GameOver>();
 		over.Win = WinPrompt;
 		over.Lose = LosePrompt;
 		over.winOb = WinPanel;
@@ -45,14 +45,14 @@ public static class ResultScene
 		over.camera_ = Cam;
 
 		Win win = WinPanel.AddComponent<Win>();
-		win.Score_ = MenuScenes.Child(WinPanel, "Grade").AddComponent<UISprite>();
+		win.Score_ = TitleScene.Child(WinPanel, "Grade").AddComponent<UISprite>();
 		win.scoreTar = win.Score_.gameObject;
 		win.shakeTar = WinPanel;
 		win.push = Offer;
 		win.camera_ = Cam;
 		win.leftScore = Slides(WinPanel, "Left", -400f);
 		win.rightScore = Slides(WinPanel, "Right", 400f);
-		win.luckyLevel = MenuScenes.Child(WinPanel, "LuckyLevel");
+		win.luckyLevel = TitleScene.Child(WinPanel, "LuckyLevel");
 		win.militaryUp = MenuScenes.RankUp(ui).gameObject;
 		win.share = Panel(ui, "Share");
 		GameObject again = Button(WinPanel, "Again"), next = Button(WinPanel, "Next");
@@ -62,17 +62,17 @@ public static class ResultScene
 		a.sprite = again.GetComponent<UISprite>();
 		n.sprite = next.GetComponent<UISprite>();
 		win.BtnArray = new BoxCollider[] { again.collider as BoxCollider, next.collider as BoxCollider };
-		MenuScenes.Wire(MenuScenes.Child(WinPanel, "Numbers").AddComponent<WinNum>(), WinPanel);
+		MenuScenes.Wire(TitleScene.Child(WinPanel, "Numbers").AddComponent<WinNum>(), WinPanel);
 
 		LoseNum lose = LosePanel.AddComponent<LoseNum>();
 		lose.Lose = LosePanel;
 		lose.push = Offer;
 		lose.camera_ = Cam;
 		lose.shakeTar = LosePanel;
-		lose.scoreTar = MenuScenes.Child(LosePanel, "Grade");
+		lose.scoreTar = TitleScene.Child(LosePanel, "Grade");
 		lose.leftScore = Slides(LosePanel, "Left", -400f);
 		lose.rightScore = Slides(LosePanel, "Right", 400f);
-		lose.luckyLevel = MenuScenes.Child(LosePanel, "LuckyLevel");
+		lose.luckyLevel = TitleScene.Child(LosePanel, "LuckyLevel");
 		MenuScenes.Wire(lose, LosePanel);
 		GameObject retry = Button(LosePanel, "Again"), choice = Button(LosePanel, "Choice");
 		retry.AddComponent<LoseAgain>().sprite = retry.GetComponent<UISprite>();
@@ -89,7 +89,7 @@ public static class ResultScene
 
 		// The offer: a dialog panel with its three pages (leave, bought, time is up), the price labels and icons.
 		Push push = Offer.AddComponent<Push>();
-		push.panel = MenuScenes.Child(Offer, "Panel");
+		push.panel = TitleScene.Child(Offer, "Panel");
 		push.Back = Panel(push.panel, "Back");
 		push.Buy = Panel(push.panel, "Buy");
 		push.End = Panel(push.panel, "End");
@@ -103,11 +103,11 @@ public static class ResultScene
 		push.win = WinPanel;
 		push.lose = LosePanel;
 		MenuScenes.Wire(push, Offer, "lable=Time");
-		MenuScenes.Child(Offer, "guang");
+		TitleScene.Child(Offer, "guang");
 		foreach (string label in new[] { "Money", "MoneyT", "WeaponDescribe", "WeaponName" })
-			MenuScenes.Child(Offer, label).AddComponent<UILabel>();
-		MenuScenes.Child(Offer, "jinbi_1").AddComponent<UISprite>();
-		MenuScenes.Child(Offer, "jinbi_2").AddComponent<UISprite>();
+			TitleScene.Child(Offer, label).AddComponent<UILabel>();
+		TitleScene.Child(Offer, "jinbi_1").AddComponent<UISprite>();
+		TitleScene.Child(Offer, "jinbi_2").AddComponent<UISprite>();
 	}
 
 	/// <summary>The lucky level: the battle's paths (and a third one between them) walked by the lucky spawner.</summary>
@@ -122,9 +122,9 @@ public static class ResultScene
 		produce.SetActive(false);
 		WealManage weal = produce.AddComponent<WealManage>();
 		List<Transform> paths = new List<Transform>(BattleScene.Spawner.PathTran);
-		GameObject middle = MenuScenes.Child(produce, "Path3");
+		GameObject middle = TitleScene.Child(produce, "Path3");
 		foreach (Vector3 p in new[] { new Vector3(0f, 0f, 14f), new Vector3(0f, 0f, 6f), new Vector3(0f, 0f, 0f) })
-			MenuScenes.Child(middle, "Point").transform.position = p;
+			TitleScene.Child(middle, "Point").transform.position = p;
 		middle.AddComponent<PathNode>();
 		paths.Add(middle.transform);
 		foreach (Transform t in paths)
@@ -143,14 +143,14 @@ public static class ResultScene
 
 	static GameObject Panel(GameObject parent, string name)
 	{
-		GameObject go = MenuScenes.Child(parent, name);
+		GameObject go = TitleScene.Child(parent, name);
 		go.SetActive(false);
 		return go;
 	}
 
 	static GameObject Button(GameObject parent, string name)
 	{
-		GameObject go = MenuScenes.Child(parent, name);
+		GameObject go = TitleScene.Child(parent, name);
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<UISprite>();
 		return go;
@@ -162,7 +162,7 @@ public static class ResultScene
 		GameObject[] all = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			all[i] = MenuScenes.Child(parent, name + i);
+			all[i] = TitleScene.Child(parent, name + i);
 			all[i].transform.localPosition = new Vector3(x, 0f, -5f);
 		}
 		return all;

@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using static TitleScene;
 using Xunit;
 
 public class ShopTests : Game
@@ -62,13 +63,6 @@ public class ShopTests : Game
 		AudioManager music = new GameObject("AudioManager").AddComponent<AudioManager>();
 		music.BGM = new AudioClip[] { new AudioClip { name = "BGM0" } };
 		return music.GetComponent<AudioSource>();
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	[Fact]

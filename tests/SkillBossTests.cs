@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using static TitleScene;
 using Xunit;
 
 public class SkillBossTests : Game
@@ -22,13 +23,6 @@ public class SkillBossTests : Game
 			}
 			return until();
 		}, seconds);
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
 	}
 
 	static UISprite Sprite(GameObject parent, string name)
