@@ -10,13 +10,7 @@ public static class TitleScene
 
 	public static void Build()
 	{
-		GameObject audio = new GameObject("AudioManager");
-		audio.SetActive(false);
-		AudioManager music = audio.AddComponent<AudioManager>();
-		music.BGM = new AudioClip[7];
-		for (int i = 0; i < music.BGM.Length; i++)
-			music.BGM[i] = new AudioClip { name = "BGM" + i };
-		audio.SetActive(true);
+		Audio();
 
 		new GameObject("BillListener").AddComponent<BillListener>();
 
@@ -114,6 +108,18 @@ public static class TitleScene
 		GameObject system = Child(notice, "SystemNotice");
 		system.AddComponent<UILabel>();
 		scroll.systemNotice = system.AddComponent<SystemNotice>();
+	}
+
+	/// <summary>The music player, kept from the title scene on (DontDestroyOnLoad), with its clips.</summary>
+	public static void Audio()
+	{
+		GameObject audio = new GameObject("AudioManager");
+		audio.SetActive(false);
+		AudioManager music = audio.AddComponent<AudioManager>();
+		music.BGM = new AudioClip[7];
+		for (int i = 0; i < music.BGM.Length; i++)
+			music.BGM[i] = new AudioClip { name = "BGM" + i };
+		audio.SetActive(true);
 	}
 
 	public static GameObject Child(GameObject parent, string name)

@@ -114,18 +114,6 @@ public static class BattleScene
 		ProduceEnemy.enemyArray.Clear();
 	}
 
-	// Kept from the title scene in the game (DontDestroyOnLoad).
-	static void Audio()
-	{
-		GameObject audio = new GameObject("AudioManager");
-		audio.SetActive(false);
-		AudioManager music = audio.AddComponent<AudioManager>();
-		music.BGM = new AudioClip[7];
-		for (int i = 0; i < music.BGM.Length; i++)
-			music.BGM[i] = new AudioClip { name = "BGM" + i };
-		audio.SetActive(true);
-	}
-
 	// The spawner and its paths: PathNode takes its points from its children; the path ends lie before the wall.
 	static void Spawn()
 	{
