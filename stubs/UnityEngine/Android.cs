@@ -10,9 +10,7 @@ namespace UnityEngine
 		/// <summary>Every call made on the device, as "Method(arg,arg)".</summary>
 		public static readonly List<string> Calls = new List<string>();
 
-		protected string className;
-
-		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+		public AndroidJavaObject(string className, params object[] args) { }
 
 		internal static void Reset() { Calls.Clear(); outbox.Clear(); }
 
@@ -22,23 +20,11 @@ namespace UnityEngine
 			Answer(methodName, args);
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			Call(methodName, args);
-			return default(T);
-		}
-
-		public T CallStatic<T>(string methodName, params object[] args) { return Call<T>(methodName, args); }
-
-		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
-
 		public T GetStatic<T>(string fieldName)
 		{
 			if (fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("android.app.Activity");
 			return default(T);
 		}
-
-		public T Get<T>(string fieldName) { return default(T); }
 
 		// The device's answers to the game; partial so that each answer the game waits for is added beside it.
 		partial void Answer(string methodName, object[] args);

@@ -7,10 +7,6 @@ namespace UnityEngine
 {
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-
 	public partial class AnimationClip : Object
 	{
 		public float length = 1f;
@@ -53,9 +49,7 @@ namespace UnityEngine
 
 		public bool Play() { return Play(clip != null ? clip.name : "default"); }
 
-		public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-
-		public bool Play(string name, PlayMode mode)
+		public bool Play(string name)
 		{
 			Stop();
 			AnimationState s = this[name];
@@ -65,14 +59,8 @@ namespace UnityEngine
 		}
 
 		public void CrossFade(string name) { if (!IsPlaying(name)) Play(name); }
-		public void CrossFade(string name, float fadeLength) { CrossFade(name); }
-		public void CrossFade(string name, float fadeLength, PlayMode mode) { CrossFade(name); }
 
-		public AnimationState CrossFadeQueued(string name) { return PlayQueued(name); }
-		public AnimationState CrossFadeQueued(string name, float fadeLength) { return PlayQueued(name); }
-		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode mode) { return PlayQueued(name); }
-
-		public AnimationState PlayQueued(string name)
+		public AnimationState CrossFadeQueued(string name)
 		{
 			if (isPlaying) queue.Add(name);
 			else Play(name);

@@ -20,23 +20,15 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
-		public AudioSource audio { get { return owner.audio; } }
 		public Camera camera { get { return owner.camera; } }
 		public GUIText guiText { get { return owner.guiText; } }
 		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type type) { return owner.GetComponentsInChildren(type); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return owner.GetComponentsInChildren(type, includeInactive); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
@@ -46,8 +38,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value) { owner.SendMessageUpwards(methodName, value); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { owner.SendMessageUpwards(methodName, value, options); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { owner.SendMessageUpwards(methodName, options); }
-		public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
 	}
 
 	public partial class Behaviour : Component
@@ -75,29 +65,15 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object r = Engine.Call(this, methodName, value, true);
-			return r is IEnumerator ? Engine.StartRoutine(this, (IEnumerator)r, methodName) : null;
+			return r is IEnumerator ? Engine.StartRoutine(this, (IEnumerator)r) : null;
 		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Engine.Routine r in routines) if (r.method == methodName) r.done = true;
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Engine.Routine r in routines) if (r.Contains(routine)) r.done = true;
-		}
-
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.routine.done = true; }
-
-		public void StopAllCoroutines() { foreach (Engine.Routine r in routines) r.done = true; }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 

@@ -94,7 +94,6 @@ namespace UnityEngine
 		[NonSerialized] Material mat;
 		public bool enabled { get { return on; } set { on = value; } }
 		public Material material { get { return mat ?? (mat = shared != null ? new Material(shared) : (shared = new Material())); } set { mat = shared = value; } }
-		public Material sharedMaterial { get { return shared ?? material; } set { shared = value; mat = null; } }
 	}
 
 	public partial class SkinnedMeshRenderer : Renderer { public Transform rootBone; }

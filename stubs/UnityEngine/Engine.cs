@@ -10,15 +10,11 @@ namespace UnityEngine
 	{
 		internal class Routine
 		{
-			public MonoBehaviour owner;
-			public string method;
 			public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 			public object waiting;
 			public float waitUntil;
 			public bool done;
 			public Coroutine handle;
-
-			public bool Contains(IEnumerator e) { foreach (IEnumerator s in stack) if (s == e) return true; return false; }
 		}
 
 		internal class Invocation
@@ -56,16 +52,6 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { live.Add(go); }
-
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name);
-				if (t != null) return t;
-			}
-			return null;
-		}
 
 		static IEnumerable<MonoBehaviour> Behaviours(GameObject root)
 		{
@@ -148,7 +134,7 @@ namespace UnityEngine
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				object r = m.Invoke(b, ps.Length == 0 ? null : new object[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });
-				if (r is IEnumerator && !returnRoutine) StartRoutine(b, (IEnumerator)r, name);
+				if (r is IEnumerator && !returnRoutine) StartRoutine(b, (IEnumerator)r);
 				return r;
 			}
 			catch (TargetInvocationException e)
@@ -177,9 +163,9 @@ namespace UnityEngine
 		}
 
 		// --- coroutines ---
-		internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator e, string method)
+		internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator e)
 		{
-			Routine r = new Routine { owner = b, method = method };
+			Routine r = new Routine();
 			r.handle = new Coroutine { routine = r };
 			r.stack.Push(e);
 			if (!b.gameObject.activeInHierarchy)
@@ -394,7 +380,7 @@ namespace UnityEngine
 			t.localPosition = src.transform.localPosition;
 			t.localRotation = src.transform.localRotation;
 			t.localScale = src.transform.localScale;
-			if (parent != null) { parent.children.Add(t); SetParentRaw(t, parent); }
+			if (parent != null) { parent.children.Add(t); t.parentT = parent; }
 			foreach (Component c in src.components)
 			{
 				if (c is Transform || c.destroyed) continue;
@@ -407,9 +393,6 @@ namespace UnityEngine
 			go.destroyed = false;
 			return go;
 		}
-
-		static readonly FieldInfo parentField = typeof(Transform).GetField("parentT", BindingFlags.Instance | BindingFlags.NonPublic);
-		static void SetParentRaw(Transform t, Transform parent) { parentField.SetValue(t, parent); }
 
 		static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
 		{

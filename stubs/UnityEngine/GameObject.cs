@@ -21,11 +21,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		internal GameObject(string name, bool prefab)
 		{
 			this.name = name;
@@ -58,8 +53,6 @@ namespace UnityEngine
 			else if (!was && activeInHierarchy) Engine.Activated(this);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type type)
@@ -73,8 +66,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
-
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 
 		public Component GetComponent(Type type)
@@ -84,26 +75,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() where T : class
 		{
 			List<T> list = new List<T>();
 			foreach (Component c in components)
 				if (c is T && !c.destroyed) list.Add(c as T);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
 			return list.ToArray();
 		}
 
@@ -128,24 +104,12 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Transform t in trans.AllBelow())
-				if (includeInactive || isPrefab || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
-			return list.ToArray();
-		}
-
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -165,16 +129,6 @@ namespace UnityEngine
 		{
 			bool any = false;
 			for (Transform t = trans; t != null; t = t.parent) any |= Engine.Send(t.gameObject, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (Transform t in trans.AllBelow()) any |= Engine.Send(t.gameObject, methodName, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 

@@ -15,7 +15,7 @@ namespace UnityEngine
 
 	public static partial class Input
 	{
-		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		internal static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
 		internal static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool down)
 		{
 			if (down && keys.Add(key)) keysDown.Add(key);
-			if (!down && keys.Remove(key)) keysUp.Add(key);
+			if (!down) keys.Remove(key);
 		}
 
 		/// <summary>Host: the touches of the next frame (cleared after it).</summary>
@@ -49,7 +49,6 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			keysDown.Clear();
-			keysUp.Clear();
 			for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
 			touchList.Clear();
 		}

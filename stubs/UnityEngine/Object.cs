@@ -77,8 +77,6 @@ namespace UnityEngine
 		{
 			return Engine.Clone(original, position, rotation);
 		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class)]

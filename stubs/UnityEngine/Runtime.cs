@@ -88,8 +88,6 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal Engine.Routine routine;
@@ -121,8 +119,6 @@ namespace UnityEngine
 		static readonly string[] extensions = { ".xml", ".txt", ".bytes", ".json", ".csv", "" };
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
 		public static Object Load(string path, Type type)
 		{

@@ -8,7 +8,7 @@ namespace UnityEngine
 
 	public partial class Transform : Component, IEnumerable
 	{
-		Transform parentT;
+		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition = Vector3.zero;
@@ -82,11 +82,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
-		public Vector3 lossyScale
-		{
-			get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
-		}
-
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
@@ -110,14 +105,6 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-
-		public void Translate(Vector3 t, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? t : TransformDirection(t);
-		}
 
 		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }

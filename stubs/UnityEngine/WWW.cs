@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW, WWWForm and AssetBundle: file:// URLs read from disk, http:// fetched for
+// Stand-in for UnityEngine.WWW and AssetBundle: file:// URLs read from disk, http:// fetched for
 // real (through the http_proxy setting); a bundle is art, its Load gives a blank object of the asked kind.
 using System;
 using System.Collections.Generic;
@@ -9,14 +9,6 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public partial class WWWForm
-	{
-		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
-	}
-
 	public partial class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
@@ -24,23 +16,18 @@ namespace UnityEngine
 		string failure;
 		public readonly string url;
 
-		public WWW(string url) : this(url, (byte[])null) { }
-
-		public WWW(string url, WWWForm form) : this(url, form.data) { }
-
-		public WWW(string url, byte[] postData)
+		public WWW(string url)
 		{
 			this.url = url;
-			task = Task.Run(() => Fetch(postData));
+			task = Task.Run(Fetch);
 		}
 
-		byte[] Fetch(byte[] postData)
+		byte[] Fetch()
 		{
 			try
 			{
 				if (url.StartsWith("file://")) return File.ReadAllBytes(url.Substring(7));
-				HttpResponseMessage r = postData == null ? client.GetAsync(url).Result
-					: client.PostAsync(url, new ByteArrayContent(postData) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } }).Result;
+				HttpResponseMessage r = client.GetAsync(url).Result;
 				if (!r.IsSuccessStatusCode) failure = (int)r.StatusCode + " " + r.ReasonPhrase;
 				return r.Content.ReadAsByteArrayAsync().Result;
 			}
