@@ -93,46 +93,26 @@ namespace GameServer
 				using (client) {
 					NetworkStream stream = client.GetStream();
 					stream.ReadTimeout = 10000;
-					string[] lines = ReadHead(stream).Split(new string[] { "\r\n" }, StringSplitOptions.None);
-					string target = lines[0].Split(' ')[1];
-					int length = 0;
-					string type = "";
-					for (int i = 1; i < lines.Length; i++) {
-						int colon = lines[i].IndexOf(':');
-						if (colon < 0)
-							continue;
-						string name = lines[i].Substring(0, colon).Trim().ToLowerInvariant();
-						string value = lines[i].Substring(colon + 1).Trim();
-						if (name == "content-length")
-							length = int.Parse(value);
-						else if (name == "content-type")
-							type = value;
-					}
-					byte[] body = ReadBytes(stream, length);
+					string target = ReadHead(stream).Split(' ')[1];
 					// The target is absolute ("http://host/path?query") when the server is the proxy, else "/path?query".
 					int scheme = target.IndexOf("://");
-					Server server = this;
+					bool reachable = true;
 					if (scheme >= 0) {
 						int slash = target.IndexOf('/', scheme + 3);
 						string host = slash < 0 ? target.Substring(scheme + 3) : target.Substring(scheme + 3, slash - scheme - 3);
-						if (host.IndexOf('.') < 0)
-							server = null;
+						reachable = host.IndexOf('.') >= 0;
 						target = slash < 0 ? "/" : target.Substring(slash);
 					}
 					int q = target.IndexOf('?');
 					string path = q < 0 ? target : target.Substring(0, q);
 					string query = q < 0 ? "" : target.Substring(q + 1);
-					Dictionary<string, string> fields = Fields(query);
-					if (type.StartsWith("application/x-www-form-urlencoded"))
-						foreach (KeyValuePair<string, string> f in Fields(Encoding.UTF8.GetString(body)))
-							fields[f.Key] = f.Value;
 					string file = path.Substring(path.LastIndexOf('/') + 1);
 					byte[] reply = null;
-					if (server != null)
-						lock (server) {
-							reply = server.Answer(file, query, fields);
+					if (reachable)
+						lock (this) {
+							reply = Answer(file, query, Fields(query));
 						}
-					string head = (server == null ? "HTTP/1.1 502 Bad Gateway" : reply == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\n"
+					string head = (!reachable ? "HTTP/1.1 502 Bad Gateway" : reply == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\n"
 						+ "Content-Type: " + (file.EndsWith(".php") ? "text/plain; charset=utf-8" : "application/octet-stream") + "\r\n"
 						+ "Content-Length: " + (reply == null ? 0 : reply.Length) + "\r\n"
 						+ "Connection: close\r\n\r\n";
@@ -155,19 +135,6 @@ namespace GameServer
 				head.Add((byte)b);
 			}
 			return Encoding.ASCII.GetString(head.ToArray(), 0, head.Count - 4);
-		}
-
-		static byte[] ReadBytes(NetworkStream stream, int length)
-		{
-			byte[] body = new byte[length];
-			int read = 0;
-			while (read < length) {
-				int n = stream.Read(body, read, length - read);
-				if (n <= 0)
-					throw new IOException("short body");
-				read += n;
-			}
-			return body;
 		}
 
 		static Dictionary<string, string> Fields(string text)
