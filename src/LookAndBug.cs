@@ -17,6 +17,13 @@ public class LookAndBug : MonoBehaviour {
 	//当前选中的武器
 	public int select_num;
 
+	void Start() {
+		//面板不在场时付款的充值礼包，在这里补送武器
+		if (GameData.GetInt("Recharge") == 1) {
+			RechargeWeapon();
+		}
+	}
+
 	//条的宽度（满条 340）
 	public static void FilledTexture(Transform t, float width) {
 		t.localScale = new Vector3(width, t.localScale.y, t.localScale.z);

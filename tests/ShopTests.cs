@@ -96,6 +96,20 @@ public class ShopTests : Game
 	}
 
 	[Fact]
+	public void J14_TheSalePackPaidAwayFromTheWeaponPanelGivesItsWeaponWhenThePanelStarts()
+	{
+		BillListener bill = Billing();
+		Pack(BillListener.GoodsType.Diamond_Seven);
+		EngineHost.Step(0.05f);
+		bill.SendMessage("BillFinishListener", "6");
+		Assert.Equal(0, GameData.GetInt(LookAndBug.ButtonName[7]));
+
+		WeaponPanel();
+		EngineHost.Step(0.05f);
+		Assert.Equal(1, GameData.GetInt(LookAndBug.ButtonName[7]));
+	}
+
+	[Fact]
 	public void J15_AnEnchantmentIsChosenForAnOwnedWeaponOnly()
 	{
 		Billing();
