@@ -117,6 +117,10 @@ public class BaseEnemy : MonoBehaviour, DoTask
     {
         set
         {
+            // The remaining waypoint speeds are rescaled too, so the change holds past the next
+            // waypoint.
+            for (int i = 0; i < speed_f.Count; i++)
+                speed_f[i] *= value / attributes.moveSpeed;
             attributes.moveSpeed = value;
             // Converts a world speed into path fraction per second, e.g. speed 2 on a path of
             // length 40 gives 0.05, so the walk takes 20 seconds. Path must be set before this
@@ -399,10 +403,10 @@ public class BaseEnemy : MonoBehaviour, DoTask
 	public virtual void Move()
 	{
 		// Speeds are changed at each waypoint boundary, so every segment takes the same share of
-		// time no matter how long it is.
+		// time no matter how long it is; a slowed enemy takes half the new speed.
 		if(speed_p.Count > 0 && percent >= speed_p[0])
 		{
-			frequency = speed_f[0];
+			frequency = isSlow ? speed_f[0] / 2 : speed_f[0];
             speed_f.RemoveAt(0);
             speed_p.RemoveAt(0);
         }
@@ -559,8 +563,8 @@ public class BaseEnemy : MonoBehaviour, DoTask
     public void SlowEnd()
     {
         isSlow = false;
-        // Doubles whatever frequency is current, so a waypoint speed change made during the slow
-        // is also doubled.
+        // Doubles the current frequency back; a waypoint crossed during the slow set it at half
+        // speed.
         frequency = frequency * 2; ;
         animation["walk"].speed *= 2;
         animation["attack"].speed *= 2;

@@ -108,6 +108,7 @@ public class BasePool {
 			Object.Destroy(pool[i]);
 		}
 		pool.Clear();	
+		objectNum = 0;
 	}
 	
 	

@@ -53,7 +53,7 @@ public class CreateLandMine : MonoBehaviour
 			}
 			// The mine is placed on the release over a Mine-tagged surface that follows an
 			// accepted press.
-			if (hit.collider.tag == "Mine" && is_hit)
+			else if (hit.collider.tag == "Mine" && is_hit)
 			{
 				Instantiate(mine, hit.point, mine.transform.rotation);
 				GameData.SetInt("diamond", GameData.GetInt("diamond") - 5);

@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class ManagerPool {
+public class ManagerPool : MonoBehaviour {
 
 	//内存池的整个类，为内存池的管理类
 	private static List<BasePool> objectPool = new List<BasePool>();
-	static MonoBehaviour myMono = new MonoBehaviour();
+	static ManagerPool myMono;
 
   void Start() //游戏开始默认执行类
   {
@@ -191,6 +191,9 @@ public class ManagerPool {
 	}
 
 	public static void Destroy(GameObject _object , float delay){
+		// The delay runs on an object of its own, made when first needed (again after a scene change).
+		if(myMono == null)
+			myMono = new GameObject("ManagerPool").AddComponent<ManagerPool>();
 		myMono.StartCoroutine(DestroyDelay(_object,delay));
 	}
 	
@@ -211,6 +214,7 @@ public class ManagerPool {
 			if(_object == objectPool[i]._instancePrefab) {
 				objectPool[i].Clear();	
 				objectPool.RemoveAt(i) ;
+				i--;
 			}
 		}
 	}

@@ -157,6 +157,10 @@ public class ProduceEnemy : MonoBehaviour
 
         instance = null;
 
+        // The die-sound bundle is let go so the next level can load it again.
+        if (dieSoundAssets != null)
+            dieSoundAssets.Unload(false);
+
         // Unloading runs after the static lists are cleared, so assets they referenced can be
         // freed.
         Resources.UnloadUnusedAssets();
@@ -820,6 +824,7 @@ public class ProduceEnemy : MonoBehaviour
         {
             dieSoundAssets = www.assetBundle;
         }
+        www.Dispose();
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ public class Shock : MonoBehaviour {
     public GameObject effect;//特效
 
     private List<GameObject> list = new List<GameObject>();
+    private Dictionary<GameObject, float> closeTime = new Dictionary<GameObject, float>();
 
     /// <summary>
     /// Replaced by the scene component in Start, so callers must not use it before that runs.
@@ -54,7 +55,11 @@ public class Shock : MonoBehaviour {
     /// </summary>
     private IEnumerator CloseEffect(GameObject ob, float time)
     {
+        closeTime[ob] = Time.time + time;
         yield return new WaitForSeconds(time);
+        // An effect reused since this wait began is left to its own, later close.
+        if (Time.time < closeTime[ob])
+            yield break;
         // Once the pool holds more than 5 effects, finished ones are destroyed instead of kept, so
         // it shrinks back toward 5.
         if (list.Count > 5)

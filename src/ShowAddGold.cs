@@ -310,9 +310,8 @@ public class ShowAddGold : MonoBehaviour {
 			
 			tmpGold.active = false;
 			
-			// Unlike the gain pool, these start in the active list, not the idle one, so
-			// ShowGetSurprise grows the pool until they fade and are recycled.
-			surpriseActiveNum.Add( SurpriseGet.Count );
+			// Like the gain pool, these start in the idle list, ready for ShowGetSurprise.
+			surpriseUnActiveNum.Add( SurpriseGet.Count );
 			SurpriseGet.Add( tmpGold.GetComponent<Gold>() );
 		}
 	}
@@ -358,7 +357,7 @@ public class ShowAddGold : MonoBehaviour {
 			tmpGold.transform.parent = this.ShowGold.transform;
 			
 			tmpGold.transform.localEulerAngles = new Vector3( 0, 0, 0 );
-			tmpGold.transform.localPosition = new Vector3( 0, 0, 0 );
+			tmpGold.transform.localPosition = new Vector3( pos.x * 480,pos.y * 320, 0 );
 			tmpGold.transform.localScale = new Vector3( 1, 1, 1 );
 
 			if( type == 1 ){
@@ -370,9 +369,8 @@ public class ShowAddGold : MonoBehaviour {
 				tmpView.sprite.spriteName = "zuanshi_1";
 			}
 
-			// A newly grown surprise pop is created hidden, but it is still tracked as active and
-			// fades out unseen.
-			tmpGold.active = false;
+			// A newly grown surprise pop is shown at once and tracked as active until it fades.
+			tmpGold.active = true;
 
 			surpriseActiveNum.Add( SurpriseGet.Count );
 			SurpriseGet.Add( tmpView );

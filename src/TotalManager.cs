@@ -213,11 +213,13 @@ public class TotalManager : MonoBehaviour
 				PropDestroy();
 		}
 		
-		// Pressing A forces the timed pickup weapon 15.
+		// Pressing A forces the timed pickup weapon 15 (in the editor only).
+#if UNITY_EDITOR
 		if (Input.GetKeyDown(KeyCode.A))
 		{
 			PickProp("15");
 		}
+#endif
 	}
 	
 	
@@ -249,6 +251,8 @@ public class TotalManager : MonoBehaviour
 	public void ChangeWeapon(int weaponID) 
 	{
 		weaponIndex = weaponID;
+		// A weapon chosen while a pickup weapon is out is also the one PropDestroy returns to.
+		preWeaponIndex = weaponID;
 		GameData.SetString("defaultWeapon", "weapon" + weaponID.ToString());
 
 		// The old gun is kept until the new one exists, then destroyed.
@@ -443,7 +447,7 @@ public class TotalManager : MonoBehaviour
 	
 	List<int> zombieRefreshPro = new List<int>();
 	/// <summary>
-	/// Restores the weapon saved in PickProp and reapplies its stats and enchanting.
+	/// Restores the weapon saved in PickProp, or chosen on the bar since, and reapplies its stats and enchanting.
 	/// </summary>
 	public void PropDestroy()
 	{

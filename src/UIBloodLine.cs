@@ -16,8 +16,7 @@ public class UIBloodLine : MonoBehaviour {
 
 	private void SetBlood(){
 
-		// The saved integer goes straight into fillAmount, so any value of 1 or more shows a full
-		// bar.
-		sprite.fillAmount = GameData.GetInt( "Health" );
+		// The wall's health as a share of its maximum, e.g. 500 of 1000 fills half the bar.
+		sprite.fillAmount = (float)Defense.instanse.health / Defense.instanse.healthMax;
 	}
 }

@@ -21,7 +21,7 @@ public class skillOk : MonoBehaviour {
 				NGUITools.PlaySound (Resources.Load ("Audio/Sound/skillOk") as AudioClip);
 			}
 			// Steps through the 13 frames at roughly one per 0.04 seconds, then hides them until
-			// fill rises again and resets i.
+			// fill rises again and resets both counters.
 			if (i < 13) {
 				timeadd += Time.deltaTime;
 				if (timeadd > 0.04f) {
@@ -35,6 +35,7 @@ public class skillOk : MonoBehaviour {
 		} else {
 			sprites_obj.SetActive (false);
 			i = 0;
+			timeadd = 0;
 		}
 	}
 }

@@ -63,9 +63,11 @@ public class BattleTests : Game
 		Assert.Equal("5000", Text("Gold"));
 		Assert.Equal("0/50", Text("RageNum"));
 		Assert.True(GameObject.Find("Skills/Frost").activeSelf);
+		BattleScene.Wall.health = 500;
 		EngineHost.Run(1f);
 		Assert.Equal("BGM1", music.clip.name);
 		Assert.True(music.isPlaying);
+		Assert.Equal(0.5f, GameObject.Find("BloodLine").GetComponent<UISprite>().fillAmount);
 	}
 
 	[Fact]
@@ -92,6 +94,39 @@ public class BattleTests : Game
 		int skulls = (int)(TotalManager.zombieNum * 100f / 16f / 20f);
 		Assert.True(skulls >= 2);
 		Assert.Equal(skulls, GameObject.Find("Progress").GetComponentsInChildren<UISprite>().Count(k => k.spriteName == "kulou_1"));
+	}
+
+	[Fact]
+	public void J19_AZombieSlowedAcrossAWaypointWalksAtItsOwnSpeedAfterTheSlow()
+	{
+		BattleScene.Build(1, 1);
+		BaseEnemy enemy = WaitFor(e => e.state == BaseEnemy.State.walk);
+		Assert.True(EngineHost.RunUntil(() => Vector3.Distance(enemy.transform.position, enemy.path[1]) < 1f, 10f));
+		SurprisePropEnemy.SlowSurprise();
+		EngineHost.Run(5.1f);
+		Vector3 from = enemy.transform.position;
+		EngineHost.Run(1f);
+		Assert.Equal(enemy.mainSpeed, Vector3.Distance(from, enemy.transform.position), 1);
+	}
+
+	[Fact]
+	public void J19_ThePoolGivesAnObjectBackAfterADelayAndSpawnsAfterAClear()
+	{
+		BattleScene.Build(1, 1);
+		EngineHost.Run(0.2f);
+		GameObject fx = ManagerPool.Spawn(EngineHost.Prefab("Prefabs_Effect/Blast"));
+		ManagerPool.Destroy(fx, 1f);
+		EngineHost.Run(0.5f);
+		Assert.True(fx);
+		EngineHost.Run(0.6f);
+		Assert.False(fx);
+
+		BasePool pool = new BasePool { _instancePrefab = EngineHost.Prefab("Prefabs_Effect/Smoke"), _instanceCount = 1 };
+		pool.Init();
+		pool.Spawn();
+		pool.Spawn();
+		pool.Clear();
+		Assert.NotNull(pool.Spawn());
 	}
 
 	[Fact]
@@ -281,6 +316,13 @@ public class BattleTests : Game
 		EngineHost.Step(0.05f);
 		Assert.Equal(0, TotalManager.barIndex);
 		Assert.Equal("weapon0(Clone)", Tower.name);
+
+		// a weapon chosen while a pickup weapon is out stays when the pickup runs out
+		BattleScene.Manager.PickProp("15");
+		Click("WeaponBar/Right");
+		EngineHost.Run(8.5f);
+		Assert.Equal(9, TotalManager.weaponIndex);
+		Assert.Equal("weapon9(Clone)", Tower.name);
 	}
 
 	// Free bullets of 1 damage leave time for an enchanted one to land.

@@ -319,9 +319,10 @@ public class SkillBossTests : Game
 		Assert.True(DateTime.Now - DateTime.Parse(GameData.GetString("TimeString")) < TimeSpan.FromMinutes(1));
 		MoneyEnemy gold = money.First(m => m.type == "GoldZombie");
 		int before = GameData.GetInt("gold");
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 8; i++)
 			Assert.False(gold.hitDamage(1000));
-		Assert.Equal(before + 20, GameData.GetInt("gold"));
+		Assert.Equal(before + 40, GameData.GetInt("gold"));
+		Assert.Equal(4, GameObject.Find("GoldShow").GetComponentsInChildren<Gold>().Count(g => g.lable.text == "+10"));
 		Assert.True(EngineHost.RunUntil(() => !ProduceEnemy.enemyArray.OfType<MoneyEnemy>().Any(), 12f));
 		Assert.Equal(1000, Defense.instanse.health);
 
