@@ -577,6 +577,7 @@ public class BaseBoss : BaseEnemy
 
             case BaseBoss.BossSkill.Skill_Three:
                 this.currentSkillType = BaseBoss.BossSkill.SKill_One;
+                this.skillState = BaseBoss.SkillState.Skill_Max;
                 break;
             case BaseBoss.BossSkill.Skill_Four:
                 if (!base.animation.IsPlaying("end"))

@@ -42,7 +42,6 @@ public class BossBerserker : BaseBoss {
 	public override void Update () {
 		if (TotalManager.GAMESTATE == GameState.RUN) {
 			animation.enabled = true;
-			animationTime -= Time.deltaTime;
 			// When the attack clip reaches its end, it is rewound and isAttack is cleared, so the
 			// next loop of the clip can land one more hit.
 			if (animation ["attack"].time >= animation ["attack"].length) {

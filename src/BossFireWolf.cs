@@ -288,7 +288,7 @@ public class BossFireWolf : BossBerserker{
 					animationTime = animation["hurt"].length;
 					mainEventTime = 10;
 					skillState = SkillState.Skill_End;
-					animation.CrossFade("idle");
+					animation.CrossFadeQueued("idle");
 					state = State.idle;
 					break;
 				}

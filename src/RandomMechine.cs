@@ -222,7 +222,7 @@ public class RandomMechine : MonoBehaviour {
 		// Lists stay paired by index. A count mismatch disables surprises for the level.
 		if (surpriseWave.Count == surpriseList.Count)
 		{
-			for(int i = 0; i < surpriseWave.Count; i++)
+			for(int i = 0; i < surpriseWave.Count && temp == null; i++)
 			{
 				if (surpriseWave[i] <= _wave)
 				{

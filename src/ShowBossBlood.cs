@@ -49,6 +49,8 @@ public class ShowBossBlood : MonoBehaviour
     {
         tipsEvent = null;
         TotalManager.instance.ShowDanger(text);
+        // A close still pending from an earlier timed tip would hide this one early.
+        CancelInvoke("CloseTips");
         Invoke("CloseTips", time);
     }
 

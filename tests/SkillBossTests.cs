@@ -372,8 +372,16 @@ public class SkillBossTests : Game
 	[Fact]
 	public void J30_TheFirstChaptersBossComesAfterTheWavesAndItsDeathWinsTheLevel()
 	{
-		ProduceBoss stage = Stage(1, boss => { });
+		int firstSkill = -1;
+		ProduceBoss stage = Stage(1, boss =>
+		{
+			for (int i = 0; i < boss.skill.Length && firstSkill < 0; i++)
+				if (boss.state == BaseEnemy.State.skill && boss.skill[i].activeSelf)
+					firstSkill = i;
+		});
 		Assert.True(stage.bossEvent.Count(e => e.isEnd) > 0);
+		// after the opening vanish the first skill comes before the second
+		Assert.Equal(0, firstSkill);
 	}
 
 	[Fact]
@@ -412,8 +420,18 @@ public class SkillBossTests : Game
 	public void J30_BossBerserkerStompsAndRaisesItsShield()
 	{
 		bool stomp = false, shield = false;
+		float idleSince = -1f, longestIdle = 0f;
 		ProduceBoss stage = Stage(4, boss =>
 		{
+			// between events: walk, wait 3 s, throw, wait 2 s, walk
+			if (boss.currentEvent == null && boss.state == BaseEnemy.State.idle)
+			{
+				if (idleSince < 0f)
+					idleSince = Time.time;
+				longestIdle = Math.Max(longestIdle, Time.time - idleSince);
+			}
+			else
+				idleSince = -1f;
 			stomp |= UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Any(t => t.name.StartsWith("BossSkill2") && ((Transform)t).gameObject.activeInHierarchy);
 			if (boss.defense.activeSelf)
 			{
@@ -424,6 +442,7 @@ public class SkillBossTests : Game
 		});
 		Assert.True(stomp);
 		Assert.True(shield);
+		Assert.InRange(longestIdle, 2.8f, 3.1f);
 		Assert.True(stage.bossEvent.Count(e => e.isEnd) >= 13);
 	}
 
