@@ -11,10 +11,13 @@ public class ChoiceLevelBackButton : MonoBehaviour {
 		void Update () {
 	
 		}
-		void OnPress()
+		void OnPress(bool isPressed)
 		{
-				// Pressed sprite; OnRelease puts back the idle one.
-				gameObject.GetComponent<UISprite>().spriteName="ui2_38";
+				// Pressed sprite; the release (OnPress false) goes to OnRelease for the idle one.
+				if(isPressed)
+						gameObject.GetComponent<UISprite>().spriteName="ui2_38";
+				else
+						OnRelease();
 		}
 		void OnRelease()
 		{

@@ -11,10 +11,13 @@ public class ChoiceLevelGoButton : MonoBehaviour {
 		void Update () {
 	
 		}
-		void OnPress()
+		void OnPress(bool isPressed)
 		{
-				// Pressed sprite; OnRelease puts back the idle one.
-				gameObject.GetComponent<UISprite>().spriteName="ui2_158";
+				// Pressed sprite; the release (OnPress false) goes to OnRelease for the idle one.
+				if(isPressed)
+						gameObject.GetComponent<UISprite>().spriteName="ui2_158";
+				else
+						OnRelease();
 		}
 		void OnRelease()
 		{

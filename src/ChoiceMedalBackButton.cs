@@ -14,9 +14,11 @@ public class ChoiceMedalBackButton : MonoBehaviour {
 	void Update () {
 	
 	}
-	void OnPress(){
-	 
-		this.gameObject.GetComponent<UISprite>().spriteName="ui2_38";
+	void OnPress(bool isPressed){
+		if(isPressed)
+			this.gameObject.GetComponent<UISprite>().spriteName="ui2_38";
+		else
+			OnRelease();
 	}
 	
 	void OnRelease(){

@@ -33,7 +33,7 @@ public class DailyGoldNum : MonoBehaviour {
 			// positions still step by slot.
 			if((int)arr[i]==1){
 				cate.transform.localScale=new Vector3(12,21,1);
-				cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*12+6,0,0);
+				cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*25+6,0,0);
 			}else{
 				cate.transform.localScale=new Vector3(21,21,1);
 				cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*25,0,0);

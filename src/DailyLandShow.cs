@@ -31,12 +31,15 @@ public class DailyLandShow : MonoBehaviour {
 		int newDate=System.DateTime.Now.DayOfYear;//记录最新日期
 		int oldData=GameData.GetInt("LastData");//记录上次日期
 		// Only runs once per new day. Day 1 continues the streak if the last sign-in was day 365
-		// or later, otherwise it stays the same.
+		// or later, otherwise the record is cleared as for any missed day.
 		if(oldData!=newDate){//判断是否签到
 			if(newDate==1){//判断是否跨年
 				if(oldData>=365){
 					SignNum++;
-				}					
+				}else{
+					SignNum=1;
+					ClearNote();
+				}
 			}else if(newDate-oldData==1){//连续签到
 				SignNum++;				
 			}else{//记录清零

@@ -61,9 +61,9 @@ public class LevelUp : MonoBehaviour
 
     public void levelUpActive()
     {
-        BillListener.Instance.CallUmeng("Militaryrank_" + military.militaryLevel);
         //计算当前军衔等级进度
         military.CalProgress(GameData.GetInt("militaryValue"));
+        BillListener.Instance.CallUmeng("Militaryrank_" + military.militaryLevel);
         if (military.militaryLevel > 0)
         {
             decribeLabel = decribeOb.GetComponent<UILabel>();

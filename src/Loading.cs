@@ -106,11 +106,13 @@ public class Loading : MonoBehaviour {
 			levelName = "Level1";
 			async = Application.LoadLevelAsync ("Level1");
 		}
+		async.allowSceneActivation = false;
 		yield return async;
 	}
 	IEnumerator loadLuckScene ()
 	{
 		async = Application.LoadLevelAsync ("scenes_lucky");
+		async.allowSceneActivation = false;
 		yield return async;
 	}
 	// Update is called once per frame
@@ -131,27 +133,30 @@ public class Loading : MonoBehaviour {
 		}
 		// Moves the highlight to the next loading dot every 0.2 seconds, wrapping after the last
 		// child.
-		if (Time.time >= jumpTime) {
+		bool jump = Time.time >= jumpTime;
+		if (jump) {
 			loadingNum ++;
 			jumpTime = Time.time + 0.2f;
 		}
 		if (loadingNum == loading.childCount) {
 			loadingNum = 0;	
 		}
-		// Resets every dot to base size each frame. Only the current dot is tweened to the
+		// On each jump every dot goes back to base size and only the current dot is tweened to the
 		// enlarged size.
-		for (int i = 0; i != loading.childCount; i ++) {
-			loading.GetChild (i).localScale = new Vector3 (16, 20, 1);
+		if (jump) {
+			for (int i = 0; i != loading.childCount; i ++) {
+				loading.GetChild (i).localScale = new Vector3 (16, 20, 1);
+			}
+			UITweener tw = TweenScale.Begin (loading.GetChild (loadingNum).gameObject, 0.3f, new Vector3 (25f, 31f, 1f));
+			tw.method = UITweener.Method.EaseIn;
 		}
-		UITweener tw = TweenScale.Begin (loading.GetChild (loadingNum).gameObject, 0.3f, new Vector3 (25f, 31f, 1f));
-		tw.method = UITweener.Method.EaseIn;
 	}
 
 	void Login (GameObject ob)
 	{
-		// Scene activation waits for the continue click, and only once the async load reports
-		// done.
-		if (async != null && async.isDone) {
+		// Scene activation waits for the continue click, and only once the async load has
+		// loaded the level (progress stops at 0.9 while activation is held).
+		if (async != null && async.progress >= 0.9f) {
 			async.allowSceneActivation = true;
 		}
 	}

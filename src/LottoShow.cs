@@ -101,8 +101,8 @@ public class LottoShow : MonoBehaviour
 	/// </summary>
 	/// <param name="index">抽奖次数</param>
 	void CalMutiple(int index){				
-		// Picks the first entry whose cumulative prob reaches randNum; with probs 30,70, rolls
-		// 0..30 pick the first entry.
+		// Picks the first entry whose cumulative prob exceeds randNum; with probs 30,70, rolls
+		// 0..29 pick the first entry.
 		int randNum=Random.Range(0,100);//[0,100）的随机数
 		if(UICamera.currentCamera.GetComponent<NewbieGuide>()!=null){
 			UICamera.currentCamera.GetComponent<NewbieGuide>().CloseDiamond();
@@ -123,7 +123,7 @@ public class LottoShow : MonoBehaviour
 			//取得所有子节点的属性
 			foreach(XmlNode xn1 in xn.ChildNodes){
 				probSum+=int.Parse(xn1.Attributes.GetNamedItem("prob").Value);
-				if(randNum<=probSum){
+				if(randNum<probSum){
 					pourDiamondNum=int.Parse(xn1.Attributes.GetNamedItem("num").Value);//抽奖所需要的钻石数量
 					getMaxDiamondNum=2*pourDiamondNum;
 				    mutiple=float.Parse(xn1.Attributes.GetNamedItem("name").Value);//倍率

@@ -47,7 +47,7 @@ public class LuckGold : MonoBehaviour {
 			sprite.name="Gold"+(res.Count-s-1);
 			// The most significant digit, at the highest index, is placed furthest left, 23 units
 			// per digit.
-			sprite.transform.localPosition = Gold.transform.position + new Vector3(-s*23,0.0f,-16);
+			sprite.transform.localPosition = new Vector3(-s*23,0.0f,-16);
 		}
 	}
 }

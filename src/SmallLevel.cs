@@ -115,7 +115,7 @@ public class SmallLevel : MonoBehaviour {
                     isClick = true;
                     go_button_.choiceNum = small_level_;
                 }
-                else
+                else if (go_button_.choiceNum == small_level_)
                 {
                     GameData.SetInt("SmallLevel", small_level_);
                     Application.LoadLevelAsync("ShopMenu");

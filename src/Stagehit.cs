@@ -32,6 +32,8 @@ public class Stagehit : MonoBehaviour {
 			// the stop.
 			if(t==1)
 				tiaozhuan=true;
+			else
+				tiaozhuan=false;
 		}
 		else 
 		{

@@ -33,6 +33,8 @@ public class Stagehit2 : MonoBehaviour {
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;
+			else
+				tiaozhuan=false;
 		}
 		else 
 		{

@@ -94,6 +94,18 @@ public class MenuTests : Game
 	}
 
 	[Fact]
+	public void J8_AGoldFigureGivesEachDigitItsOwnSlot()
+	{
+		Open("Daily");
+		DailyGoldNum figure = MenuScenes.Wire(UI("Land").AddComponent<DailyGoldNum>(), UI("Land"));
+		figure.ShowNum = 215;
+		EngineHost.Step(0.05f);
+		Assert.Equal(0f, figure.Gold.transform.Find("Gold0").localPosition.x);
+		Assert.Equal(31f, figure.Gold.transform.Find("Gold1").localPosition.x);
+		Assert.Equal(50f, figure.Gold.transform.Find("Gold2").localPosition.x);
+	}
+
+	[Fact]
 	public void J9_TheDiamondLotteryTakesTheStakeAndPaysTheDraw()
 	{
 		Open("Daily");
@@ -232,10 +244,16 @@ public class MenuTests : Game
 			GameData.SetInt("BigLevel2SmallLevel" + i, 6);
 		GameData.SetInt("mapLock2", 1);
 		Open("ChoiceSLevel");
+		Click(UI("Level3"));
 		Click(UI("Go"));
 		EngineHost.Run(0.1f);
 		Assert.Equal(1, GameData.GetInt("SmallLevel"));
 		Assert.Equal("ShopMenu", Application.loadedLevelName);
+
+		GameData.SetInt("BigLevel2SmallLevel4", 0);
+		Open("ChoiceSLevel");
+		Assert.Equal("ChoiceSLevel", Application.loadedLevelName);
+		Assert.Equal(1, GameData.GetInt("SmallLevel"));
 	}
 
 	[Fact]
@@ -381,17 +399,26 @@ public class MenuTests : Game
 		Open("Loading");
 		string tip = Text("tips").Replace("\n", "");
 		Assert.StartsWith("Tip about the enemy " + Text("Lable_EnemyName"), tip);
-		EngineHost.Run(1f);
+		Click(UI("clickContinue"));
+		EngineHost.Run(3f);
 		Assert.Equal("Loading", Application.loadedLevelName);
-		Assert.True(EngineHost.RunUntil(() => Application.loadedLevelName == "Level2", 3f));
+		Click(UI("clickContinue"));
+		EngineHost.Run(0.1f);
+		Assert.Equal("Level2", Application.loadedLevelName);
 
 		GameData.SetInt("SmallLevel", 7);
 		Open("Loading");
-		Assert.True(EngineHost.RunUntil(() => Application.loadedLevelName == "Level2_boss", 3f));
+		EngineHost.Run(2.1f);
+		Click(UI("clickContinue"));
+		EngineHost.Run(0.1f);
+		Assert.Equal("Level2_boss", Application.loadedLevelName);
 
 		GameData.SetInt("IsLuckLevel", 1);
 		Open("Loading");
-		Assert.True(EngineHost.RunUntil(() => Application.loadedLevelName == "scenes_lucky", 3f));
+		EngineHost.Run(2.1f);
+		Click(UI("clickContinue"));
+		EngineHost.Run(0.1f);
+		Assert.Equal("scenes_lucky", Application.loadedLevelName);
 		Assert.Equal(0, GameData.GetInt("IsLuckLevel"));
 	}
 
