@@ -248,6 +248,7 @@ public class BillListener : MonoBehaviour
 		tex.Compress (false);
 		
 		System.IO.File.WriteAllBytes (Application.persistentDataPath + "/Screenshot.png", imagebytes);
+		Destroy (tex);
 	}
 
 	//统计第几关获得多少金币

@@ -60,7 +60,7 @@ public class DownLoadZip : MonoBehaviour {
 		if(!isLocalLoading){
 			isZipDown=false;
 			isLocalLoading=true;
-			while(!isZipDown){
+			while(!isZipDown && isLocalLoading){
 				yield return StartCoroutine(DownloadZip());
 			}
 		}		
@@ -85,8 +85,11 @@ public class DownLoadZip : MonoBehaviour {
 		if(zipWWW.error != null){
 			Debug.Log(DownloadZipPath + " " + zipWWW.error);
 			if(connectGW){
-				DownloadZipPath = ServalPath + "/" + zipName;
 				ServalPath= ServalIP + "/";
+				DownloadZipPath = ServalPath + "/" + zipName;
+				connectGW = false;
+			}else{
+				isLocalLoading = false;
 			}
 		}
 		else if(zipWWW.isDone){
@@ -175,7 +178,7 @@ public class DownLoadZip : MonoBehaviour {
 							}				
 							else					
 							{			
-								SourcesPath.FilePath.Add(Path.GetFileName(theEntry.Name),Path.GetDirectoryName(theEntry.Name));
+								SourcesPath.FilePath[Path.GetFileName(theEntry.Name)] = Path.GetDirectoryName(theEntry.Name);
 								streamWriter.Close();
 								break;
 							}

@@ -158,8 +158,8 @@ public class LoseNum : MonoBehaviour {
 			break;
 		case WinState.WIN_MAX:
 
-			// Set every frame, so this overrides the Win mask GoPush set the same frame when the
-			// push panel opened.
+			// Set every frame this panel shows: GoPush hides it (and so this script) for the push
+			// panel, and when Push shows it again, input goes back to the Lose layer.
 			camera_.eventReceiverMask.value = 1 << LayerMask.NameToLayer("Lose");
 
 			//当前进度小于进度最大值

@@ -92,6 +92,7 @@ public class NoticeScroll : MonoBehaviour
 			// Waits before every request, so the first request comes about 4.5 seconds after
 			// Start.
 			Thread.Sleep (4000);
+			try {
 			WebRequest request = WebRequest.Create ("http://announcements.example/smalljs/getAnnouncement.php?flag=visit");
 			HttpWebResponse resp = (HttpWebResponse)request.GetResponse ();
 			Stream respStream = resp.GetResponseStream();
@@ -119,6 +120,10 @@ public class NoticeScroll : MonoBehaviour
 						userNotice.NoticeClear();
 					}
 				}
+			}
+			} catch (WebException e) {
+				// A failed poll (no network, an error status) is skipped; the next one comes 4 s later.
+				Debug.Log (e.Message);
 			}
 		}
 		} catch (Exception e) {

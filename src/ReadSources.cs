@@ -136,7 +136,7 @@ public class ReadSources : MonoBehaviour {
 		}else{
 			StartCoroutine(AssetLoad(ReadXml(name)));
 			int times = 0;
-			while(loadState!=LoadState.END){
+			while(loadState!=LoadState.END && loadState!=LoadState.ERROR){
 				times++;
 				if(times>1000){
 					break;
@@ -144,7 +144,8 @@ public class ReadSources : MonoBehaviour {
 				yield return new WaitForSeconds(0.1f);
 			}
 		}
-		Instantiate(getObject);
+		if(loadState==LoadState.END)
+			Instantiate(getObject);
 	}
 	
 }

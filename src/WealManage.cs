@@ -166,7 +166,7 @@ public class WealManage : ProduceEnemy {
 	{
 		
 		data.damage = 5;	
-		data.health = OpenWeal.EnemyHealth [GameData.GetInt ("LuckyTime")];
+		data.health = OpenWeal.EnemyHealth [GameData.GetInt ("LuckyTime") - 1];
 		// A roll from 1 to 100 picks the first threshold it does not exceed. For example, a roll
 		// of 30 passes 20, stops at 35, and gives 25 gold.
 		byte goldTmp = (byte)UnityEngine.Random.Range (1, 101);

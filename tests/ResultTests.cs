@@ -105,7 +105,7 @@ public class ResultTests : Game
 	}
 
 	[Fact]
-	public void J32_AFlawlessWinOfAChaptersLastLevel_UnlocksTheMap_AndNextGoesToTheNextChapterByTheWorldMap()
+	public void J32_AFlawlessWinOfAChaptersLastLevel_UnlocksTheMap_AndNextGoesToTheNextChapter_WhoseFirstLevelCountsOnItsOwn()
 	{
 		ResultScene.Build(1, 1);
 		OwnWeapons();
@@ -130,6 +130,18 @@ public class ResultTests : Game
 		Assert.Equal("WorldMap", Application.loadedLevelName);
 		Assert.Equal(2, GameData.GetInt("BigLevel"));
 		Assert.Equal(1, GameData.GetInt("SmallLevel"));
+
+		// A flawless win of 2-1 is that stage's first top grade: it earns its own gem.
+		EngineHost.Reset();
+		ResultScene.Build(2, 1);
+		EngineHost.Run(1f);
+		TotalManager.GAMESTATE = GameState.WIN;
+		Assert.True(EngineHost.RunUntil(() => ResultScene.WinPrompt.activeSelf, 2f));
+		Tap();
+		Assert.True(EngineHost.RunUntil(() => Ready(ResultScene.WinPanel), 5f));
+		Assert.Equal("1", GameObject.Find("UI Root/WinPanel/Diamond").GetComponent<UILabel>().text);
+		Assert.Equal(diamond + 2, GameData.GetInt("diamond"));
+		Assert.Equal(1, GameData.GetInt("Level_SS7"));
 	}
 
 	[Fact]

@@ -106,11 +106,15 @@ public class ServerTests : Game
 	}
 
 	[Fact]
-	public void J5_ANoticeSentWithSetNoticeShowsAsTheUserThenTheSystemNotice()
+	public void J5_ANoticeSentWithSetNoticeShowsAsTheUserThenTheSystemNotice_AlsoAfterAPollFailed()
 	{
+		WhileTheServerIsDown(() =>
+		{
+			StartTitle();
+			Assert.True(WaitForNotice(() => EngineHost.Log.Exists(l => l.StartsWith("Log: Connection refused"))));
+		});
 		Server.Messages["7"] = "A user notice";
 		Server.Messages["8"] = "A system notice";
-		StartTitle();
 		SetNotice set = new GameObject("SetNotice").AddComponent<SetNotice>();
 		try
 		{
@@ -188,8 +192,14 @@ public class ServerTests : Game
 	}
 
 	[Fact]
-	public void J34_TheResourceZipIsDownloadedFromTheServerAndUnzipped()
+	public void J34_AMissingZipIsAskedForOnce_TheResourceZipIsDownloadedAndUnzipped()
 	{
+		DownLoadZip download = new GameObject("DownLoadZip").AddComponent<DownLoadZip>();
+		download.StartDownLoad("Missing.zip");
+		EngineHost.Run(1f);
+		Assert.Single(EngineHost.Log.FindAll(l => l.StartsWith("Log: Begin download")));
+		Assert.False(download.isZipOver);
+
 		Directory.CreateDirectory(Path.Combine(ServerData, "files"));
 		using (ZipOutputStream zip = new ZipOutputStream(File.Create(Path.Combine(ServerData, "files", "Resources.zip"))))
 		{
@@ -197,11 +207,14 @@ public class ServerTests : Game
 			byte[] bundle = Encoding.UTF8.GetBytes("bundle bytes");
 			zip.Write(bundle, 0, bundle.Length);
 		}
-		DownLoadZip download = new GameObject("DownLoadZip").AddComponent<DownLoadZip>();
 		download.StartDownLoad("Resources.zip");
 		Assert.True(EngineHost.RunUntil(() => download.isZipOver, 3f));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Resources.zip")));
 		Assert.Equal("bundle bytes", File.ReadAllText(Path.Combine(SourcesPath.localFilePath, "Bundles", "mianju.assetbundle")));
+		// A second downloader in the same run (its scene loaded again) fetches and unzips it again.
+		download = new GameObject("DownLoadZip").AddComponent<DownLoadZip>();
+		download.StartDownLoad("Resources.zip");
+		Assert.True(EngineHost.RunUntil(() => download.isZipOver, 3f));
 	}
 
 	[Fact]
