@@ -2,7 +2,7 @@ using UnityEngine;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 
-[SerializeField]
+[System.Serializable]
 public class WaveData {
     /// <summary>
     /// Parallel lists indexed by wave; ToString assumes enemy and wait have at least entry.Count

@@ -79,7 +79,7 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class)]
+	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
