@@ -255,14 +255,20 @@ public class Win : MonoBehaviour, DoTask {
 	}
 
     /// <summary>
+    /// Flat stage index: (big - 1) * 6 + small. For example, 2-3 gives 9. The boss stage (small
+    /// level 7) comes after the 36: 36 + big.
+    /// </summary>
+    public static int StageIndex() {
+        return GameData.GetInt("SmallLevel") == 7 ? 36 + GameData.GetInt("BigLevel") : (GameData.GetInt("BigLevel") - 1) * 6 + GameData.GetInt("SmallLevel");
+    }
+
+    /// <summary>
     /// n == 0 is a top-grade clear and n == 1 is a perfect clear. Each counts per-stage clears and
     /// unlocks achievements when 1, 5, 20 or all 36 stages (small levels 1-6) have been cleared that way.
     /// </summary>
     public void doTask(int n) {
         if (n == 0) {
-            // Flat stage index: (big - 1) * 6 + small. For example, 2-3 gives 9. The boss stage
-            // (small level 7) comes after the 36: 36 + big.
-            int temp = GameData.GetInt("SmallLevel") == 7 ? 36 + GameData.GetInt("BigLevel") : (GameData.GetInt("BigLevel") - 1) * 6 + GameData.GetInt("SmallLevel");
+            int temp = StageIndex();
             GameData.SetInt("Level_S"+temp.ToString(), GameData.GetInt("Level_S" + temp.ToString())+1);
             int one_level_num = 0;
             for (int i = 1; i <= 36; i++) {
@@ -286,7 +292,7 @@ public class Win : MonoBehaviour, DoTask {
 
         if (n == 1) {
 
-            int temp = GameData.GetInt("SmallLevel") == 7 ? 36 + GameData.GetInt("BigLevel") : (GameData.GetInt("BigLevel") - 1) * 6 + GameData.GetInt("SmallLevel");
+            int temp = StageIndex();
             GameData.SetInt("Level_SS"+temp.ToString(), GameData.GetInt("Level_SS" + temp.ToString())+1);
             int one_level_num = 0;
             for (int i = 1; i <= 36; i++)

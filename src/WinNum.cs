@@ -73,8 +73,7 @@ public class WinNum : MonoBehaviour, DoTask {
             coin = TotalManager.zombieCoin + militaryAward + (int)(TotalManager.zombieCoin * scorePercent[6]);
             Gold.text = coin.ToString();
             
-            // The stage's index in Win.doTask (the boss stage 7 takes 36 + big level).
-            int temp = GameData.GetInt("SmallLevel") == 7 ? 36 + GameData.GetInt("BigLevel") : (GameData.GetInt("BigLevel") - 1) * 6 + GameData.GetInt("SmallLevel");
+            int temp = Win.StageIndex();
             // A gem is given while this stage's top-grade count is at most 1. Win.Start has
             // already counted the current clear.
             if (GameData.GetInt("Level_S" + temp.ToString()) <= 1)
