@@ -34,8 +34,8 @@ public class BaseBoss : BaseEnemy
 
     protected bool isAttack;
     protected bool isReleaseSkill;
-    protected BaseBoss.SkillState skillState = BaseBoss.SkillState.Skill_Max;
-    protected BaseBoss.BossSkill currentSkillType;
+    protected SkillState skillState = SkillState.Skill_Max;
+    protected BossSkill currentSkillType;
 
     protected Transform finalPath;
 
@@ -101,35 +101,35 @@ public class BaseBoss : BaseEnemy
 
     private void Start()
     {
-        this.Init();
+        Init();
     }
 
     public override void Init()
     {
-        this.InitSound();
-        this.currentSkill = null;
+        InitSound();
+        currentSkill = null;
         // With alpha starting at 1, a speed of -1 makes the vanish phase of Skill_Three last one
         // second.
-        this.alphaSpeed = -1f;
+        alphaSpeed = -1f;
         // Replaces each prefab reference with a hidden scene instance. From here on, skill[] holds
         // the live objects that ReleaseSkill shows and the die state destroys.
-        for (int i = 0; i != this.skill.Length; i++)
+        for (int i = 0; i != skill.Length; i++)
         {
-            this.skill[i] = (UnityEngine.Object.Instantiate(this.skill[i], this.skillPosition.position, Quaternion.identity) as GameObject);
-            this.skill[i].SetActive(false);
+            skill[i] = Instantiate(skill[i], skillPosition.position, Quaternion.identity) as GameObject;
+            skill[i].SetActive(false);
         }
         // The first skill used is Skill_Three (vanish and reappear). EndSkill then moves Three to
         // One, and afterwards alternates One and Two.
-        this.currentSkillType = BaseBoss.BossSkill.Skill_Three;
+        currentSkillType = BossSkill.Skill_Three;
         // ProduceEnemy.instance must be a ProduceBoss, or this cast throws.
-        this.bossManager = (ProduceBoss)ProduceEnemy.instance;
-        this.CreatePoint();
-        base.healthMax = base.attributes.health;
-        this.hitDamage = new BaseEnemy.HitDamage(this.Hit);
-        this.dead = new BaseEnemy.Dead(this.DieCommon);
+        bossManager = (ProduceBoss)ProduceEnemy.instance;
+        CreatePoint();
+        healthMax = attributes.health;
+        hitDamage = Hit;
+        dead = DieCommon;
         // currentEvent must already be assigned when Init runs, because CheckState reads its
         // endCondition.
-        this.CheckState();
+        CheckState();
     }
 
     /// <summary>
@@ -141,213 +141,213 @@ public class BaseBoss : BaseEnemy
     public virtual void CreatePoint()
     {
         Vector3 item = new Vector3(0f, 0f, 2.2f);
-        this.endGroup.Add(item);
-        this.MiddleEndGroup.Add(item);
+        endGroup.Add(item);
+        MiddleEndGroup.Add(item);
        
-        item = this.bossManager.pathEnd.GetChild(UnityEngine.Random.Range(0, this.bossManager.pathEnd.childCount)).position;
-        this.endGroup.Add(item);
-        this.MiddleEndGroup.Add(item);
+        item = bossManager.pathEnd.GetChild(UnityEngine.Random.Range(0, bossManager.pathEnd.childCount)).position;
+        endGroup.Add(item);
+        MiddleEndGroup.Add(item);
         item = new Vector3(0f, 0f, 2.131557f) + new Vector3(UnityEngine.Random.insideUnitSphere.x, 0f, UnityEngine.Random.insideUnitSphere.z);
-        this.endGroup.Add(item);
-        this.MiddleEndGroup.Add(item);
+        endGroup.Add(item);
+        MiddleEndGroup.Add(item);
         // Requires a child named "Final" under the boss manager; its children are added in
         // hierarchy order.
-        this.finalPath = this.bossManager.transform.FindChild("Final");
-        for (int i = 0; i != this.finalPath.childCount; i++)
+        finalPath = bossManager.transform.FindChild("Final");
+        for (int i = 0; i != finalPath.childCount; i++)
         {
-            this.MiddleEndGroup.Add(this.finalPath.GetChild(i).position);
+            MiddleEndGroup.Add(finalPath.GetChild(i).position);
         }
-        item = this.bossManager.pathEnd.GetChild(UnityEngine.Random.Range(0, this.bossManager.pathEnd.childCount)).position;
-        this.endGroup.Add(item);
-        this.MiddleEndGroup.Add(item);
+        item = bossManager.pathEnd.GetChild(UnityEngine.Random.Range(0, bossManager.pathEnd.childCount)).position;
+        endGroup.Add(item);
+        MiddleEndGroup.Add(item);
     }
 
     public virtual void Update()
     {
         if (TotalManager.GAMESTATE == GameState.RUN)
         {
-            base.animation.enabled = true;
+            animation.enabled = true;
             // Clears the per-swing hit flag and rewinds the clip, so the next loop of the attack
             // can deal damage again.
-            if (base.animation["attack"].time >= base.animation["attack"].length || !base.animation.IsPlaying("attack"))
+            if (animation["attack"].time >= animation["attack"].length || !animation.IsPlaying("attack"))
             {
-                if (this.isAttack)
+                if (isAttack)
                 {
-                    this.isAttack = false;
-                    base.animation["attack"].time = 0f;
+                    isAttack = false;
+                    animation["attack"].time = 0f;
                 }
             }
             // walkTime is the fraction of the current leg covered, not seconds. For example, at
             // mainSpeed 2 over a 4-unit leg it grows by 0.5 per second and reaches 1 after 2
             // seconds. Lerp clamps anything past 1 to endPos.
-            this.walkTime += this.mainSpeed / Vector3.Distance(this.startPos, this.endPos) * Time.deltaTime;
+            walkTime += mainSpeed / Vector3.Distance(startPos, endPos) * Time.deltaTime;
             // While the tenth event (index 9) of level "1" is running, reinforcements are
             // summoned. EnemySupport marks the event ended, so this fires once.
-            if (this.stateIndex == 9 && !this.currentEvent.isEnd && this.bossManager.level[0].Equals("1"))
+            if (stateIndex == 9 && !currentEvent.isEnd && bossManager.level[0].Equals("1"))
             {
-                this.EnemySupport(this.currentEvent);
+                EnemySupport(currentEvent);
             }
-            if (this.currentEvent.endCondition == ProduceBoss.EndConditon.AttackMove_End)
+            if (currentEvent.endCondition == ProduceBoss.EndConditon.AttackMove_End)
             {
-                base.animation["attack"].wrapMode = WrapMode.Once;
+                animation["attack"].wrapMode = WrapMode.Once;
                 // Vector3 == is Unity's approximate comparison, so the boss counts as arrived once
                 // Lerp has clamped it onto endPos.
-                if (this.walkTime >= 1f && this.endPos == base.transform.position && this.state == BaseEnemy.State.walk)
+                if (walkTime >= 1f && endPos == transform.position && state == State.walk)
                 {
-                    base.animation.CrossFade("attack");
-                    this.state = BaseEnemy.State.attack_long;
+                    animation.CrossFade("attack");
+                    state = State.attack_long;
                 }
-                else if (!base.animation.IsPlaying("attack") && this.state == BaseEnemy.State.attack_long)
+                else if (!animation.IsPlaying("attack") && state == State.attack_long)
                 {
                     // Bosses that have start, roop and end clips cast a skill after the long
                     // attack. Others just walk on to the next waypoint.
-                    if (base.animation["roop"] != null && base.animation["start"] != null && base.animation["end"] != null)
+                    if (animation["roop"] != null && animation["start"] != null && animation["end"] != null)
                     {
-                        base.animation["roop"].wrapMode = WrapMode.Loop;
-                        base.animation["start"].wrapMode = WrapMode.Once;
-                        base.animation["end"].wrapMode = WrapMode.Once;
-                        base.animation.CrossFade("start");
-                        base.animation.CrossFadeQueued("roop");
-                        this.skillTime = 5f;
-                        this.currentSkillTime = 0f;
-                        this.state = BaseEnemy.State.skill;
-                        this.skillState = BaseBoss.SkillState.Skill_Ready;
+                        animation["roop"].wrapMode = WrapMode.Loop;
+                        animation["start"].wrapMode = WrapMode.Once;
+                        animation["end"].wrapMode = WrapMode.Once;
+                        animation.CrossFade("start");
+                        animation.CrossFadeQueued("roop");
+                        skillTime = 5f;
+                        currentSkillTime = 0f;
+                        state = State.skill;
+                        skillState = SkillState.Skill_Ready;
                     }
                     else
                     {
                         // MiddleEndGroup is consumed from the front as a queue shared with
                         // ResetState. Each removal here advances the boss one waypoint along the
                         // route.
-                        Vector3 target = this.MiddleEndGroup[0];
-                        this.MiddleEndGroup.RemoveAt(0);
-                        this.ChangeWalk(target);
+                        Vector3 target = MiddleEndGroup[0];
+                        MiddleEndGroup.RemoveAt(0);
+                        ChangeWalk(target);
                     }
                 }
-                else if (!base.animation.IsPlaying("end") && !base.animation.IsPlaying("start") && !base.animation.IsPlaying("roop") && this.state == BaseEnemy.State.skill)
+                else if (!animation.IsPlaying("end") && !animation.IsPlaying("start") && !animation.IsPlaying("roop") && state == State.skill)
                 {
-                    Vector3 target2 = this.MiddleEndGroup[0];
-                    this.MiddleEndGroup.RemoveAt(0);
-                    this.ChangeWalk(target2);
+                    Vector3 target = MiddleEndGroup[0];
+                    MiddleEndGroup.RemoveAt(0);
+                    ChangeWalk(target);
                 }
             }
-            this.UpdateBoss();
-            if (this.state != BaseEnemy.State.die)
+            UpdateBoss();
+            if (state != State.die)
             {
-                this.UpdateSkill();
-                this.CheckState();
-                this.CheckRampage();
-                this.CheckWeak();
+                UpdateSkill();
+                CheckState();
+                CheckRampage();
+                CheckWeak();
             }
         }
         else
         {
-            base.animation.enabled = false;
+            animation.enabled = false;
         }
     }
 
     public virtual void ChangeWalk(Vector3 target)
     {
-        this.walkTime = 0f;
-        this.state = BaseEnemy.State.walk;
-        base.animation.CrossFade("walk");
-        base.animation["idle"].wrapMode = WrapMode.Once;
-        this.startPos = base.transform.position;
-        this.endPos = target;
-        this.isReleaseSkill = false;
+        walkTime = 0f;
+        state = State.walk;
+        animation.CrossFade("walk");
+        animation["idle"].wrapMode = WrapMode.Once;
+        startPos = transform.position;
+        endPos = target;
+        isReleaseSkill = false;
     }
 
     public virtual void ChangeAttack()
     {
-        this.isAttack = false;
-        base.animation["idle"].wrapMode = WrapMode.Once;
-        this.state = BaseEnemy.State.attack;
-        base.animation.CrossFade("attack");
-        base.transform.LookAt(TotalManager.instance.towerPosition.position);
+        isAttack = false;
+        animation["idle"].wrapMode = WrapMode.Once;
+        state = State.attack;
+        animation.CrossFade("attack");
+        transform.LookAt(TotalManager.instance.towerPosition.position);
     }
 
     public virtual void ChangeAttackLong()
     {
-        this.isAttack = false;
-        base.animation["idle"].wrapMode = WrapMode.Once;
-        this.state = BaseEnemy.State.attack_long;
-        base.animation.CrossFade("attack");
-        base.transform.LookAt(TotalManager.instance.towerPosition.position);
+        isAttack = false;
+        animation["idle"].wrapMode = WrapMode.Once;
+        state = State.attack_long;
+        animation.CrossFade("attack");
+        transform.LookAt(TotalManager.instance.towerPosition.position);
     }
 
     public virtual void UpdateBoss()
     {
-        switch (this.state)
+        switch (state)
         {
-            case BaseEnemy.State.walk:
-                this.swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = false;
-                base.transform.position = Vector3.Lerp(this.startPos, this.endPos, this.walkTime);
-                base.transform.LookAt(this.endPos);
+            case State.walk:
+                swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = false;
+                transform.position = Vector3.Lerp(startPos, endPos, walkTime);
+                transform.LookAt(endPos);
                 break;
 
-            case BaseEnemy.State.idle:
-                base.animation.wrapMode = WrapMode.Once;
-                this.swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = false;
-                if (!base.animation.isPlaying && this.currentEvent.isLoop)
+            case State.idle:
+                animation.wrapMode = WrapMode.Once;
+                swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = false;
+                if (!animation.isPlaying && currentEvent.isLoop)
                 {
-                    this.ResetAnimation(0.1f);
+                    ResetAnimation(0.1f);
                 }
                 break;
 
-            case BaseEnemy.State.attack:
-                base.animation["attack"].speed = 1f;
-                this.swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = true;
-                this.Attack();
-                base.transform.LookAt(TotalManager.instance.towerPosition);
+            case State.attack:
+                animation["attack"].speed = 1f;
+                swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = true;
+                Attack();
+                transform.LookAt(TotalManager.instance.towerPosition);
                 break;
 
-            case BaseEnemy.State.attack_long:
-                base.animation["attack"].speed = 0.75f;
-                this.swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = true;
-                this.AttackLong();
-                base.transform.LookAt(TotalManager.instance.towerPosition);
+            case State.attack_long:
+                animation["attack"].speed = 0.75f;
+                swordPos.GetChild(0).GetComponent<TrailRenderer>().enabled = true;
+                AttackLong();
+                transform.LookAt(TotalManager.instance.towerPosition);
                 break;
 
-            case BaseEnemy.State.skill:
+            case State.skill:
                 break;
 
-            case BaseEnemy.State.die:
+            case State.die:
                 // The skill instances are scene objects created in Init, so they are destroyed
                 // together with the boss.
-                for (int i = 0; i != this.skill.Length; i++)
+                for (int i = 0; i != skill.Length; i++)
                 {
-                    if (this.skill[i] != null)
+                    if (skill[i] != null)
                     {
-                        UnityEngine.Object.Destroy(this.skill[i]);
+                        Destroy(skill[i]);
                     }
                 }
-                this.Die();
+                Die();
                 break;
 
-            case BaseEnemy.State.rampage:
+            case State.rampage:
                 break;
         }
     }
 
     public override void DieCommon()
     {
-        this.hitDamage = null;
-        this.state = BaseEnemy.State.die;
-        NGUITools.PlaySound(this.dieSound);
-        base.animation.CrossFade("die");
-        base.collider.enabled = false;
-        int num = 1;
+        hitDamage = null;
+        state = State.die;
+        NGUITools.PlaySound(dieSound);
+        animation.CrossFade("die");
+        collider.enabled = false;
+        int multiple = 1;
         // The double-gold enchantment's damage value is used as the gold multiplier; without it
         // the multiplier is 1.
-        if (base.GetComponent<EnchantingDoubleGold>() != null)
+        if (GetComponent<EnchantingDoubleGold>() != null)
         {
-            num = (int)base.GetComponent<EnchantingDoubleGold>().enchanting.damage;
+            multiple = (int)GetComponent<EnchantingDoubleGold>().enchanting.damage;
         }
         // Gold scales with maximum health and the "Buffer3" factor. For example, healthMax 4000
-        // with Buffer3 at 1 gives 100, then multiplied by num.
-        int num2 = (int)(this.healthMax / 40 * GameData.GetFloat("Buffer3"));
-        GameData.SetInt("gold", GameData.GetInt("gold") + num2 * num);
-        ShowAddGold.Instance.ShowAdd(base.transform.position, num2, num);
-        TotalManager.zombieCoin += num2 * num;
+        // with Buffer3 at 1 gives 100, then multiplied by multiple.
+        int gold = (int)(healthMax / 40 * GameData.GetFloat("Buffer3"));
+        GameData.SetInt("gold", GameData.GetInt("gold") + gold * multiple);
+        ShowAddGold.Instance.ShowAdd(transform.position, gold, multiple);
+        TotalManager.zombieCoin += gold * multiple;
         TotalManager.zombieDieCount++;
         TowerControl.num_doublehit++;
     }
@@ -356,18 +356,18 @@ public class BaseBoss : BaseEnemy
     {
         // Cleanup waits until the die animation has finished playing. Only then are the stage, the
         // wave and the wave data cleared.
-        base.animation.wrapMode = WrapMode.Once;
-        if (!base.animation.isPlaying)
+        animation.wrapMode = WrapMode.Once;
+        if (!animation.isPlaying)
         {
-            if (this.bossManager.bossStage != null)
+            if (bossManager.bossStage != null)
             {
-                this.bossManager.bossStage.Clear();
+                bossManager.bossStage.Clear();
             }
             base.Die();
-            if (this.bossManager.currentWave != null)
+            if (bossManager.currentWave != null)
             {
-                this.bossManager.currentWave.enemy.Clear();
-                this.bossManager.currentWave.enemyTime.Clear();
+                bossManager.currentWave.enemy.Clear();
+                bossManager.currentWave.enemyTime.Clear();
             }
             ProduceEnemy.waveData.Clear();
         }
@@ -378,17 +378,17 @@ public class BaseBoss : BaseEnemy
     /// </summary>
     public override bool Hit(int damage)
     {
-        if (this.currentEvent != null)
+        if (currentEvent != null)
         {
-            if (!this.currentEvent.isInvincible)
+            if (!currentEvent.isInvincible)
             {
-                return base.Damage(damage);
+                return Damage(damage);
             }
             return false;
         }
         else
         {
-            return base.Damage(damage);
+            return Damage(damage);
         }
     }
 
@@ -411,143 +411,143 @@ public class BaseBoss : BaseEnemy
     {
         // Damage lands once per swing, when the clip passes 40% of its length. isAttack blocks
         // repeats until Update resets it after the clip finishes.
-        if (base.animation["attack"].time >= base.animation["attack"].length * 0.4f && !this.isAttack)
+        if (animation["attack"].time >= animation["attack"].length * 0.4f && !isAttack)
         {
-            NGUITools.PlaySound(this.attackSound);
-            Defense.instanse.DefenseHit(base.attributes.damage);
-            this.isAttack = true;
+            NGUITools.PlaySound(attackSound);
+            Defense.instanse.DefenseHit(attributes.damage);
+            isAttack = true;
         }
     }
 
     public virtual void AttackLong()
     {
-        if (base.animation["attack"].time >= base.animation["attack"].length * 0.4f && !this.isAttack)
+        if (animation["attack"].time >= animation["attack"].length * 0.4f && !isAttack)
         {
-            NGUITools.PlaySound(this.longAttackSound);
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.longAttack, this.swordPos.position, Quaternion.identity) as GameObject;
-            SwordCurve swordCurve = gameObject.AddComponent<SwordCurve>();
-            swordCurve.damage = base.attributes.damage;
-            this.isAttack = true;
+            NGUITools.PlaySound(longAttackSound);
+            GameObject sword = Instantiate(longAttack, swordPos.position, Quaternion.identity) as GameObject;
+            SwordCurve swordCurve = sword.AddComponent<SwordCurve>();
+            swordCurve.damage = attributes.damage;
+            isAttack = true;
         }
     }
 
     public virtual void UpdateSkill()
     {
-        switch (this.skillState)
+        switch (skillState)
         {
-            case BaseBoss.SkillState.Skill_Ready:
-                this.ReadySkill();
+            case SkillState.Skill_Ready:
+                ReadySkill();
                 break;
 
-            case BaseBoss.SkillState.Skill_Release:
-                this.ReleaseSkill();
+            case SkillState.Skill_Release:
+                ReleaseSkill();
                 break;
 
-            case BaseBoss.SkillState.Skill_Loop:
-                this.LoopSkill();
+            case SkillState.Skill_Loop:
+                LoopSkill();
                 break;
 
-            case BaseBoss.SkillState.Skill_End:
-                this.EndSkill();
+            case SkillState.Skill_End:
+                EndSkill();
                 break;
         }
     }
 
     public virtual void ReadySkill()
     {
-        switch (this.currentSkillType)
+        switch (currentSkillType)
         {
-            case BaseBoss.BossSkill.SKill_One:
-            case BaseBoss.BossSkill.Skill_Two:
-                this.currentSkillTime += Time.deltaTime;
+            case BossSkill.SKill_One:
+            case BossSkill.Skill_Two:
+                currentSkillTime += Time.deltaTime;
                 // The skill fires half a second after the start clip's length has elapsed.
-                if (this.currentSkillTime >= 0.5f + base.animation["start"].length)
+                if (currentSkillTime >= 0.5f + animation["start"].length)
                 {
-                    this.skillState = BaseBoss.SkillState.Skill_Release;
+                    skillState = SkillState.Skill_Release;
                 }
                 break;
 
-            case BaseBoss.BossSkill.Skill_Three:
-                this.skillState = BaseBoss.SkillState.Skill_Release;
+            case BossSkill.Skill_Three:
+                skillState = SkillState.Skill_Release;
                 break;
         }
     }
 
     private void SkillSound()
     {
-        NGUITools.PlaySound(this.skillSound01);
+        NGUITools.PlaySound(skillSound01);
     }
 
     public virtual void ReleaseSkill()
     {
-        switch (this.currentSkillType)
+        switch (currentSkillType)
         {
-            case BaseBoss.BossSkill.SKill_One:
-            case BaseBoss.BossSkill.Skill_Two:
+            case BossSkill.SKill_One:
+            case BossSkill.Skill_Two:
                 // Enum values map to skill slots by subtracting one: SKill_One (1) uses skill[0]
                 // and Skill_Two (2) uses skill[1], so the skill array needs at least two entries.
-                this.skill[(int)this.currentSkillType - 1].SetActive(true);
-                this.skill[(int)this.currentSkillType - 1].transform.position = this.skillPosition.position;
-                this.skill[(int)this.currentSkillType - 1].transform.LookAt(TotalManager.instance.towerPosition.position);
-                BaseBossSKill baseBossSKill = this.skill[(int)this.currentSkillType - 1].AddComponent<BaseBossSKill>();
+                skill[(int)currentSkillType - 1].SetActive(true);
+                skill[(int)currentSkillType - 1].transform.position = skillPosition.position;
+                skill[(int)currentSkillType - 1].transform.LookAt(TotalManager.instance.towerPosition.position);
+                BaseBossSKill baseBossSKill = skill[(int)currentSkillType - 1].AddComponent<BaseBossSKill>();
                 baseBossSKill.intervalTime = 1f;
-                baseBossSKill.damage = base.attributes.damage;
+                baseBossSKill.damage = attributes.damage;
                 baseBossSKill.duration = 5f;
-                this.skillTime = 5f;
-                this.currentSkillTime = 0f;
+                skillTime = 5f;
+                currentSkillTime = 0f;
                 // Repeats the skill sound every clip length for as long as the skill loops;
                 // LoopSkill cancels it by the same method name.
-                base.InvokeRepeating("SkillSound", 0.1f, this.skillSound01.length);
-                this.skillState = BaseBoss.SkillState.Skill_Loop;
+                InvokeRepeating("SkillSound", 0.1f, skillSound01.length);
+                skillState = SkillState.Skill_Loop;
                 break;
 
-            case BaseBoss.BossSkill.Skill_Three:
-                this.render.enabled = false;
-                base.collider.enabled = false;
-                this.defense.SetActive(false);
-                this.skillState = BaseBoss.SkillState.Skill_Loop;
+            case BossSkill.Skill_Three:
+                render.enabled = false;
+                collider.enabled = false;
+                defense.SetActive(false);
+                skillState = SkillState.Skill_Loop;
                 break;
 
-            case BaseBoss.BossSkill.Skill_Four:
+            case BossSkill.Skill_Four:
                 break;
         }
     }
 
     public virtual void LoopSkill()
     {
-        switch (this.currentSkillType)
+        switch (currentSkillType)
         {
-            case BaseBoss.BossSkill.SKill_One:
-            case BaseBoss.BossSkill.Skill_Two:
-                this.currentSkillTime += Time.deltaTime;
-                if (this.currentSkillTime >= this.skillTime)
+            case BossSkill.SKill_One:
+            case BossSkill.Skill_Two:
+                currentSkillTime += Time.deltaTime;
+                if (currentSkillTime >= skillTime)
                 {
-                    base.CancelInvoke("SkillSound");
-                    base.animation.CrossFade("end");
-                    this.skillState = BaseBoss.SkillState.Skill_End;
+                    CancelInvoke("SkillSound");
+                    animation.CrossFade("end");
+                    skillState = SkillState.Skill_End;
                 }
                 break;
 
-            case BaseBoss.BossSkill.Skill_Three:
+            case BossSkill.Skill_Three:
                 // alpha serves only as a timer here; the renderer is already off. When it reaches
                 // 0, the boss reappears at mainEnd.
-                this.alpha += Time.deltaTime * this.alphaSpeed;
-                if (this.alpha <= 0f)
+                alpha += Time.deltaTime * alphaSpeed;
+                if (alpha <= 0f)
                 {
-                    this.alpha = 1f;
-                    base.transform.position = this.mainEnd;
-                    Debug.Log(this.mainEnd);
-                    base.transform.LookAt(TotalManager.instance.towerPosition.position);
-                    this.currentSkill = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"), base.transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity) as GameObject);
-                    UnityEngine.Object.Destroy(this.currentSkill, 1f);
-                    base.collider.enabled = true;
-                    this.render.enabled = true;
+                    alpha = 1f;
+                    transform.position = mainEnd;
+                    Debug.Log(mainEnd);
+                    transform.LookAt(TotalManager.instance.towerPosition.position);
+                    currentSkill = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"), transform.position + new Vector3(0f, 1f, 0f), Quaternion.identity) as GameObject;
+                    Destroy(currentSkill, 1f);
+                    collider.enabled = true;
+                    render.enabled = true;
                     // Marks the leg as done, so the Move_End or AttackMove_End check ends the
                     // event now that the boss stands on mainEnd.
-                    this.walkTime = 1f;
+                    walkTime = 1f;
                     // The shield comes back only if the current event is invincible.
-                    this.defense.SetActive(currentEvent.isInvincible);
-                    this.skillState = BaseBoss.SkillState.Skill_End;
+                    defense.SetActive(currentEvent.isInvincible);
+                    skillState = SkillState.Skill_End;
                 }
                 break;
         }
@@ -555,40 +555,40 @@ public class BaseBoss : BaseEnemy
 
     public virtual void EndSkill()
     {
-        switch (this.currentSkillType)
+        switch (currentSkillType)
         {
-            case BaseBoss.BossSkill.SKill_One:
-                if (!base.animation.IsPlaying("end"))
+            case BossSkill.SKill_One:
+                if (!animation.IsPlaying("end"))
                 {
-                    this.currentSkillType = BaseBoss.BossSkill.Skill_Two;
+                    currentSkillType = BossSkill.Skill_Two;
                     // Skill_Max matches no case in UpdateSkill, so skills stay idle until
                     // ResetState sets Skill_Ready again.
-                    this.skillState = BaseBoss.SkillState.Skill_Max;
+                    skillState = SkillState.Skill_Max;
                 }
                 break;
 
-            case BaseBoss.BossSkill.Skill_Two:
-                if (!base.animation.IsPlaying("end"))
+            case BossSkill.Skill_Two:
+                if (!animation.IsPlaying("end"))
                 {
-                    this.currentSkillType = BaseBoss.BossSkill.SKill_One;
-                    this.skillState = BaseBoss.SkillState.Skill_Max;
+                    currentSkillType = BossSkill.SKill_One;
+                    skillState = SkillState.Skill_Max;
                 }
                 break;
 
-            case BaseBoss.BossSkill.Skill_Three:
-                this.currentSkillType = BaseBoss.BossSkill.SKill_One;
-                this.skillState = BaseBoss.SkillState.Skill_Max;
+            case BossSkill.Skill_Three:
+                currentSkillType = BossSkill.SKill_One;
+                skillState = SkillState.Skill_Max;
                 break;
-            case BaseBoss.BossSkill.Skill_Four:
-                if (!base.animation.IsPlaying("end"))
-                    currentSkillType = BaseBoss.BossSkill.SKill_One;
+            case BossSkill.Skill_Four:
+                if (!animation.IsPlaying("end"))
+                    currentSkillType = BossSkill.SKill_One;
                 break;
         }
     }
 
     public virtual void CheckState()
     {
-        switch (this.currentEvent.endCondition)
+        switch (currentEvent.endCondition)
         {
             case ProduceBoss.EndConditon.AppearEnemy_End:
                 if (currentEvent.isEnd)
@@ -596,37 +596,37 @@ public class BaseBoss : BaseEnemy
                 break;
 
             case ProduceBoss.EndConditon.Animation_End:
-                if (!base.animation.isPlaying)
+                if (!animation.isPlaying)
                 {
-                    this.currentEvent.isEnd = true;
-                    this.ResetState();
+                    currentEvent.isEnd = true;
+                    ResetState();
                 }
                 break;
 
             case ProduceBoss.EndConditon.Move_End:
-                if (base.transform.position == this.mainEnd && this.walkTime >= 1f)
+                if (transform.position == mainEnd && walkTime >= 1f)
                 {
-                    this.currentEvent.isEnd = true;
-                    this.ResetState();
+                    currentEvent.isEnd = true;
+                    ResetState();
                 }
                 break;
 
             case ProduceBoss.EndConditon.AttackMove_End:
-                if (base.transform.position == this.mainEnd && this.walkTime >= 1f)
+                if (transform.position == mainEnd && walkTime >= 1f)
                 {
-                    this.currentEvent.isEnd = true;
-                    this.ResetState();
+                    currentEvent.isEnd = true;
+                    ResetState();
                 }
                 break;
 
             case ProduceBoss.EndConditon.BloodValue_End:
                 // Remaining health as a percentage. For example, 300 of 1000 gives 30, and the
                 // event ends once this is at or below endBlood.
-                float num = (float)base.attributes.health / (float)base.healthMax * 100f;
-                if (num <= this.currentEvent.endBlood)
+                float healthPercent = (float)attributes.health / healthMax * 100f;
+                if (healthPercent <= currentEvent.endBlood)
                 {
-                    this.currentEvent.isEnd = true;
-                    this.ResetState();
+                    currentEvent.isEnd = true;
+                    ResetState();
                 }
                 break;
         }
@@ -634,97 +634,97 @@ public class BaseBoss : BaseEnemy
 
     public virtual void ResetState()
     {
-        base.collider.enabled = true;
-        this.isAttack = false;
-        base.animation["attack"].wrapMode = WrapMode.Loop;
-        base.animation["walk"].wrapMode = WrapMode.Loop;
-        base.animation["roop"].wrapMode = WrapMode.Loop;
-        this.stateIndex++;
-        Debug.Log(this.stateIndex);
+        collider.enabled = true;
+        isAttack = false;
+        animation["attack"].wrapMode = WrapMode.Loop;
+        animation["walk"].wrapMode = WrapMode.Loop;
+        animation["roop"].wrapMode = WrapMode.Loop;
+        stateIndex++;
+        Debug.Log(stateIndex);
         // After the last event the index keeps rising, but currentEvent stays on the final event.
-        if (this.stateIndex < this.bossManager.bossEvent.Count)
+        if (stateIndex < bossManager.bossEvent.Count)
         {
-            this.currentEvent = this.bossManager.bossEvent[this.stateIndex];
+            currentEvent = bossManager.bossEvent[stateIndex];
         }
-        this.walkTime = 0f;
-        this.state = this.currentEvent.state;
-        this.startPos = base.transform.position;
+        walkTime = 0f;
+        state = currentEvent.state;
+        startPos = transform.position;
         // The close sound plays only when a shield that is up goes down. The open tip and sound
         // play whenever the new event is invincible.
-        if (this.defense.active && !this.currentEvent.isInvincible)
+        if (defense.active && !currentEvent.isInvincible)
         {
             NGUITools.PlaySound(Resources.Load("Audio/Sound/defenseClose") as AudioClip);
         }
-        else if (this.currentEvent.isInvincible)
+        else if (currentEvent.isInvincible)
         {
-            this.bossBlood.OpenTips("免伤");
+            bossBlood.OpenTips("免伤");
             NGUITools.PlaySound(Resources.Load("Audio/Sound/defenseOpen") as AudioClip);
         }
-        this.defense.SetActive(this.currentEvent.isInvincible);
-        if (this.state == BaseEnemy.State.skill)
+        defense.SetActive(currentEvent.isInvincible);
+        if (state == State.skill)
         {
-            this.skillState = BaseBoss.SkillState.Skill_Ready;
+            skillState = SkillState.Skill_Ready;
         }
-        this.ResetAnimation(0.2f);
-        switch (this.currentEvent.endCondition)
+        ResetAnimation(0.2f);
+        switch (currentEvent.endCondition)
         {
             case ProduceBoss.EndConditon.AppearEnemy_End:
-                this.EnemySupport(this.currentEvent);
+                EnemySupport(currentEvent);
                 break;
 
             case ProduceBoss.EndConditon.Animation_End:
                 // For a stationary event the leg is zero-length and mainEnd is the current spot.
-                this.mainEnd = (this.endPos = this.startPos);
+                mainEnd = endPos = startPos;
                 break;
 
             case ProduceBoss.EndConditon.Move_End:
                 // Each move event takes the next main target and the front waypoint. endGroup has
                 // four entries, so at most four move events can be indexed.
-                this.mainEnd = (this.currentEvent.targetPos = this.endGroup[this.endGroupIndex]);
-                this.endPos = this.MiddleEndGroup[0];
-                this.MiddleEndGroup.RemoveAt(0);
-                this.endGroupIndex++;
+                mainEnd = currentEvent.targetPos = endGroup[endGroupIndex];
+                endPos = MiddleEndGroup[0];
+                MiddleEndGroup.RemoveAt(0);
+                endGroupIndex++;
                 break;
 
             case ProduceBoss.EndConditon.BloodValue_End:
-                this.mainEnd = (this.endPos = base.transform.position);
+                mainEnd = endPos = transform.position;
                 break;
 
             case ProduceBoss.EndConditon.AttackMove_End:
-                this.mainEnd = (this.currentEvent.targetPos = this.endGroup[this.endGroupIndex]);
-                this.endPos = this.MiddleEndGroup[0];
-                this.MiddleEndGroup.RemoveAt(0);
-                this.endGroupIndex++;
+                mainEnd = currentEvent.targetPos = endGroup[endGroupIndex];
+                endPos = MiddleEndGroup[0];
+                MiddleEndGroup.RemoveAt(0);
+                endGroupIndex++;
                 break;
         }
     }
 
     public void CheckRampage()
     {
-        if (this.currentEvent != null && this.currentEvent.isRampage && this.rampage == null)
+        if (currentEvent != null && currentEvent.isRampage && rampage == null)
         {
-            base.Invoke("RampageSound", 0.4f);
-            this.rampage = (UnityEngine.Object.Instantiate(this.rampageEffect, base.transform.position, base.transform.rotation) as GameObject);
-            this.rampage.transform.parent = base.transform;
+            Invoke("RampageSound", 0.4f);
+            rampage = Instantiate(rampageEffect, transform.position, transform.rotation) as GameObject;
+            rampage.transform.parent = transform;
             // Clearing the prefab, together with the rampage null check, spawns the effect only
             // once per boss.
-            this.rampageEffect = null;
+            rampageEffect = null;
         }
     }
 
     public void CheckWeak()
     {
-        if (base.animation.IsPlaying("weak") && this.weak == null)
+        if (animation.IsPlaying("weak") && weak == null)
         {
-            NGUITools.PlaySound(this.weakSound);
-            this.bossBlood.OpenTips("虚弱");
-            this.weak = (UnityEngine.Object.Instantiate(this.weakEffect, this.head_trans.position + new Vector3(0f, 0.2f, 0f), Quaternion.identity) as GameObject);
+            NGUITools.PlaySound(weakSound);
+            bossBlood.OpenTips("虚弱");
+            weak = Instantiate(weakEffect, head_trans.position + new Vector3(0f, 0.2f, 0f), Quaternion.identity) as GameObject;
         }
-        else if (!base.animation.IsPlaying("weak") && this.weak != null)
+        else if (!animation.IsPlaying("weak") && weak != null)
         {
             // A destroyed Unity object compares equal to null. The next weak animation can
             // therefore spawn the effect again.
-            UnityEngine.Object.Destroy(this.weak);
+            Destroy(weak);
         }
     }
 
@@ -735,79 +735,76 @@ public class BaseBoss : BaseEnemy
     /// </summary>
     public float ResetAnimation(float time)
     {
-        this.animationGroup.Clear();
-        string[] array = this.currentEvent.animationName.Split(new char[]
+        animationGroup.Clear();
+        string[] names = currentEvent.animationName.Split(',');
+        for (int i = 0; i != names.Length; i++)
         {
-            ','
-        });
-        for (int i = 0; i != array.Length; i++)
-        {
-            this.animationGroup.Add(array[i]);
+            animationGroup.Add(names[i]);
         }
-        float num = 0f;
-        if (this.animationGroup[0] != null && base.animation[this.animationGroup[0]] != null)
+        float length = 0f;
+        if (animationGroup[0] != null && animation[animationGroup[0]] != null)
         {
-            if (this.animationGroup[0].Equals("opening"))
+            if (animationGroup[0].Equals("opening"))
             {
-                base.animation.Play(this.animationGroup[0]);
+                animation.Play(animationGroup[0]);
                 // Camera shake and sound start 10% into the opening clip.
-                base.Invoke("OpenShakeGround", base.animation["opening"].length * 0.1f);
+                Invoke("OpenShakeGround", animation["opening"].length * 0.1f);
             }
             else
             {
-                base.animation.CrossFade(this.animationGroup[0]);
+                animation.CrossFade(animationGroup[0]);
             }
-            if (this.animationGroup[0].Equals("crazy"))
+            if (animationGroup[0].Equals("crazy"))
             {
-                base.Invoke("RampageSound", num + time);
+                Invoke("RampageSound", length + time);
             }
-            num += base.animation[this.animationGroup[0]].length;
+            length += animation[animationGroup[0]].length;
         }
-        for (int j = 1; j != this.animationGroup.Count; j++)
+        for (int j = 1; j != animationGroup.Count; j++)
         {
-            if (this.animationGroup[j] != null)
+            if (animationGroup[j] != null)
             {
-                base.animation.CrossFadeQueued(this.animationGroup[j]);
-                if (this.animationGroup[j].Equals("crazy"))
+                animation.CrossFadeQueued(animationGroup[j]);
+                if (animationGroup[j].Equals("crazy"))
                 {
-                    base.Invoke("RampageSound", num + time);
+                    Invoke("RampageSound", length + time);
                 }
-                num += base.animation[this.animationGroup[j]].length;
+                length += animation[animationGroup[j]].length;
             }
         }
-        return num;
+        return length;
     }
 
     public virtual void OpenShakeGround()
     {
-        iTween.ShakePosition(UnityEngine.Camera.mainCamera.gameObject, new Vector3(0.5f, 0.8f, 0.5f), 1.2f);
-        NGUITools.PlaySound(this.openSound);
+        iTween.ShakePosition(Camera.mainCamera.gameObject, new Vector3(0.5f, 0.8f, 0.5f), 1.2f);
+        NGUITools.PlaySound(openSound);
     }
 
     public virtual void RampageSound()
     {
-        NGUITools.PlaySound(this.rampageSound);
+        NGUITools.PlaySound(rampageSound);
     }
 
     public virtual void EnemySupport(ProduceBoss.BossEvent tempEvent)
     {
-        NGUITools.PlaySound(this.summonSound);
-        this.bossBlood.OpenTips("召唤支援", 2f);
+        NGUITools.PlaySound(summonSound);
+        bossBlood.OpenTips("召唤支援", 2f);
         // Each summon asks for the next sub-wave of the current level, starting from 2.
-        this.smallLevel++;
-        this.bossManager.CreatNewWaveData(this.bossManager.level[0], this.smallLevel.ToString());
+        smallLevel++;
+        bossManager.CreatNewWaveData(bossManager.level[0], smallLevel.ToString());
         tempEvent.isEnd = true;
     }
 
     public virtual void InitSound()
     {
-        this.rampageSound = (Resources.Load("Audio/Sound/rampage") as AudioClip);
-        this.weakSound = (Resources.Load("Audio/Sound/weak") as AudioClip);
-        this.summonSound = (Resources.Load("Audio/Sound/summonSound") as AudioClip);
-        this.openSound = (Resources.Load("Audio/Sound/bossOpen") as AudioClip);
-        this.dieSound = (Resources.Load("Audio/Sound/bossDie") as AudioClip);
-        this.attackSound = (Resources.Load("Audio/Sound/bossAttack") as AudioClip);
-        this.longAttackSound = (Resources.Load("Audio/Sound/throwsSword") as AudioClip);
-        this.skillSound01 = (Resources.Load("Audio/Sound/boss002_skill") as AudioClip);
+        rampageSound = Resources.Load("Audio/Sound/rampage") as AudioClip;
+        weakSound = Resources.Load("Audio/Sound/weak") as AudioClip;
+        summonSound = Resources.Load("Audio/Sound/summonSound") as AudioClip;
+        openSound = Resources.Load("Audio/Sound/bossOpen") as AudioClip;
+        dieSound = Resources.Load("Audio/Sound/bossDie") as AudioClip;
+        attackSound = Resources.Load("Audio/Sound/bossAttack") as AudioClip;
+        longAttackSound = Resources.Load("Audio/Sound/throwsSword") as AudioClip;
+        skillSound01 = Resources.Load("Audio/Sound/boss002_skill") as AudioClip;
     }
 }
