@@ -35,13 +35,13 @@ public class BaseBullet : MonoBehaviour
 	{
 		if( destroyTime > 0 )
 		{
-			if (weaponTypeIndex != 2)
+			if (weaponTypeIndex != (int)weaponVariety.RANGE)
 			{
 				destroyTime -= Time.deltaTime;
 			}
 			transform.position += moveDirection * Time.deltaTime * speed;
 		}
-		else if(weaponTypeIndex !=2)
+		else if(weaponTypeIndex !=(int)weaponVariety.RANGE)
 		{
 			Destroy(gameObject);
 		}

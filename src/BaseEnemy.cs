@@ -119,8 +119,8 @@ public class BaseEnemy : MonoBehaviour, DoTask
         {
             // The remaining waypoint speeds are rescaled too, so the change holds past the next
             // waypoint.
-            for (int i = 0; i < speed_f.Count; i++)
-                speed_f[i] *= value / attributes.moveSpeed;
+            for (int i = 0; i < segmentFrequency.Count; i++)
+                segmentFrequency[i] *= value / attributes.moveSpeed;
             attributes.moveSpeed = value;
             // Converts a world speed into path fraction per second, e.g. speed 2 on a path of
             // length 40 gives 0.05, so the walk takes 20 seconds. Path must be set before this
@@ -282,8 +282,7 @@ public class BaseEnemy : MonoBehaviour, DoTask
 	/// <returns><c>true</c>, if damage was shotted, <c>false</c> otherwise.</returns>
 	public virtual bool Hit(int damage)
 	{
-        bool temp = Damage(damage);
-        return temp;
+        return Damage(damage);
 	}
 	/// <summary>
 	/// 眩晕
@@ -358,19 +357,19 @@ public class BaseEnemy : MonoBehaviour, DoTask
             GameData.SetInt("BufferEnemy", GameData.GetInt("BufferEnemy") + 1);
         } 
 
-        int cheng = 1;
+        int goldFactor = 1;
 
         if (GetComponent<EnchantingDoubleGold>() != null)
         {
-            cheng = (int)GetComponent<EnchantingDoubleGold>().enchanting.damage;
+            goldFactor = (int)GetComponent<EnchantingDoubleGold>().enchanting.damage;
         }
         // Gold is base gold times the Buffer3 multiplier, cut down to an int, then multiplied by
         // the enchantment factor, e.g. 10 * 1.5 = 15, times 2 = 30.
-        int temp = (int)(attributes.gold * GameData.GetFloat("Buffer3"));
-        GameData.SetInt("gold", GameData.GetInt("gold") + (temp * cheng));
-        ShowAddGold.Instance.ShowAdd(transform.position, temp,cheng);
+        int gold = (int)(attributes.gold * GameData.GetFloat("Buffer3"));
+        GameData.SetInt("gold", GameData.GetInt("gold") + (gold * goldFactor));
+        ShowAddGold.Instance.ShowAdd(transform.position, gold,goldFactor);
 
-        TotalManager.zombieCoin += temp * cheng;
+        TotalManager.zombieCoin += gold * goldFactor;
         TotalManager.zombieDieCount++;
 
         //通过Doublehit总击杀数　用来记数
@@ -389,10 +388,10 @@ public class BaseEnemy : MonoBehaviour, DoTask
 		// cycle so the hits keep a fixed rhythm.
 		if(attackTime >= animation["attack"].length / animation["attack"].speed * 0.5f)
 		{
-            int hitDamage = Defense.instanse.DefenseHit(attributes.damage);
-            if (hitDamage != 0)
+            int reflected = Defense.instanse.DefenseHit(attributes.damage);
+            if (reflected != 0)
             {
-                this.hitDamage(hitDamage);
+                hitDamage(reflected);
             }
 			attackTime -= animation["attack"].length / animation["attack"].speed;
 		}
@@ -404,11 +403,11 @@ public class BaseEnemy : MonoBehaviour, DoTask
 	{
 		// Speeds are changed at each waypoint boundary, so every segment takes the same share of
 		// time no matter how long it is; a slowed enemy takes half the new speed.
-		if(speed_p.Count > 0 && percent >= speed_p[0])
+		if(segmentStart.Count > 0 && percent >= segmentStart[0])
 		{
-			frequency = isSlow ? speed_f[0] / 2 : speed_f[0];
-            speed_f.RemoveAt(0);
-            speed_p.RemoveAt(0);
+			frequency = isSlow ? segmentFrequency[0] / 2 : segmentFrequency[0];
+            segmentFrequency.RemoveAt(0);
+            segmentStart.RemoveAt(0);
         }
 
 	    percent = Mathf.MoveTowards(percent, 1, frequency * Time.deltaTime);
@@ -420,25 +419,25 @@ public class BaseEnemy : MonoBehaviour, DoTask
 			reachEnd();
 		}
 	}
-    List<float> speed_f = new List<float>();
-    List<float> speed_p = new List<float>();
+    List<float> segmentFrequency = new List<float>();
+    List<float> segmentStart = new List<float>();
 	public virtual void Init()
     {
-        speed_f.Clear();
-        speed_p.Clear();
+        segmentFrequency.Clear();
+        segmentStart.Clear();
         for (int i = 0; i < Path.Length - 1; i++)
         {
             // A segment of length d gets speed / d / (n-1) for n points, e.g. speed 3, d 6 and 4
             // points give 3/6/3 ≈ 0.167 per second. Needs at least two path points.
-            speed_f.Add(attributes.moveSpeed / Vector3.Distance(Path[i], Path[i+1]) / (Path.Length - 1));
+            segmentFrequency.Add(attributes.moveSpeed / Vector3.Distance(Path[i], Path[i+1]) / (Path.Length - 1));
             // Fraction at which segment i starts; the first entry is used right away as the
             // starting frequency.
-            speed_p.Add((float)i / (float)(Path.Length - 1));
+            segmentStart.Add((float)i / (float)(Path.Length - 1));
         }
         bLightningBlood = false;
-        frequency = speed_f[0];
-        speed_f.RemoveAt(0);
-        speed_p.RemoveAt(0);
+        frequency = segmentFrequency[0];
+        segmentFrequency.RemoveAt(0);
+        segmentStart.RemoveAt(0);
 
 		injuredTme = 0f;
 		injuredTmeMid = 0f;
@@ -486,15 +485,15 @@ public class BaseEnemy : MonoBehaviour, DoTask
 		}
 		
 		//killEnemyAll累积击杀数
-		int temp = GameData.GetInt("Kill_EnemyMax") + 1;
-        GameData.SetInt("Kill_EnemyMax", temp);
+		int killTotal = GameData.GetInt("Kill_EnemyMax") + 1;
+        GameData.SetInt("Kill_EnemyMax", killTotal);
 	{
 		// Exact equality means each milestone only fires on the kill that reaches it.
-		if(temp == 100 && GameData.GetInt("Military_26") == 0) 	{GameData.SetInt("Military_26",1);}
-		if(temp == 500 && GameData.GetInt("Military_27") == 0)	{GameData.SetInt("Military_27",1);}
-		if(temp == 1000 && GameData.GetInt("Military_28") == 0)	{GameData.SetInt("Military_28",1);}
-		if(temp == 3000 && GameData.GetInt("Military_29") == 0) {GameData.SetInt("Military_29",1);}
-		if(temp == 10000 && GameData.GetInt("Military_30") == 0){GameData.SetInt("Military_30",1);}	
+		if(killTotal == 100 && GameData.GetInt("Military_26") == 0) 	{GameData.SetInt("Military_26",1);}
+		if(killTotal == 500 && GameData.GetInt("Military_27") == 0)	{GameData.SetInt("Military_27",1);}
+		if(killTotal == 1000 && GameData.GetInt("Military_28") == 0)	{GameData.SetInt("Military_28",1);}
+		if(killTotal == 3000 && GameData.GetInt("Military_29") == 0) {GameData.SetInt("Military_29",1);}
+		if(killTotal == 10000 && GameData.GetInt("Military_30") == 0){GameData.SetInt("Military_30",1);}	
 	}
 	
 	}
@@ -574,16 +573,16 @@ public class BaseEnemy : MonoBehaviour, DoTask
     {
         // dieSound has the form "prefix,count"; a clip numbered 1..count is chosen, e.g.
         // "normal_femaledie,8" gives normal_femaledie1 through normal_femaledie8.
-        string[] ss = dieSound.Split(',');
+        string[] parts = dieSound.Split(',');
 
-        int ui = Random.Range(0, int.Parse(ss[1])) + 1;
+        int number = Random.Range(0, int.Parse(parts[1])) + 1;
 
-        string name = ss[0] + ui.ToString();
+        string clipName = parts[0] + number.ToString();
 
-        AudioClip ac = ProduceEnemy.instance.dieSoundAssets.Load(name, typeof(AudioClip)) as AudioClip;
+        AudioClip clip = ProduceEnemy.instance.dieSoundAssets.Load(clipName, typeof(AudioClip)) as AudioClip;
 
-        Debug.Log(name + "  ,  " + ac.name);
+        Debug.Log(clipName + "  ,  " + clip.name);
 
-        NGUITools.PlaySound(ac);
+        NGUITools.PlaySound(clip);
     }
 }
