@@ -136,8 +136,8 @@ public class BossBerserker : BaseBoss {
 			if (animationTime <= 0f) {
 				switch (nextState) {
 				case State.walk:
-					Vector3 tempPos = longAttackPos [Random.Range (0, longAttackPos.Length)];
-					ChangeWalk (tempPos);
+					Vector3 target = longAttackPos [Random.Range (0, longAttackPos.Length)];
+					ChangeWalk (target);
 					break;
 				case State.attack_long:
 					ChangeAttackLong ();
@@ -180,8 +180,8 @@ public class BossBerserker : BaseBoss {
 				isAttack = true;
 				Debug.Log (mainAttackTime);
 			} else if (mainAttackTime == 0 && !animation.isPlaying) {
-				Vector3 tempPos = longAttackPos [Random.Range (0, longAttackPos.Length)];
-				ChangeWalk (tempPos);
+				Vector3 target = longAttackPos [Random.Range (0, longAttackPos.Length)];
+				ChangeWalk (target);
 			}
 		} else {
 			if (animation ["attack"].time >= animation ["attack"].length * attackPercent && !isAttack && currentEvent.attackTime > 0) {
@@ -333,10 +333,10 @@ public class BossBerserker : BaseBoss {
 	public override void CheckState () {
 		// The event from before this check is kept so that an event that has just ended can be
 		// told apart from having no event at all.
-		ProduceBoss.BossEvent tempCurrentEvent = currentEvent;
+		ProduceBoss.BossEvent previousEvent = currentEvent;
 		// Health as a percentage, compared against the startBlood and endBlood bounds of each
 		// event. For example, 300 of 1000 gives 30.
-		float tempHealth = ((float)attributes.health / (float)healthMax) * 100;
+		float healthPercent = ((float)attributes.health / (float)healthMax) * 100;
 		if (currentEvent != null) {
 			switch (currentEvent.endCondition) {
 			case ProduceBoss.EndConditon.AppearEnemy_End:
@@ -375,7 +375,7 @@ public class BossBerserker : BaseBoss {
 			// The event is eligible only while health is within its percentage band. With an event
 			// already running, the event must also have a higher eventLevel, and any event it
 			// relies on must have ended.
-			if (tempHealth >= tempEvent.endBlood && tempHealth <= tempEvent.startBlood && !tempEvent.isEnd) {
+			if (healthPercent >= tempEvent.endBlood && healthPercent <= tempEvent.startBlood && !tempEvent.isEnd) {
 					// The first eligible event is taken when idle. When another event is active,
 					// the scan continues, so the last qualifying event wins.
 					if (currentEvent == null && state != State.skill) {
@@ -399,9 +399,9 @@ public class BossBerserker : BaseBoss {
 		}
 		if (select != null && state != State.skill) {
 			ResetState (select);
-		} else if (tempCurrentEvent != null && currentEvent == null) {
-			Vector3 tempPos = longAttackPos [Random.Range (0, longAttackPos.Length)];
-			ChangeWalk (tempPos);
+		} else if (previousEvent != null && currentEvent == null) {
+			Vector3 target = longAttackPos [Random.Range (0, longAttackPos.Length)];
+			ChangeWalk (target);
 		}
 	}
 
@@ -468,11 +468,11 @@ public class BossBerserker : BaseBoss {
 
 	public virtual void CheckStage () {
 		if (bossManager.bossStage.Count != 0) {
-			float tempHealth = ((float)attributes.health / (float)healthMax) * 100;
+			float healthPercent = ((float)attributes.health / (float)healthMax) * 100;
 			// Dropping below a stage's end health marks every event in it as ended and discards
 			// the stage. The method then recurses, so a large hit can skip several stages in one
 			// frame.
-			if (tempHealth <= currentStage.endBlood && state != State.skill) {
+			if (healthPercent <= currentStage.endBlood && state != State.skill) {
 				for (int i = 0; i != currentStage.bossEvent.Count; i++) {
 					currentStage.bossEvent[i].isEnd = true;
 				}
@@ -484,16 +484,16 @@ public class BossBerserker : BaseBoss {
 				}
 				CheckStage ();
 			} else if (state != State.skill) {
-				bool result = true;
+				bool allEnded = true;
 				for (int i = 0; i != currentStage.bossEvent.Count; i++) {
 					if (!currentStage.bossEvent [i].isEnd) {
-						result = false;
+						allEnded = false;
 						break;
 					}
 				}
 				// A stage whose events have all ended is also discarded, and the next stage in the
 				// list becomes current.
-				if (result) {
+				if (allEnded) {
 					for (int i = 0; i != currentStage.bossEvent.Count; i++) {
 						currentStage.bossEvent [i].isEnd = true;
 					}

@@ -83,19 +83,19 @@ public class BossDoom : BaseBoss {
 			break;
 		case BossSkill.Skill_Three:
 			NGUITools.PlaySound (skillSound03);
-			Transform tempPos = bossManager.transform.FindChild ("ClonePoint");
+			Transform clonePoints = bossManager.transform.FindChild ("ClonePoint");
 			// One clone per child of "ClonePoint". Each clone gets the boss's damage, and a
 			// projectile flies to its point over 0.5 seconds.
-			for (int i = 0; i != tempPos.childCount; i++) {
-				Instantiate (Resources.Load ("Prefabs_Effect/Effect_Bullet/95M_eff01"), tempPos.GetChild (i).position + new Vector3 (0, 1f, 0), Quaternion.identity);
+			for (int i = 0; i != clonePoints.childCount; i++) {
+				Instantiate (Resources.Load ("Prefabs_Effect/Effect_Bullet/95M_eff01"), clonePoints.GetChild (i).position + new Vector3 (0, 1f, 0), Quaternion.identity);
 				GameObject go = Instantiate (clone) as GameObject;
-				go.transform.position = tempPos.GetChild (i).position;
+				go.transform.position = clonePoints.GetChild (i).position;
 				go.transform.LookAt (TotalManager.instance.towerPosition.position);
 				go.GetComponent<CloneBossDoom> ().damage = attributes.damage;
 				cloneObject.Add (go);
 				GameObject bulletGo = Instantiate (skill [0], transform.position, Quaternion.identity) as GameObject;
 				bulletGo.SetActive (true);
-				TweenPosition.Begin (bulletGo, 0.5f, tempPos.GetChild (i).position + new Vector3 (0, 1f, 0));
+				TweenPosition.Begin (bulletGo, 0.5f, clonePoints.GetChild (i).position + new Vector3 (0, 1f, 0));
 				Destroy (bulletGo, 1f);
 			}
 			skillState = SkillState.Skill_Loop;

@@ -340,8 +340,8 @@ public class BossFireWolf : BossBerserker{
 			Vector3 pos = bossManager.birthPos + 
 				new Vector3(Mathf.Sin(eachAngle)*2,0,Mathf.Cos(eachAngle)*2);
 			GameObject mEnemy = ManagerPool.Spawn(summonEnemy,pos,Quaternion.identity);
-			GameObject objDie = Instantiate(smog,pos,Quaternion.identity) as GameObject;
-			Destroy(objDie,1);
+			GameObject smogEffect = Instantiate(smog,pos,Quaternion.identity) as GameObject;
+			Destroy(smogEffect,1);
 			BaseEnemy mScript = mEnemy.GetComponent<BaseEnemy>();
 			// Summoned minions take their stats from the last row of EnemyData.
 			int index = ProduceEnemy.EnemyData.Count - 1;
