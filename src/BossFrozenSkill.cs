@@ -20,21 +20,21 @@ public class BossFrozenSkill : BaseBossSKill {
 		{
 			// Pushes the timer far negative so the launch runs only once.
 			currentDuration = -9999999f;
-			float farestSpeed = 0;
+			float longestTime = 0;
 			for(int i =0;i!=transform.childCount;i++)
 			{
 				currentFrozen = transform.GetChild(i);
 				// Travel time is distance divided by 10. A child 30 units away takes 3 s.
-				float speed = Vector3.Distance(currentFrozen.position,TotalManager.instance.towerPosition.position)/10;
-				farestSpeed = Mathf.Max(farestSpeed,speed);
+				float travelTime = Vector3.Distance(currentFrozen.position,TotalManager.instance.towerPosition.position)/10;
+				longestTime = Mathf.Max(longestTime,travelTime);
 				iTween.MoveTo(currentFrozen.gameObject,iTween.Hash("position",TotalManager.instance.towerPosition.position,
-					"time",speed,
+					"time",travelTime,
 					"easetype",iTween.EaseType.easeInQuad));
-				Destroy(currentFrozen.gameObject,speed);
+				Destroy(currentFrozen.gameObject,travelTime);
 			}
 			// Detaches from the boss bone so the freeze still fires if the boss moves or dies.
 			transform.parent = null;
-			Invoke("TriggerFrozenSKill",farestSpeed);			
+			Invoke("TriggerFrozenSKill",longestTime);			
 		}
 	}
 	

@@ -17,8 +17,8 @@ public class BossRigwarl : BossBerserker {
 		base.Init();
 		isRevive = false;
 		transform.rotation = Quaternion.identity;
-		GameObject mbgDie = ManagerPool.Spawn(skill[0],bossManager.birthPos,Quaternion.identity);
-		Destroy(mbgDie,7);
+		GameObject effect = ManagerPool.Spawn(skill[0],bossManager.birthPos,Quaternion.identity);
+		Destroy(effect,7);
 		CancelInvoke("OpenShakeGround");
 	}
 	
@@ -62,8 +62,8 @@ public class BossRigwarl : BossBerserker {
 				collider.enabled = false;
 				state = State.skill;
 				alpha = 1;
-				GameObject deadClone = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),transform.position + new Vector3(0,1,0),Quaternion.identity) as GameObject;
-				Destroy(deadClone,1);	
+				GameObject effect = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),transform.position + new Vector3(0,1,0),Quaternion.identity) as GameObject;
+				Destroy(effect,1);	
 			}
 			else
 			{
@@ -128,8 +128,8 @@ public class BossRigwarl : BossBerserker {
 					float eachAngle = (360.0f/3) * Mathf.Deg2Rad * i;
 					clonePos[i] = transform.position + 
 						new Vector3(Mathf.Sin(eachAngle)*2,0,Mathf.Cos(eachAngle)*2);
-					GameObject mbgDie = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),clonePos[i] + new Vector3(0,1,0),Quaternion.identity) as GameObject;
-					Destroy(mbgDie,1);	
+					GameObject effect = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),clonePos[i] + new Vector3(0,1,0),Quaternion.identity) as GameObject;
+					Destroy(effect,1);	
 				}
 				alpha = 1;
 				skillState = SkillState.Skill_Release;
@@ -212,8 +212,8 @@ public class BossRigwarl : BossBerserker {
 			alpha += Time.deltaTime*alphaSpeed;
 			if(alpha <= 0)
 			{				
-				GameObject deadClone = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),transform.position + new Vector3(0,1,0),Quaternion.identity) as GameObject;
-				Destroy(deadClone,1);		
+				GameObject effect = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/95M_eff01"),transform.position + new Vector3(0,1,0),Quaternion.identity) as GameObject;
+				Destroy(effect,1);		
 				render.enabled = true;
 				collider.enabled = true;
 				// Revives at 10% of max health. isRevive makes the next death final.
@@ -272,8 +272,8 @@ public class BossRigwarl : BossBerserker {
 			NGUITools.PlaySound(longAttackSound);
 			for(int i = 0;i!=2;i++)
 			{
-				GameObject obj = Instantiate(longAttack,swordPos.position,Quaternion.identity) as GameObject;
-				SwordCurve sc = obj.AddComponent<SwordCurve>();
+				GameObject blade = Instantiate(longAttack,swordPos.position,Quaternion.identity) as GameObject;
+				SwordCurve sc = blade.AddComponent<SwordCurve>();
 				// Casts the loop index to SwordCurve.Type, so the two blades use enum values 0 and
 				// 1.
 				sc.type = (SwordCurve.Type)i;

@@ -95,9 +95,9 @@ public class BossSawEvil : BossBerserker {
 			// Requires the renderer to be a SkinnedMeshRenderer. The frozen effect follows the
 			// root bone until BossFrozenSkill detaches it.
 			Transform rootBone = (render as SkinnedMeshRenderer).rootBone;
-			GameObject skill = ManagerPool.Spawn(this.skill[1],rootBone.position,Quaternion.identity);
-			skill.AddComponent<BossFrozenSkill>();
-			skill.transform.parent = rootBone;
+			GameObject frozenEffect = ManagerPool.Spawn(skill[1],rootBone.position,Quaternion.identity);
+			frozenEffect.AddComponent<BossFrozenSkill>();
+			frozenEffect.transform.parent = rootBone;
 			skillState = SkillState.Skill_Loop;
 			break;
 		case BossSkill.Skill_Four:
