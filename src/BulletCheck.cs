@@ -35,7 +35,7 @@ public class BulletCheck : MonoBehaviour {
 			else
 				hitDamage = bullet.damage;
 			BaseEnemy enemy = hit.collider.GetComponent<BaseEnemy>();
-			EnchantingControl skill = GetComponent<EnchantingControl>();
+			EnchantingControl enchanting = GetComponent<EnchantingControl>();
 			SwordCurve sword = hit.collider.GetComponent<SwordCurve>();
 
 			if (enemy != null)
@@ -59,9 +59,9 @@ public class BulletCheck : MonoBehaviour {
 						NGUITools.PlaySound(Resources.Load("Audio/Sound/hitZombie") as AudioClip);
 					}
 				}
-				if (skill != null)
+				if (enchanting != null)
 				{
-					skill.TriggerEnchanting(enemy);
+					enchanting.TriggerEnchanting(enemy);
 				}
 			}
 

@@ -7,7 +7,7 @@ public class ChoiceSLevelGo : MonoBehaviour {
 	public UISprite sprite;
 	public int choiceNum;
 	public GameObject loading;
-	private int i;
+	private int bigLevel;
 	// Use this for initialization
 	void Start () {
 	
@@ -18,10 +18,10 @@ public class ChoiceSLevelGo : MonoBehaviour {
 	
 	}
 	void OnClick(){
-		i=GameData.GetInt("BigLevel");
+		bigLevel=GameData.GetInt("BigLevel");
 		// When the map lock value is 1, the chapter goes straight into small level 1 and the
 		// choiceNum branches below are skipped.
-		if(GameData.GetInt("mapLock"+i.ToString())==1){//底层关卡未通过直接进入该关卡
+		if(GameData.GetInt("mapLock"+bigLevel.ToString())==1){//底层关卡未通过直接进入该关卡
 			GameData.SetInt("SmallLevel",1);
 			Application.LoadLevelAsync("ShopMenu");//主界面
 			loading.SetActive(true);

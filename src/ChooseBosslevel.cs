@@ -20,19 +20,19 @@ public class ChooseBosslevel : ChoiceSLevelGo {
 		// Key built from the current stage, for example BigLevel2SmallLevel7 for stage 2.
 		key_name="BigLevel"+GameData.GetInt("BigLevel")+"SmallLevel"+small_level_;//需要检查的关卡key
 		key_value=GameData.GetInt(key_name);
-		int i=small_level_-1;
-		string  key_name0="BigLevel"+GameData.GetInt("BigLevel")+"SmallLevel"+i;
-		int key_value0=GameData.GetInt(key_name0);
-		if(key_value==0 && key_value0==0){
+		int previousLevel=small_level_-1;
+		string  previousKeyName="BigLevel"+GameData.GetInt("BigLevel")+"SmallLevel"+previousLevel;
+		int previousKeyValue=GameData.GetInt(previousKeyName);
+		if(key_value==0 && previousKeyValue==0){
 			this.gameObject.SetActive(false);
 		}
 		else{
 			// Makes the linked Go button target level 7 instead of its own number.
 			next.choiceNum=7;
 		}
-		int i2=GameData.GetInt("BigLevel");
+		int bigLevel=GameData.GetInt("BigLevel");
 		// Same map lock condition as in ChoiceSLevelGo: hides the glow.
-		if(GameData.GetInt("mapLock"+i2.ToString())==1){//底层关卡未通过直接进入该关卡
+		if(GameData.GetInt("mapLock"+bigLevel.ToString())==1){//底层关卡未通过直接进入该关卡
 			guang_obj.SetActive(false);
 		}
 	}

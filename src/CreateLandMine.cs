@@ -7,14 +7,14 @@ public class CreateLandMine : MonoBehaviour
 	public LayerMask detecLayer;
 	public UISprite sprite;
 
-	private bool is_flag = false;
+	private bool isReady = false;
 	private bool is_hit = false;//判断开关
-	private float time;
+	private float readyTime;
 
 	void Start()
     {
 		// The mine button starts with a one-second cooldown in each battle.
-		time = Time.time + 1;//每场游戏的冷却时间为1秒钟
+		readyTime = Time.time + 1;//每场游戏的冷却时间为1秒钟
 		if (obj == null)
 		{
 			obj = GameObject.Find("MineRoad");
@@ -23,11 +23,11 @@ public class CreateLandMine : MonoBehaviour
 	}
 	void Update()
 	{
-		if (!is_flag)
+		if (!isReady)
 		{
-			if (Time.time >= time)
+			if (Time.time >= readyTime)
 			{
-				is_flag = true;
+				isReady = true;
 				sprite.fillAmount = 0;
 			}
 			else
@@ -43,7 +43,7 @@ public class CreateLandMine : MonoBehaviour
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// Both the press and the release must hit the detect layer with 5 diamonds and the
 		// cooldown over, or nothing happens.
-		if (Physics.Raycast(ray, out hit, 100, detecLayer.value) && is_flag && GameData.GetInt("diamond") >= 5)
+		if (Physics.Raycast(ray, out hit, 100, detecLayer.value) && isReady && GameData.GetInt("diamond") >= 5)
 		{
 			//第一步点击放放置地雷的图标并且这时候设置为准备打开地雷开关,第二步打开开关，第三步关闭开关
 			if (isPressed)//设置准备设置地雷开关状态
@@ -59,8 +59,8 @@ public class CreateLandMine : MonoBehaviour
 				GameData.SetInt("diamond", GameData.GetInt("diamond") - 5);
 				ShowNum.Instance.ShowDiamond(GameData.GetInt("diamond"));//显示水晶
 				sprite.fillAmount = 1;
-				time = Time.time + 1;
-				is_flag = false;
+				readyTime = Time.time + 1;
+				isReady = false;
 				is_hit = false;
 			}
 		}
