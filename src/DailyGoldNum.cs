@@ -17,29 +17,29 @@ public class DailyGoldNum : MonoBehaviour {
 		foreach (Transform t in Gold.transform) {
 			Destroy(t.gameObject);
 		}
-		ArrayList arr = new ArrayList();
+		ArrayList digits = new ArrayList();
 		// The do-while form yields one digit for 0, so zero still draws a sprite.
 		while (true) {
 			int value = num % 10;
-			arr.Add(value);
+			digits.Add(value);
 			num /= 10;
 			if (num == 0)
 				break;
 		}
-		for (int i = arr.Count - 1; i >= 0; i--) {
-			UISprite cate = NGUITools.AddSprite(Gold,at, GoldNum[(int)arr[i]]);
-			cate.MakePixelPerfect();
+		for (int i = digits.Count - 1; i >= 0; i--) {
+			UISprite digitSprite = NGUITools.AddSprite(Gold,at, GoldNum[(int)digits[i]]);
+			digitSprite.MakePixelPerfect();
 			// Digit 1 is narrower: 12 wide, shifted by 6, while other digits are 21 wide;
 			// positions still step by slot.
-			if((int)arr[i]==1){
-				cate.transform.localScale=new Vector3(12,21,1);
-				cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*25+6,0,0);
+			if((int)digits[i]==1){
+				digitSprite.transform.localScale=new Vector3(12,21,1);
+				digitSprite.transform.localPosition=new Vector3((float)(digits.Count-i-1)*25+6,0,0);
 			}else{
-				cate.transform.localScale=new Vector3(21,21,1);
-				cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*25,0,0);
+				digitSprite.transform.localScale=new Vector3(21,21,1);
+				digitSprite.transform.localPosition=new Vector3((float)(digits.Count-i-1)*25,0,0);
 			}
-			cate.name="Gold"+(arr.Count-i-1);
-			cate.depth=2;
+			digitSprite.name="Gold"+(digits.Count-i-1);
+			digitSprite.depth=2;
 		}
 	}
 }

@@ -43,44 +43,44 @@ public class DailyShowGoldDiamond : MonoBehaviour {
 		foreach (Transform t in Gold.transform) {
 			Destroy(t.gameObject);
 		}
-		ArrayList arr = new ArrayList();
+		ArrayList digits = new ArrayList();
 		while (true) {
 			int value = num % 10;
-			arr.Add(value);
+			digits.Add(value);
 			num /= 10;
 			if (num == 0)
 				break;
 		}
-		for (int i = arr.Count - 1; i >= 0; i--) {
-			UISprite cate = NGUITools.AddSprite(Gold,at, GoldNum[(int)arr[i]]);
-			cate.MakePixelPerfect();	
-			cate.transform.localScale=new Vector3(40,60,1);
-			cate.name="Gold"+(arr.Count-i-1);
+		for (int i = digits.Count - 1; i >= 0; i--) {
+			UISprite digitSprite = NGUITools.AddSprite(Gold,at, GoldNum[(int)digits[i]]);
+			digitSprite.MakePixelPerfect();	
+			digitSprite.transform.localScale=new Vector3(40,60,1);
+			digitSprite.name="Gold"+(digits.Count-i-1);
 			// Each digit is placed 40 units apart, left to right, most significant first, e.g. 305
 			// gives x=0, 40, 80.
-			cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*40,0,-1);
-			cate.depth=10;
+			digitSprite.transform.localPosition=new Vector3((float)(digits.Count-i-1)*40,0,-1);
+			digitSprite.depth=10;
 		}
 	}
 	public void ShowDiamond(int num){	
 		foreach (Transform t in Diamond.transform) {
 			Destroy(t.gameObject);
 		}
-		ArrayList arr = new ArrayList();
+		ArrayList digits = new ArrayList();
 		while (true) {
 			int value = num % 10;
-			arr.Add(value);
+			digits.Add(value);
 			num /= 10;
 			if (num == 0)
 				break;
 		}
-		for (int i = arr.Count - 1; i >= 0; i--) {
-			UISprite cate = NGUITools.AddSprite(Diamond,at, DiamondNum[(int)arr[i]]);
-			cate.MakePixelPerfect();
-			cate.transform.localScale=new Vector3(30,55,1);
-			cate.name="Diamond"+(arr.Count-i-1);
-			cate.transform.localPosition=new Vector3((float)(arr.Count-i-1)*40,0,-1);
-			cate.depth=10;
+		for (int i = digits.Count - 1; i >= 0; i--) {
+			UISprite digitSprite = NGUITools.AddSprite(Diamond,at, DiamondNum[(int)digits[i]]);
+			digitSprite.MakePixelPerfect();
+			digitSprite.transform.localScale=new Vector3(30,55,1);
+			digitSprite.name="Diamond"+(digits.Count-i-1);
+			digitSprite.transform.localPosition=new Vector3((float)(digits.Count-i-1)*40,0,-1);
+			digitSprite.depth=10;
 		}
 	}
 }
