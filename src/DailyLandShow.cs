@@ -29,18 +29,18 @@ public class DailyLandShow : MonoBehaviour {
 	public  void UpDaily(){
 		int SignNum=GameData.GetInt("SignNum");
 		int newDate=System.DateTime.Now.DayOfYear;//记录最新日期
-		int oldData=GameData.GetInt("LastData");//记录上次日期
+		int oldDate=GameData.GetInt("LastData");//记录上次日期
 		// Only runs once per new day. Day 1 continues the streak if the last sign-in was day 365
 		// or later, otherwise the record is cleared as for any missed day.
-		if(oldData!=newDate){//判断是否签到
+		if(oldDate!=newDate){//判断是否签到
 			if(newDate==1){//判断是否跨年
-				if(oldData>=365){
+				if(oldDate>=365){
 					SignNum++;
 				}else{
 					SignNum=1;
 					ClearNote();
 				}
-			}else if(newDate-oldData==1){//连续签到
+			}else if(newDate-oldDate==1){//连续签到
 				SignNum++;				
 			}else{//记录清零
 				SignNum=1;
@@ -92,19 +92,19 @@ public class DailyLandShow : MonoBehaviour {
 		}		
 	}	
 	//领取奖励的逻辑	
-	void GetAward(int t_date){
-		GameData.SetInt(str_date[t_date],2);
+	void GetAward(int dayIndex){
+		GameData.SetInt(str_date[dayIndex],2);
 		GameData.SetInt("bLand",1);
 	}
-	void GetButtonClick(GameObject ob){
-		int t_id=GameData.GetInt("SignNum")-1;
+	void GetButtonClick(GameObject button){
+		int todayIndex=GameData.GetInt("SignNum")-1;
 		//判断点击的按钮是否有效
-		if(ob.name==getButton[t_id].name&&GameData.GetInt(str_date[t_id])==1){	
-			GameData.SetInt("gold",GameData.GetInt("gold")+goldNum[t_id]);
-			if(ob.name=="getbuttonSeven"){//第七天领取钻石
+		if(button.name==getButton[todayIndex].name&&GameData.GetInt(str_date[todayIndex])==1){	
+			GameData.SetInt("gold",GameData.GetInt("gold")+goldNum[todayIndex]);
+			if(button.name=="getbuttonSeven"){//第七天领取钻石
 				GameData.SetInt("diamond",GameData.GetInt("diamond")+diamondNum);
 			}		
-			GetAward(t_id);
+			GetAward(todayIndex);
 		}
 		UpdataAward();
 	}

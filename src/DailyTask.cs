@@ -111,9 +111,9 @@ public class DailyTask : MonoBehaviour
 			XmlNodeList childNodeList=xe.ChildNodes;
 			//遍历childNodeList
 			foreach(XmlElement childNode in childNodeList){
-				string _id=childNode.GetAttribute("id");
-				int _gameId=GameData.GetInt(IdArray[index]);
-				if(_id==_gameId.ToString()){
+				string id=childNode.GetAttribute("id");
+				int savedId=GameData.GetInt(IdArray[index]);
+				if(id==savedId.ToString()){
 					//取得指定节点的值
 					DescribeArray[index]=childNode.GetAttribute("describe");
 					Debug.Log(DescribeArray[index]);

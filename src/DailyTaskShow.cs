@@ -73,9 +73,9 @@ public class DailyTaskShow : MonoBehaviour {
 			GameData.SetInt(DailyTask.RealArray[4],GameData.GetInt("DailyLucky"));
 		}
 	}
-	void GetButtonClick(GameObject ob){
+	void GetButtonClick(GameObject button){
 		for(int i=0;i<getBtnOb.Length;i++){
-			if(ob.name==getBtnOb[i].name){
+			if(button.name==getBtnOb[i].name){
 				btnIndex=i;
 				break;
 			}

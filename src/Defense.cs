@@ -28,8 +28,8 @@ public class Defense : MonoBehaviour {
         instanse = this;
 
         // Picks the fence prefab: 1..20 gives fence0, 21..40 gives fence1.
-        int num = (GameData.GetInt("Health") - 1) / 20;
-        GameObject prefab = Resources.Load("Prefabs_Function/fence" + num.ToString()) as GameObject;
+        int fenceIndex = (GameData.GetInt("Health") - 1) / 20;
+        GameObject prefab = Resources.Load("Prefabs_Function/fence" + fenceIndex.ToString()) as GameObject;
         GameObject fence = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation) as GameObject;
         healthMax = GameData.GetInt("health");
         upReflected = GameData.GetInt("refelect_damage");
