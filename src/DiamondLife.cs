@@ -20,10 +20,10 @@ public class DiamondLife : MonoBehaviour
                 // Heals 200 and clamps to max: 950 of 1000 becomes 1000, but still costs 2
                 // diamonds.
                 Defense.instanse.health += 200;              
-                int dd = GameData.GetInt("diamond");
-                dd -= 2;          
-                GameData.SetInt("diamond",dd);
-                ShowNum.Instance.ShowDiamond(dd);
+                int diamonds = GameData.GetInt("diamond");
+                diamonds -= 2;          
+                GameData.SetInt("diamond",diamonds);
+                ShowNum.Instance.ShowDiamond(diamonds);
                 if (Defense.instanse.health > Defense.instanse.healthMax)
                 {
                     Defense.instanse.health = Defense.instanse.healthMax;

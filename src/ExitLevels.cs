@@ -90,16 +90,16 @@ public class ExitLevels : MonoBehaviour {
 			LottoIn.isStart_=true;
 			
 			// Spin-count achievements at 10, 100 and 1000. Each flag is only ever set from 0 to 1.
-			int t=GameData.GetInt("SlotMachine");
-			if(t>=10&&GameData.GetInt("Military_37")==0)
+			int spins=GameData.GetInt("SlotMachine");
+			if(spins>=10&&GameData.GetInt("Military_37")==0)
 			{
 				GameData.SetInt("Military_37",1);
 			}
-			if(t>=100&&GameData.GetInt("Military_38")==0)
+			if(spins>=100&&GameData.GetInt("Military_38")==0)
 			{
 				GameData.SetInt("Military_38",1);
 			}
-			if(t>=1000&&GameData.GetInt("Military_39")==0)
+			if(spins>=1000&&GameData.GetInt("Military_39")==0)
 			{
 				GameData.SetInt("Military_39",1);
 			}

@@ -12,18 +12,18 @@ public class GetAwardLand : MonoBehaviour {
 			UIEventListener.Get(getButton[i]).onClick = GetButtonClick;
 		}
 	}
-	void GetButtonClick(GameObject ob){
+	void GetButtonClick(GameObject button){
 		int btnIndex=0;
 		// An unmatched button name falls back to index 0.
 		for(int i=0;i<getButton.Length;i++){
-			if(ob.name==getButton[i].name){
+			if(button.name==getButton[i].name){
 				btnIndex=i;
 				break;
 			}
 		}
 		GameData.SetInt("gold",GameData.GetInt("gold")+goldNum[btnIndex]);
 		DailyShowGoldDiamond.Instance.ShowGold(GameData.GetInt("gold"));
-		if(ob.name=="getbuttonSeven"){
+		if(button.name=="getbuttonSeven"){
 			GameData.SetInt("diamond",GameData.GetInt("diamond")+diamondNum);
 			DailyShowGoldDiamond.Instance.ShowDiamond(GameData.GetInt("diamond"));
 		}
