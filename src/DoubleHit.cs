@@ -50,25 +50,25 @@ public class DoubleHit : MonoBehaviour
         }
 
         //创建新的数字
-        System.Collections.ArrayList arry = new System.Collections.ArrayList();
+        System.Collections.ArrayList digits = new System.Collections.ArrayList();
         // Digits are collected lowest first: 123 gives 3, 2, 1, then laid out in reverse; 0 still
         // gives a single digit.
         while (true)
         {
-            int snum = num % 10;//一次取出10的余数，
-            arry.Add(snum);
+            int digit = num % 10;//一次取出10的余数，
+            digits.Add(digit);
             num = num / 10;//一次除以10除去余数
             if (num == 0) break;//这个数已经为除数的最大且不能除尽，就一定终止.
         }
 
-        for (int i = arry.Count - 1; i >= 0; i--)
+        for (int i = digits.Count - 1; i >= 0; i--)
         {
-            UISprite poplab = NGUITools.AddSprite(DoubleHitValue, at, hitvalue[(int)arry[i]]);
+            UISprite poplab = NGUITools.AddSprite(DoubleHitValue, at, hitvalue[(int)digits[i]]);
             poplab.MakePixelPerfect();//泡泡对象的高度和宽带设置为原始图片的大小
-            poplab.name = "value" + (arry.Count - i - 1);//泡泡对象的名称
+            poplab.name = "value" + (digits.Count - i - 1);//泡泡对象的名称
 
             //泡泡字的位置
-            poplab.transform.localPosition = new Vector3((arry.Count - i - 1) * 15, 0, 0);
+            poplab.transform.localPosition = new Vector3((digits.Count - i - 1) * 15, 0, 0);
             poplab.depth = 17;
         }
     }
@@ -88,9 +88,9 @@ public class DoubleHit : MonoBehaviour
                 {
                     TweenAlpha.Begin(child.gameObject, 0f, 1f);
                 }
-                foreach (Transform qqq in DoubleHitValue.transform)
+                foreach (Transform digit in DoubleHitValue.transform)
                 {
-                    TweenAlpha.Begin(qqq.gameObject, 0f, 1f);
+                    TweenAlpha.Begin(digit.gameObject, 0f, 1f);
                 }
                 UpDoubleHitValue(TowerControl.num_doublehit);
                 UpHitTitle();
@@ -118,9 +118,9 @@ public class DoubleHit : MonoBehaviour
             {
                 TweenAlpha.Begin(child.gameObject, 1f, 0f);
             }
-            foreach(Transform qqq in DoubleHitValue.transform)
+            foreach(Transform digit in DoubleHitValue.transform)
             {
-                TweenAlpha.Begin(qqq.gameObject, 1f, 0f);
+                TweenAlpha.Begin(digit.gameObject, 1f, 0f);
             }
             showtime = -10f;
         }

@@ -30,21 +30,21 @@ public class LuckGold : MonoBehaviour {
 		foreach(Transform item in Gold.transform){
 			Destroy(item.gameObject);
 		}
-		ArrayList res = new ArrayList ();
+		ArrayList digits = new ArrayList ();
 		// Splits the number into digits, least significant first; do-while style, so 0 still gives
 		// one digit. For example, 740 gives 0, 4, 7.
 		while(true){
-			int tmpNum = num % 10;
-			res.Add(tmpNum);
+			int digit = num % 10;
+			digits.Add(digit);
 			num/=10;
 			if(num==0)break;
 		}
 
-		for(int s = res.Count-1;s>=0;s--){
-			UISprite sprite = NGUITools.AddSprite(Gold,atlas,GoldNum[(int)res[s]]);			
+		for(int s = digits.Count-1;s>=0;s--){
+			UISprite sprite = NGUITools.AddSprite(Gold,atlas,GoldNum[(int)digits[s]]);			
 			sprite.MakePixelPerfect();
 			sprite.transform.localScale = new Vector3(25,30,1);
-			sprite.name="Gold"+(res.Count-s-1);
+			sprite.name="Gold"+(digits.Count-s-1);
 			// The most significant digit, at the highest index, is placed furthest left, 23 units
 			// per digit.
 			sprite.transform.localPosition = new Vector3(-s*23,0.0f,-16);
