@@ -7,11 +7,11 @@ using System.IO;
 /// </summary>
 public class DownLoadZip : MonoBehaviour {
 	string CurrectPath;
-	string ServalPath;
+	string ServerPath;
 	string DownloadZipPath;
 	string zipName;
 	WWW currectWWW;
-	string ServalIP=string.Empty;
+	string ServerIP=string.Empty;
 	bool isZipDown;
 	bool connectGW;
 	public bool isLocalLoading;
@@ -19,7 +19,7 @@ public class DownLoadZip : MonoBehaviour {
 	WWW zipWWW;
 	/// <summary>
 	/// Starts the down load.
-	/// 从gateway或者ServalIP下载
+	/// 从gateway或者ServerIP下载
 	/// </summary>
 	/// <param name="_downloadName">资源压缩包名</param>
 	/// 
@@ -28,9 +28,9 @@ public class DownLoadZip : MonoBehaviour {
 		string startIP=string.Empty;
 		if(connectGW){
 			startIP = SourcesPath.GateWayIP;
-			ServalIP=SourcesPath.ServerIP;
-			if(!ServalIP.StartsWith("http://")){
-				ServalIP+="http://";
+			ServerIP=SourcesPath.ServerIP;
+			if(!ServerIP.StartsWith("http://")){
+				ServerIP+="http://";
 				Debug.Log("Download from gateway");
 			}
 		}else{
@@ -85,8 +85,8 @@ public class DownLoadZip : MonoBehaviour {
 		if(zipWWW.error != null){
 			Debug.Log(DownloadZipPath + " " + zipWWW.error);
 			if(connectGW){
-				ServalPath= ServalIP + "/";
-				DownloadZipPath = ServalPath + "/" + zipName;
+				ServerPath= ServerIP + "/";
+				DownloadZipPath = ServerPath + "/" + zipName;
 				connectGW = false;
 			}else{
 				isLocalLoading = false;
@@ -105,22 +105,22 @@ public class DownLoadZip : MonoBehaviour {
 	}
 	
 	public void SaveFile(byte[] bytes,string cachedAssetBundle){
-		string[] sdf = cachedAssetBundle.Split('/');
-		string dirrname = sdf[0];
-		for(int i=1;i<sdf.Length-1;i++)
+		string[] parts = cachedAssetBundle.Split('/');
+		string path = parts[0];
+		for(int i=1;i<parts.Length-1;i++)
 		{
-			dirrname = dirrname+'/'+sdf[i];
-			if(!Directory.Exists(dirrname)){
-				Directory.CreateDirectory(dirrname);
+			path = path+'/'+parts[i];
+			if(!Directory.Exists(path)){
+				Directory.CreateDirectory(path);
 			}
 		}
-		dirrname = dirrname +'/'+sdf[sdf.Length-1];	
-		FileStream fs2 = new FileStream(dirrname,FileMode.Create);
-		fs2.Write(bytes, 0, bytes.Length);
-		fs2.Close();			
+		path = path +'/'+parts[parts.Length-1];	
+		FileStream stream = new FileStream(path,FileMode.Create);
+		stream.Write(bytes, 0, bytes.Length);
+		stream.Close();			
 		Debug.Log("Save Complete !!!!!!!!!!!!!!!!!!!!!");
-		Debug.Log(dirrname+"****************************************************");
-		UnZipFileCache(dirrname);
+		Debug.Log(path+"****************************************************");
+		UnZipFileCache(path);
 		
 	}
 	/// <summary>
