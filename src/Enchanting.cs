@@ -42,9 +42,9 @@ public class Enchanting : MonoBehaviour {
 	
 	void SelectEnchant(GameObject select){
 		if(GameData.GetInt(LookAndBug.ButtonName[this.gameObject.GetComponent<LookAndBug>().select_num]) > 0){
-			string temp = select.transform.FindChild("Texture").GetComponent<UISprite>().spriteName;
+			string slotName = select.transform.FindChild("Texture").GetComponent<UISprite>().spriteName;
 			for(int i = 0 ; i < 4 ; i++) {
-				if(temp.Equals(EnchantSlotName[i])) {
+				if(slotName.Equals(EnchantSlotName[i])) {
 					select_num = this.gameObject.GetComponent<LookAndBug>().select_num;
 					GameData.SetInt("Enchanting"+select_num, i);
 					Reflash(select_num);
@@ -56,20 +56,20 @@ public class Enchanting : MonoBehaviour {
 	void OnEnable () {
 	}
 	public void MilitaryReflash(int military) {
-		int num = -1;
+		int slot = -1;
 		if (military == 3) {
-			num = 0;
+			slot = 0;
 		}
 		if (military == 4) {
-			num = 1;
+			slot = 1;
 		}
 		if (military == 6) {
-			num = 2;
+			slot = 2;
 		}
-		if (num >= 0) {
-			Enchant[num].transform.FindChild("Texture").gameObject.SetActive(true);
-			Enchant[num].transform.FindChild("Black").gameObject.SetActive(true);
-			Enchant[num].collider.enabled = true;
+		if (slot >= 0) {
+			Enchant[slot].transform.FindChild("Texture").gameObject.SetActive(true);
+			Enchant[slot].transform.FindChild("Black").gameObject.SetActive(true);
+			Enchant[slot].collider.enabled = true;
 			
 		}
 	}

@@ -27,20 +27,20 @@ public class EnchantingControl : MonoBehaviour {
 
 	}
 
-	public void RandomEnchanting(GameObject ob)
+	public void RandomEnchanting(GameObject bullet)
 	{
 		float rate = Random.Range(0.0f,1.0f);
 		if(rate < enchanting.rate)
-			AddEnchanting(ob,style);
+			AddEnchanting(bullet,style);
 	}
-	public void TriggerEnchanting(BaseEnemy ob)
+	public void TriggerEnchanting(BaseEnemy enemy)
 	{
-		AddEnchantingBuff(ob,style);
+		AddEnchantingBuff(enemy,style);
 		Destroy(this);
 	}
-	public static EnchantingControl AddEnchanting(GameObject ob,enchantingStyle type)
+	public static EnchantingControl AddEnchanting(GameObject owner,enchantingStyle type)
 	{
-		EnchantingControl enchant = ob.GetComponent<EnchantingControl>();
+		EnchantingControl enchant = owner.GetComponent<EnchantingControl>();
 		switch(type)
 		{
 		case enchantingStyle.NONE:
@@ -49,29 +49,29 @@ public class EnchantingControl : MonoBehaviour {
 		case enchantingStyle.Flame:
 		case enchantingStyle.BloodThirsty:
 			if(enchant == null)
-				enchant = ob.AddComponent<EnchantingControl>();
+				enchant = owner.AddComponent<EnchantingControl>();
 			enchant.style = type;
 			break;
 		}
 		return enchant;
 	}
-	public EnchantingBuff AddEnchantingBuff(BaseEnemy ob,enchantingStyle type)
+	public EnchantingBuff AddEnchantingBuff(BaseEnemy enemy,enchantingStyle type)
 	{
-		EnchantingBuff enchantBuff = ob.GetComponent<EnchantingBuff>();
+		EnchantingBuff enchantBuff = enemy.GetComponent<EnchantingBuff>();
 		if (enchantBuff == null)
 		{
 			switch(type)
 			{
 			case enchantingStyle.GasBomb:
-				enchantBuff = ob.gameObject.AddComponent<EnchantingGasBomb>();
+				enchantBuff = enemy.gameObject.AddComponent<EnchantingGasBomb>();
 				enchantBuff.enchanting = ReadEnchanting.GetGasBomb(GameData.GetInt(type.ToString())-1);
 				break;
 			case enchantingStyle.Flame:
-				ob.Damage((int)(ob.healthMax*enchanting.damage));
-				Debug.Log((int)(ob.healthMax*enchanting.damage));
+				enemy.Damage((int)(enemy.healthMax*enchanting.damage));
+				Debug.Log((int)(enemy.healthMax*enchanting.damage));
 				break;
 			case enchantingStyle.BloodThirsty:
-				enchantBuff = ob.gameObject.AddComponent<EnchantingDoubleGold>();
+				enchantBuff = enemy.gameObject.AddComponent<EnchantingDoubleGold>();
 				enchantBuff.enchanting = ReadEnchanting.GetBloodThirsty(GameData.GetInt(type.ToString())-1);
 				break;
 			}
