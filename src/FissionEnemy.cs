@@ -26,16 +26,15 @@ public class FissionEnemy : BaseEnemy {
 		}
 		if(time>=0.45f){
 		
-			float percent1=percent;
 			float pathLength=1.0f/Path.Length;
 			// Counts the path segments still ahead. With Path.Length 10 and percent 0.35, 0.65/0.1
 			// truncates to 6.
-			int multi=(int)((1-percent)/pathLength);
+			int segments=(int)((1-percent)/pathLength);
 			
 			// At least one segment is kept, so a zombie near the end still gets a path.
-			multi = Mathf.Clamp(multi,1,multi);
+			segments = Mathf.Clamp(segments,1,segments);
 			
-			InstantiateFission(multi,2);
+			InstantiateFission(segments,2);
 			
 			doTask(4);
 			
@@ -45,25 +44,25 @@ public class FissionEnemy : BaseEnemy {
 	
 	
 	}
-	void InstantiateFission(int multi,int num){	
+	void InstantiateFission(int segments,int count){	
 		
-		for(int i=0;i!=num;i++){
+		for(int i=0;i!=count;i++){
 			Vector3 randomPos=Random.insideUnitSphere*0.5f;
 			randomPos.y=0;
 			// Weighted pick from fissionRate. With weights {50,30,20} and a roll of 65: 65-50=15,
-			// then 15-30<0, so k=1. If the roll outlasts every weight, k stays 0.
+			// then 15-30<0, so enemyIndex=1. If the roll outlasts every weight, enemyIndex stays 0.
 			int  rate=Random.Range(0,100);
-			int k=0;
+			int enemyIndex=0;
 			for(int j=0;j!=ProduceEnemy.fissionRate.Count;j++){
 				rate-=ProduceEnemy.fissionRate[j];
 				if(rate < 0){
-					k=j;
+					enemyIndex=j;
 					break;
 				}
 			}
 			
-			GameObject newInstance=Instantiate(ProduceEnemy.instance.zombie[k],transform.position+randomPos,transform.rotation) as GameObject;
-			FissionPath(newInstance.GetComponent<BaseEnemy>(),multi,k);
+			GameObject newInstance=Instantiate(ProduceEnemy.instance.zombie[enemyIndex],transform.position+randomPos,transform.rotation) as GameObject;
+			FissionPath(newInstance.GetComponent<BaseEnemy>(),segments,enemyIndex);
 			Debug.Log("type:"+newInstance.name);
 		}
 	}
@@ -71,7 +70,7 @@ public class FissionEnemy : BaseEnemy {
 	/// The child walks from its spawn point along the parent's last `length` points, with a small
 	/// jitter. Its final point is swapped for a random path end.
 	/// </summary>
-	void FissionPath(BaseEnemy enemy,int length,int num)
+	void FissionPath(BaseEnemy enemy,int length,int enemyIndex)
 	{
 		Transform path_end=ProduceEnemy.instance.pathEnd.GetChild(Random.Range(0,ProduceEnemy.instance.pathEnd.childCount));		
 		enemy.end=path_end;
@@ -88,8 +87,8 @@ public class FissionEnemy : BaseEnemy {
 		
 		// Same argument order as the boss attributes: Blood, Attack, Type, Speed, Gold. Here they
 		// come from EnemyData columns 1, 4, 0, 3, 2.
-		BaseAttributes attributes=new BaseAttributes((int)ProduceEnemy.EnemyData[num][1],(int)ProduceEnemy.EnemyData[num][4],
-		(int)ProduceEnemy.EnemyData[num][0],(float)ProduceEnemy.EnemyData[num][3], (int)ProduceEnemy.EnemyData[num][2]);
+		BaseAttributes attributes=new BaseAttributes((int)ProduceEnemy.EnemyData[enemyIndex][1],(int)ProduceEnemy.EnemyData[enemyIndex][4],
+		(int)ProduceEnemy.EnemyData[enemyIndex][0],ProduceEnemy.EnemyData[enemyIndex][3], (int)ProduceEnemy.EnemyData[enemyIndex][2]);
 		Debug.Log("attributes:"+attributes.ToString());
 		enemy.attributes=attributes;
 		
