@@ -112,8 +112,7 @@ public class Hint : MonoBehaviour {
 		XmlNodeList childNodes = rootNode.ChildNodes;//xml父节点下所有子节点
 		foreach(XmlNode xn in childNodes)
 		{
-			string str = xn.InnerXml;
-			data.Add(str);
+			data.Add(xn.InnerXml);
 		}
 	}
 }

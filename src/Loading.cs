@@ -46,17 +46,17 @@ public class Loading : MonoBehaviour {
 	                                                  "main_lzptp","main_xin2","main_lxnlp","main_ltp",
 	                                                  "main_ptip","main_zjphp","main_ptp","main_fsp",
 	                                                  "main_hjpjp"};
-	int LLevel;
-	int SLevel;
+	int bigLevel;
+	int smallLevel;
 	float jumpTime;
 	
 	void Start ()
 	{
-		LLevel = GameData.GetInt ("BigLevel");
-		SLevel = GameData.GetInt ("SmallLevel");
+		bigLevel = GameData.GetInt ("BigLevel");
+		smallLevel = GameData.GetInt ("SmallLevel");
 		// SmallLevel 7 is the boss stage and loads the big level's boss scene.
-		if (SLevel == 7) {
-			levelName = "Level" + LLevel.ToString () + "_boss";
+		if (smallLevel == 7) {
+			levelName = "Level" + bigLevel.ToString () + "_boss";
 		} else {
 			levelName = "Level" + GameData.GetInt ("BigLevel").ToString ();	
 		}
@@ -69,8 +69,7 @@ public class Loading : MonoBehaviour {
 			randomEnemy = 20;
 		}
 		// Enemy tips start at index 49 in skillIntroduce. For example, enemy 3 uses entry 52.
-		int intoduct = 49+randomEnemy;
-		tips.text = toMultiLine(ReaderSkillData.skill_date.skillIntroduce[intoduct],14);
+		tips.text = toMultiLine(ReaderSkillData.skill_date.skillIntroduce[49+randomEnemy],14);
 		Lable_EnemyName.text=enemyName[randomEnemy];
 		isLoading = false;
 		UIEventListener.Get (clickContinue).onClick = Login;
