@@ -7,7 +7,7 @@ public class InvincibleSkill : MonoBehaviour
     /// </summary>
     public GameObject invincible;
     public UISprite sprite;
-    private bool is_flag = false;
+    private bool is_ready = false;
     private float time = 5;
     private float currentTime = 5;
 
@@ -22,13 +22,13 @@ public class InvincibleSkill : MonoBehaviour
     void Update()
     {
         // The 5-second cooldown runs only in RUN and while no shield is active.
-        if (!is_flag && Defense.instanse.invincibleTime <= 0 && TotalManager.GAMESTATE == GameState.RUN)
+        if (!is_ready && Defense.instanse.invincibleTime <= 0 && TotalManager.GAMESTATE == GameState.RUN)
         {
             currentTime -= Time.deltaTime;
             sprite.fillAmount = currentTime / time;
             if(currentTime <=0)
             {
-                is_flag = true;
+                is_ready = true;
             }
         }
     }
@@ -36,7 +36,7 @@ public class InvincibleSkill : MonoBehaviour
 
     void OnClick()
     {
-        if (GameData.GetInt("diamond") >= 1 && is_flag && TotalManager.GAMESTATE == GameState.RUN)
+        if (GameData.GetInt("diamond") >= 1 && is_ready && TotalManager.GAMESTATE == GameState.RUN)
         {
             GameData.SetInt("diamond", GameData.GetInt("diamond") - 1);
             Open();
@@ -51,10 +51,10 @@ public class InvincibleSkill : MonoBehaviour
             }
             Invoke("Close", Defense.instanse.invincibleTime);
             sprite.fillAmount = 1;
-            is_flag = false;
+            is_ready = false;
             currentTime = time;
         }
-        else if (GameData.GetInt("diamond") < 1 && is_flag && TotalManager.GAMESTATE == GameState.RUN)
+        else if (GameData.GetInt("diamond") < 1 && is_ready && TotalManager.GAMESTATE == GameState.RUN)
         {
             Prompt.instance.OpenPrompt(1);
         }

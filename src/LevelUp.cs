@@ -136,7 +136,7 @@ public class LevelUp : MonoBehaviour
 
         // At level 11 the "next rank" slot repeats the current rank instead of reading past the
         // last one.
-        if (military.militaryLevel == 11)
+        if (military.militaryLevel == MilitaryBase.MaxLevel)
         {
             militaryName1.text = military.militaryName[military.militaryLevel];
             militaryIcon1.MakePixelPerfect();
@@ -149,7 +149,7 @@ public class LevelUp : MonoBehaviour
             militaryIcon1.spriteName = military.militaryIconName[military.militaryLevel + 1];
         }
 
-        if (military.militaryLevel >= 11)
+        if (military.militaryLevel >= MilitaryBase.MaxLevel)
         {
             militaryInfo1.SetActive(false);
             militaryInfo.text = "军衔等级达到顶级";
