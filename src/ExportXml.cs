@@ -52,14 +52,14 @@ public class ExportXml : MonoBehaviour {
 		XmlNode root1 = xmlA.SelectSingleNode("XmlInfo");
 		//查找指定节点是否存在
 		bool isHave = false;
-		foreach (XmlElement i in root1.ChildNodes)
+		foreach (XmlElement element in root1.ChildNodes)
 		{
 			
-			if(i.GetAttribute("name") == _name)
+			if(element.GetAttribute("name") == _name)
 			{
 				//修改节点
-				i.SetAttribute("path", _path);
-				i.SetAttribute("type", _type);
+				element.SetAttribute("path", _path);
+				element.SetAttribute("type", _type);
 				isHave = true;
 			}			
 		}
@@ -110,13 +110,13 @@ public class ExportXml : MonoBehaviour {
 		{
 			//查找指定节点是否存在
 			bool isHave = false;
-			foreach (XmlElement i in root1.ChildNodes)
+			foreach (XmlElement element in root1.ChildNodes)
 			{
-				if(i.GetAttribute("name")== _name[j])
+				if(element.GetAttribute("name")== _name[j])
 				{
 					//修改节点
-					i.SetAttribute("path", _path);
-					i.SetAttribute("type", _type[j]);
+					element.SetAttribute("path", _path);
+					element.SetAttribute("type", _type[j]);
 					isHave = true;
 				}			
 			}
@@ -174,13 +174,13 @@ public class ExportXml : MonoBehaviour {
 		{
 			//查找指定节点是否存在
 			bool isHave = false;
-			foreach (XmlElement i in root1.ChildNodes)
+			foreach (XmlElement element in root1.ChildNodes)
 			{
-				if(i.GetAttribute("name")== _name[j])
+				if(element.GetAttribute("name")== _name[j])
 				{
 					//修改节点
-					i.SetAttribute("path", _path[j]);
-					i.SetAttribute("type", _type[j]);
+					element.SetAttribute("path", _path[j]);
+					element.SetAttribute("type", _type[j]);
 					isHave = true;
 				}			
 			}

@@ -108,7 +108,7 @@ public class LoseNum : MonoBehaviour {
 
 		// Counts locked entries among the 16 tracked; entries whose DescribeNum is 0, 1, 3 or 7
 		// are ignored.
-		int num = 0;
+		int lockedCount = 0;
 		
 		for( int i = 0; i < 16; i++ ){
 			
@@ -121,12 +121,12 @@ public class LoseNum : MonoBehaviour {
 			
 			if( GameData.GetInt( LookAndBug.ButtonName[ i ] ) == 0 ){
 				
-				num++;
+				lockedCount++;
 			}
 		}
 
 		//如果没有得到所有的金卡
-		if( num != 0 ){
+		if( lockedCount != 0 ){
 
 			// The push panel takes over input on the Win layer and hides the lose panel; with
 			// nothing locked, the lose screen stays.

@@ -112,21 +112,21 @@ public class LottoShow : MonoBehaviour
 
 		//读取xml数据		
 		TextAsset text = Resources.Load("XmlData/Daily/LottoData") as TextAsset;			
-		XmlDocument xmldoc0= new XmlDocument();		
-		xmldoc0.LoadXml(text.text);
+		XmlDocument xmlDoc= new XmlDocument();		
+		xmlDoc.LoadXml(text.text);
 		//取得根节点
-		XmlNode root=xmldoc0.SelectSingleNode("XmlInfo");
+		XmlNode root=xmlDoc.SelectSingleNode("XmlInfo");
 		if(root!=null){
 			//取得根节点的所有子节点
 			XmlNodeList xnl=root.ChildNodes;
-			XmlNode xn=xnl[index];
+			XmlNode draw=xnl[index];
 			//取得所有子节点的属性
-			foreach(XmlNode xn1 in xn.ChildNodes){
-				probSum+=int.Parse(xn1.Attributes.GetNamedItem("prob").Value);
+			foreach(XmlNode entry in draw.ChildNodes){
+				probSum+=int.Parse(entry.Attributes.GetNamedItem("prob").Value);
 				if(randNum<probSum){
-					pourDiamondNum=int.Parse(xn1.Attributes.GetNamedItem("num").Value);//抽奖所需要的钻石数量
+					pourDiamondNum=int.Parse(entry.Attributes.GetNamedItem("num").Value);//抽奖所需要的钻石数量
 					getMaxDiamondNum=2*pourDiamondNum;
-				    mutiple=float.Parse(xn1.Attributes.GetNamedItem("name").Value);//倍率
+				    mutiple=float.Parse(entry.Attributes.GetNamedItem("name").Value);//倍率
 					break;
 				}
 			}
@@ -143,8 +143,8 @@ public class LottoShow : MonoBehaviour
 		for(int i=0;i<5;i++){
 			// Extracts decimal digit i of a five-digit number, e.g. 1234 gives 0,1,2,3,4; larger
 			// values lose their upper digits.
-			int getDia=(num%(int)Mathf.Pow(10,5-i))/((int)Mathf.Pow(10,4-i));
-			getDiaOb[i].GetComponent<UILabel>().text=getDia.ToString();
+			int digit=(num%(int)Mathf.Pow(10,5-i))/((int)Mathf.Pow(10,4-i));
+			getDiaOb[i].GetComponent<UILabel>().text=digit.ToString();
 		}
 	}	
 	void OnPress(bool isPressed){
