@@ -255,7 +255,7 @@ public class ProduceEnemy : MonoBehaviour
                 ++currentWaveNum;
                 
                 BaseEnemy enemyInfo = enemy.GetComponent<BaseEnemy>();
-                Transform endTarget = pathEnd.GetChild((int)(UnityEngine.Random.Range(0, pathEnd.childCount)));
+                Transform endTarget = pathEnd.GetChild(UnityEngine.Random.Range(0, pathEnd.childCount));
                 // The shared path's last node is overwritten with a random end point each spawn,
                 // so every enemy on this path ends somewhere new.
                 currentp.trans[currentp.trans.Length - 1] = endTarget;
@@ -312,7 +312,7 @@ public class ProduceEnemy : MonoBehaviour
                     ++currentWaveNum;
                 
                     BaseEnemy enemyInfo = enemy.GetComponent<BaseEnemy>();
-                    Transform endTarget = pathEnd.GetChild((int)(UnityEngine.Random.Range(0, pathEnd.childCount)));
+                    Transform endTarget = pathEnd.GetChild(UnityEngine.Random.Range(0, pathEnd.childCount));
                     currentp.trans[currentp.trans.Length - 1] = endTarget;
                     enemyInfo.end = currentp.trans[currentp.trans.Length - 1];
                     BaseAttributes attributes = new BaseAttributes((int)EnemyData[enemyIndex][1], (int)EnemyData[enemyIndex][4], (int)EnemyData[enemyIndex][0], EnemyData[enemyIndex][3], (int)EnemyData[enemyIndex][2]);
@@ -355,7 +355,7 @@ public class ProduceEnemy : MonoBehaviour
                 // Values 0 to 89 give the first reward type, a 90% chance; 90 to 99 give the
                 // second.
                 int rand = UnityEngine.Random.Range(0, 100);
-                GameObject instance = null;
+                GameObject rewardEnemy = null;
                 int entryIndex = UnityEngine.Random.Range(0, PathTran.Length);
                 int enemyIndex = 0;
 
@@ -364,16 +364,16 @@ public class ProduceEnemy : MonoBehaviour
                 {
                     // Bonus enemies are instantiated, not pooled, and do not increase zombieNum or
                     // zombieNumMax.
-                    instance = Instantiate(rewardZombie[0], currentp.trans[0].position, currentp.trans[0].rotation) as GameObject;
+                    rewardEnemy = Instantiate(rewardZombie[0], currentp.trans[0].position, currentp.trans[0].rotation) as GameObject;
                     enemyIndex = 0;
                 }
                 else
                 {
                     enemyIndex = 1;
-                    instance = Instantiate(rewardZombie[1], currentp.trans[0].position, currentp.trans[0].rotation) as GameObject;
+                    rewardEnemy = Instantiate(rewardZombie[1], currentp.trans[0].position, currentp.trans[0].rotation) as GameObject;
                 }
-                BaseEnemy enemyInfo = instance.GetComponent<BaseEnemy>();
-                Transform endTarget = pathEnd.GetChild((int)(UnityEngine.Random.Range(0, pathEnd.childCount)));
+                BaseEnemy enemyInfo = rewardEnemy.GetComponent<BaseEnemy>();
+                Transform endTarget = pathEnd.GetChild(UnityEngine.Random.Range(0, pathEnd.childCount));
                 currentp.trans[currentp.trans.Length - 1] = endTarget;
                 enemyInfo.end = currentp.trans[currentp.trans.Length - 1];
                 // rewardData rows come from nodes 12 and 13 of the enemy data file, read in
@@ -424,7 +424,7 @@ public class ProduceEnemy : MonoBehaviour
             int _count = 1;
             foreach (XmlNode _tempT in tempT.ChildNodes)
             {
-                string[] strs = ((XmlNode)_tempT.Attributes["point"]).InnerXml.Split(',');
+                string[] strs = _tempT.Attributes["point"].InnerXml.Split(',');
                 // The Y coordinate from the file is dropped; every point sits at height 0.
                 Vector3 temp = new Vector3(float.Parse(strs[0]), 0, float.Parse(strs[2]));//创建点
                 GameObject tempGo2 = new GameObject(_count.ToString());
@@ -477,7 +477,7 @@ public class ProduceEnemy : MonoBehaviour
     /// </summary>
     protected WaveData ReadNewWaveDate(XmlNode node)
     {
-        WaveData waveData = new WaveData();
+        WaveData wave = new WaveData();
         List<GameObject> zombies = new List<GameObject>();
         foreach (XmlNode tempt in node.ChildNodes)
         {
@@ -500,9 +500,9 @@ public class ProduceEnemy : MonoBehaviour
                 }
                 style.Add(sbyte.Parse(_tempt.Attributes[2].InnerXml));
             }
-            waveData.enemyTime.Add(wait);
-            waveData.enemyName.Add(enemy);
-            waveData.style.Add(style);
+            wave.enemyTime.Add(wait);
+            wave.enemyName.Add(enemy);
+            wave.style.Add(style);
         }
 
 
@@ -510,7 +510,7 @@ public class ProduceEnemy : MonoBehaviour
         zombie = zombies.ToArray();
         zombies.Clear();
 
-        return waveData;
+        return wave;
     }
 
 
@@ -520,7 +520,7 @@ public class ProduceEnemy : MonoBehaviour
     /// </summary>
     protected WaveData ReadWaveData(XmlNode node)
     {
-        WaveData waveData = new WaveData();
+        WaveData wave = new WaveData();
         int count = node.Attributes.Count / 5;
         for (int i = 0; i != count; ++i)
         {
@@ -529,8 +529,8 @@ public class ProduceEnemy : MonoBehaviour
             string tRandom = node.Attributes[i * 5 + 2].InnerXml;
             string tWait = node.Attributes[i * 5 + 3].InnerXml;
             string tStyle = node.Attributes[i * 5 + 4].InnerXml;
-            waveData.entry.Add(sbyte.Parse(tEntry));
-            waveData.wait.Add(sbyte.Parse(tWait));
+            wave.entry.Add(sbyte.Parse(tEntry));
+            wave.wait.Add(sbyte.Parse(tWait));
             string[] enemyAttr = tEnemy.Split(',');
             // Splitting on both ',' and '-' flattens the pairs: "1-3,2-2" becomes 1,3,2,2, and
             // pair j sits at 2j and 2j+1.
@@ -566,10 +566,10 @@ public class ProduceEnemy : MonoBehaviour
                 enemy.RemoveAt(rand);
                 style.RemoveAt(rand);
             }
-            waveData.enemy.Add(defer_enemy);
-            waveData.style.Add(defer_style);
+            wave.enemy.Add(defer_enemy);
+            wave.style.Add(defer_style);
         }
-        return waveData;
+        return wave;
     }
 
     //用于加载创建的活的怪物的方法
