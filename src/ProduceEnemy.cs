@@ -406,36 +406,34 @@ public class ProduceEnemy : MonoBehaviour
     {
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(text);
-        XmlNode xmll = xmlDoc.SelectSingleNode("XmlInfo");
-        string strlevel = "Level";
+        XmlNode rootNode = xmlDoc.SelectSingleNode("XmlInfo");
 
-        int index = GameData.GetInt("SmallLevel");
-        XmlNode xml = xmll.SelectSingleNode(strlevel + index.ToString());
+        int smallLevel = GameData.GetInt("SmallLevel");
+        XmlNode levelNode = rootNode.SelectSingleNode("Level" + smallLevel.ToString());
 
-        PathTran = new Transform[xml.ChildNodes.Count];
+        PathTran = new Transform[levelNode.ChildNodes.Count];
         //由文件读取路径数据
-        int count = 1;
-        foreach (XmlNode tempT in xml.ChildNodes)
+        int pathNumber = 1;
+        foreach (XmlNode pathData in levelNode.ChildNodes)
         {
-            string name = "F" + count;
-            GameObject tempGo = new GameObject(name);
-            tempGo.transform.parent = transform;
-            PathTran[count - 1] = tempGo.transform;
-            int _count = 1;
-            foreach (XmlNode _tempT in tempT.ChildNodes)
+            GameObject pathObject = new GameObject("F" + pathNumber);
+            pathObject.transform.parent = transform;
+            PathTran[pathNumber - 1] = pathObject.transform;
+            int pointNumber = 1;
+            foreach (XmlNode pointData in pathData.ChildNodes)
             {
-                string[] strs = _tempT.Attributes["point"].InnerXml.Split(',');
+                string[] coords = pointData.Attributes["point"].InnerXml.Split(',');
                 // The Y coordinate from the file is dropped; every point sits at height 0.
-                Vector3 temp = new Vector3(float.Parse(strs[0]), 0, float.Parse(strs[2]));//创建点
-                GameObject tempGo2 = new GameObject(_count.ToString());
-                tempGo2.transform.position = temp;
-                tempGo2.transform.parent = tempGo.transform;
-                tempGo2.AddComponent<DrawPath>();
-                _count++;
+                Vector3 point = new Vector3(float.Parse(coords[0]), 0, float.Parse(coords[2]));//创建点
+                GameObject pointObject = new GameObject(pointNumber.ToString());
+                pointObject.transform.position = point;
+                pointObject.transform.parent = pathObject.transform;
+                pointObject.AddComponent<DrawPath>();
+                pointNumber++;
             }
-            PathNode enemyP = tempGo.AddComponent<PathNode>();
-            enemyP.color = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
-            count++;
+            PathNode pathNode = pathObject.AddComponent<PathNode>();
+            pathNode.color = new Color(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
+            pathNumber++;
 
            
         }
@@ -479,26 +477,26 @@ public class ProduceEnemy : MonoBehaviour
     {
         WaveData wave = new WaveData();
         List<GameObject> zombies = new List<GameObject>();
-        foreach (XmlNode tempt in node.ChildNodes)
+        foreach (XmlNode pathData in node.ChildNodes)
         {
             List<int> wait = new List<int>();
             List<string> enemy = new List<string>();
             List<sbyte> style = new List<sbyte>();
-            foreach (XmlNode _tempt in tempt.ChildNodes)
+            foreach (XmlNode spawnData in pathData.ChildNodes)
             {
-                wait.Add(int.Parse(_tempt.Attributes[0].InnerXml));
-                enemy.Add(_tempt.Attributes[1].InnerXml);
+                wait.Add(int.Parse(spawnData.Attributes[0].InnerXml));
+                enemy.Add(spawnData.Attributes[1].InnerXml);
                 // The max counts every scheduled spawn across all paths.
                 ++TotalManager.zombieNumMax;
 
                 // Each prefab is loaded once per distinct name; the order of first appearance sets
                 // the zombie index used by EnemyData and fissionRate.
-                if (GetEnemy(zombies, _tempt.Attributes[1].InnerXml) == -1)
+                if (GetEnemy(zombies, spawnData.Attributes[1].InnerXml) == -1)
                 {
-                      GameObject prefabName = Resources.Load("Prefabs_Monster/" + _tempt.Attributes[1].InnerXml) as GameObject;
-                      zombies.Add(prefabName);
+                      GameObject prefab = Resources.Load("Prefabs_Monster/" + spawnData.Attributes[1].InnerXml) as GameObject;
+                      zombies.Add(prefab);
                 }
-                style.Add(sbyte.Parse(_tempt.Attributes[2].InnerXml));
+                style.Add(sbyte.Parse(spawnData.Attributes[2].InnerXml));
             }
             wave.enemyTime.Add(wait);
             wave.enemyName.Add(enemy);
@@ -591,11 +589,11 @@ public class ProduceEnemy : MonoBehaviour
         // Pool sizes equal the number of spawns per type in this wave, so the pool holds the
         // wave's full count.
         int[] enemyEveryCount = new int[zombie.Length];
-        foreach (List<sbyte> tlistData in wave.enemy)
+        foreach (List<sbyte> pathEnemies in wave.enemy)
         {
-            foreach (sbyte tenemyID in tlistData)
+            foreach (sbyte enemyId in pathEnemies)
             {
-                ++enemyEveryCount[tenemyID];
+                ++enemyEveryCount[enemyId];
                 ++sumCurrentWaveNum;
             }
         }
@@ -612,11 +610,11 @@ public class ProduceEnemy : MonoBehaviour
         ManagerPool.Clear();
 
         int[] enemyEveryCount = new int[zombie.Length];
-        foreach (List<string> tlistData in wave.enemyName)
+        foreach (List<string> pathNames in wave.enemyName)
         {
-            foreach (string tenemyName in tlistData)
+            foreach (string enemyName in pathNames)
             {
-                ++enemyEveryCount[GetEnemy(tenemyName)];
+                ++enemyEveryCount[GetEnemy(enemyName)];
                 ++sumCurrentWaveNum;
             }
         }
@@ -633,13 +631,13 @@ public class ProduceEnemy : MonoBehaviour
         EnemyData.Clear();
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(text);
-        XmlNode xmll = xmlDoc.SelectSingleNode("XmlInfo");
-        foreach (XmlNode temp in xmll.ChildNodes)
+        XmlNode rootNode = xmlDoc.SelectSingleNode("XmlInfo");
+        foreach (XmlNode dataNode in rootNode.ChildNodes)
         {
             List<float> attr = new List<float>(); 
-            foreach (XmlAttribute tempt in temp.Attributes)
+            foreach (XmlAttribute attribute in dataNode.Attributes)
             {
-                attr.Add(float.Parse(tempt.InnerXml));
+                attr.Add(float.Parse(attribute.InnerXml));
             }
             EnemyData.Add(attr);
         }
@@ -652,19 +650,19 @@ public class ProduceEnemy : MonoBehaviour
 
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(text);
-        XmlNode xmll = xmlDoc.SelectSingleNode("XmlInfo");
+        XmlNode rootNode = xmlDoc.SelectSingleNode("XmlInfo");
         for (int i = 0; i != zombie.Length; ++i)
         {
             // Characters from index 11 onward hold the 1-based row number; "Z1_zombie_Z013" gives
             // 013, so row 12 at index 12.
-            string name = zombie[i].name.Substring(11);
+            string rowNumber = zombie[i].name.Substring(11);
 
-            XmlNode temp = xmll.ChildNodes[int.Parse(name) - 1];
+            XmlNode dataNode = rootNode.ChildNodes[int.Parse(rowNumber) - 1];
 
             List<float> attr = new List<float>();
-            foreach (XmlAttribute _temp in temp.Attributes)
+            foreach (XmlAttribute attribute in dataNode.Attributes)
             {
-                attr.Add(float.Parse(_temp.InnerXml));
+                attr.Add(float.Parse(attribute.InnerXml));
             }
             EnemyData.Add(attr);
         }
@@ -672,11 +670,11 @@ public class ProduceEnemy : MonoBehaviour
         // rows.
         for (int i = 0; i != 2; ++i)
         {
-            XmlNode temp = xmll.ChildNodes[12 + i];
+            XmlNode dataNode = rootNode.ChildNodes[12 + i];
             List<float> attr = new List<float>();
-            foreach (XmlAttribute _temp in temp.Attributes)
+            foreach (XmlAttribute attribute in dataNode.Attributes)
             {
-                attr.Add(float.Parse(_temp.InnerXml));
+                attr.Add(float.Parse(attribute.InnerXml));
             }
             rewardData.Add(attr);
         }
@@ -690,27 +688,27 @@ public class ProduceEnemy : MonoBehaviour
 
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(text);
-        XmlNode xmll = xmlDoc.SelectSingleNode("XmlInfo");
+        XmlNode rootNode = xmlDoc.SelectSingleNode("XmlInfo");
         int noAutoGenIndex = -1;
-        int counrate = 0;
+        int rateSum = 0;
         for (int i = 0; i != zombie.Length; ++i)
         {
-            string name = zombie[i].name.Substring(11);
+            string rowNumber = zombie[i].name.Substring(11);
             // Type 12 is excluded from the even share of the top-up and instead takes the rounding
             // remainder.
-            if (int.Parse(name) == 12)
+            if (int.Parse(rowNumber) == 12)
             {
                 noAutoGenIndex = i;
             }
-            XmlNode temp = xmll.ChildNodes[int.Parse(name) - 1];
-            float t = float.Parse(temp.Attributes["Rate"].InnerXml) * 100;
-            counrate += (int)t;
-            fissionRate.Add((int)t);
+            XmlNode dataNode = rootNode.ChildNodes[int.Parse(rowNumber) - 1];
+            float rate = float.Parse(dataNode.Attributes["Rate"].InnerXml) * 100;
+            rateSum += (int)rate;
+            fissionRate.Add((int)rate);
         }
 
-        if (counrate < 100)
+        if (rateSum < 100)
         {
-            int add = 100 - counrate;
+            int add = 100 - rateSum;
             if (noAutoGenIndex != -1)
             {
                 // Example: a sum of 90 across 4 types adds 3 to each of 3 types, and the excluded
@@ -792,9 +790,9 @@ public class ProduceEnemy : MonoBehaviour
         ReadLevelData(node);//加载怪物动画
 
         XmlNodeList nodeDataList = node.ChildNodes;
-        foreach (XmlNode _temp in nodeDataList)
+        foreach (XmlNode waveNode in nodeDataList)
         {
-            waveData.Add(ReadWaveData(_temp));
+            waveData.Add(ReadWaveData(waveNode));
         }
         currentWave = waveData[0];
 
@@ -831,14 +829,14 @@ public class ProduceEnemy : MonoBehaviour
     /// Style 0 stays normal; 1 adds Rampage and 2 adds Despair. Other values leave the enemy
     /// unchanged.
     /// </summary>
-    protected void RandomSpecialEnemy(GameObject obj,sbyte style)
+    protected void RandomSpecialEnemy(GameObject enemy,sbyte style)
     {
         Special specialEnemy = null;
         switch (style)
              {
                  case 0: break;
-                 case 1: specialEnemy = obj.AddComponent<Rampage>(); break;
-                 case 2: specialEnemy = obj.AddComponent<Despair>(); break;
+                 case 1: specialEnemy = enemy.AddComponent<Rampage>(); break;
+                 case 2: specialEnemy = enemy.AddComponent<Despair>(); break;
               }
     }
 
