@@ -102,10 +102,10 @@ public class ProduceBoss : ProduceEnemy {		//有boss的产生
 		AudioManager.Instance.PlayBG(AudioManager.Instance.BGM[4]);
 		// The normal music is queued for when the intro clip ends. ActiveBoss cancels it.
 		Invoke("ChangeNormalMusic",AudioManager.Instance.BGM[4].length);
-		string[] levelstring = GameData.GetString("NPCDialog").Split(new char[]{','});
+		string[] dialogFlags = GameData.GetString("NPCDialog").Split(new char[]{','});
 		// Entry level+5 of the comma-separated flags marks the pre-boss dialog. "0" shows it and
 		// switches to Guide, which pauses Update until RUN returns.
-		if(levelstring[int.Parse(level[0])+5].Equals("0") && NPCDialog.instance!=null){    //关卡前对话
+		if(dialogFlags[int.Parse(level[0])+5].Equals("0") && NPCDialog.instance!=null){    //关卡前对话
 			NPCDialog.level=int.Parse(level[0])+6;
 			NPCDialog.isDialog=true;
 			TotalManager.GAMESTATE=GameState.Guide;
@@ -183,19 +183,19 @@ public class ProduceBoss : ProduceEnemy {		//有boss的产生
 				
 				if(IsInvoking("CreateEnemy")){CancelInvoke("CreateEnemy");}
 				
-				int boss=0;
-				if(currentBoss!=null){boss=1;}
+				int bossCount=0;
+				if(currentBoss!=null){bossCount=1;}
 				
 				// The next wave begins only once the field holds nothing but the boss. Spawning
 				// starts after 5 s and repeats every 2 s.
-				if(ProduceEnemy.waveData.Count!=0 && ProduceEnemy.enemyArray.Count==boss)	//看是否还需要执行发兵
+				if(ProduceEnemy.waveData.Count!=0 && ProduceEnemy.enemyArray.Count==bossCount)	//看是否还需要执行发兵
 				{
 					InvokeRepeating("CreateEnemy",5.0f,2.0f);
 					currentWave=ProduceEnemy.waveData[0];				//创建的敌人是第一个
 					
 					ClearPoolAndCreatePool(currentWave);			//清除对象池
 				}
-				else if(ProduceEnemy.waveData.Count==0 && ProduceEnemy.enemyArray.Count==boss)			//发兵完毕，场景中没敌人了，游戏胜利
+				else if(ProduceEnemy.waveData.Count==0 && ProduceEnemy.enemyArray.Count==bossCount)			//发兵完毕，场景中没敌人了，游戏胜利
 				{
 					if(currentBoss!=null){
 						// CheckEvent stops the warning and ActiveBoss from being queued again on

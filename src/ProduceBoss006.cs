@@ -42,10 +42,10 @@ public class ProduceBoss006 : ProduceNewBoss  {
 		AudioManager.Instance.PlayBG(audio);
 		TotalManager.instance.ShowDanger("警告！危险逼近！");
 
-		string[] showMapState = GameData.GetString("NPCDialog").Split(',');
+		string[] dialogFlags = GameData.GetString("NPCDialog").Split(',');
 		// Index is level[0] + 5 of the comma list; "0" means the dialog has not been shown. The
 		// list must be long enough or it throws.
-		if (showMapState[int.Parse(level[0]) + 5].Equals("0") && NPCDialog.instance != null) {
+		if (dialogFlags[int.Parse(level[0]) + 5].Equals("0") && NPCDialog.instance != null) {
 			NPCDialog.level = int.Parse(level[0]) + 6;
 			NPCDialog.isDialog = true;
 			TotalManager.GAMESTATE = GameState.Guide;

@@ -55,22 +55,22 @@ public class ProduceNewBoss : ProduceBoss
         TextAsset bossEventFile = Resources.Load("XmlData/Enemy/bossEvent" + level[0]) as TextAsset;
         XmlDocument documentBossFile = new XmlDocument();
         documentBossFile.LoadXml(bossEventFile.ToString());
-        XmlNode timeFileNode = documentBossFile.SelectSingleNode("XmlInfo");
+        XmlNode rootNode = documentBossFile.SelectSingleNode("XmlInfo");
 
-        for (int i = 0; i != timeFileNode.ChildNodes.Count; ++i)
+        for (int i = 0; i != rootNode.ChildNodes.Count; ++i)
         {
-            XmlNode tempNode = timeFileNode.ChildNodes[i];
+            XmlNode eventData = rootNode.ChildNodes[i];
             // Child nodes are found by position through BossListChildNodes, so element order in
             // the XML must match that enum.
-            string[] temp_start = tempNode.ChildNodes[(int)(BossListChildNodes.Starting)].InnerText.Split(',');
-            string[] temp_type = tempNode.ChildNodes[(int)(BossListChildNodes.Type)].InnerText.Split(',');
+            string[] temp_start = eventData.ChildNodes[(int)(BossListChildNodes.Starting)].InnerText.Split(',');
+            string[] temp_type = eventData.ChildNodes[(int)(BossListChildNodes.Type)].InnerText.Split(',');
             ProduceBoss.BossEvent currentBossSetUp = AddEvent(null,
                                                               GetBossState(temp_type[0]),
-                                                              tempNode.ChildNodes[(int)(BossListChildNodes.AddblackSkin)].InnerText,
+                                                              eventData.ChildNodes[(int)(BossListChildNodes.AddblackSkin)].InnerText,
                                                               int.Parse(temp_start[0]),
-                                                              bool.Parse(tempNode.ChildNodes[(int)(BossListChildNodes.Amass)].InnerText),
-                                                              bool.Parse(tempNode.ChildNodes[(int)(BossListChildNodes.SwitchCamera)].InnerText),
-                                                              GetEndCondition(tempNode.ChildNodes[(int)(BossListChildNodes.EndCondition)].InnerText));
+                                                              bool.Parse(eventData.ChildNodes[(int)(BossListChildNodes.Amass)].InnerText),
+                                                              bool.Parse(eventData.ChildNodes[(int)(BossListChildNodes.SwitchCamera)].InnerText),
+                                                              GetEndCondition(eventData.ChildNodes[(int)(BossListChildNodes.EndCondition)].InnerText));
 
             // An optional second value in Starting sets startBlood, for example "0,500".
             if (temp_start.Length > 1)
