@@ -56,7 +56,7 @@ public class Push : MonoBehaviour {	//系统推送武器脚本
 		weapon = weaponnum[UnityEngine.Random.Range(0,weaponnum.Count)];
 		money = ReaderResourcesData.weapondata[weapon].Price;
 		money_type = ReaderResourcesData.weapondata[weapon].PriceType;
-		texture.mainTexture = Resources.Load("Prefabs_Ui/WeaponTexture/"+Loading.textureName[(int)LookAndBug.DescribeNum[weapon]]) as Texture;
+		texture.mainTexture = Resources.Load("Prefabs_Ui/WeaponTexture/"+Loading.textureName[LookAndBug.DescribeNum[weapon]]) as Texture;
 		
 		//weapon = 的部分武器武器索引描述不能对应武器描述索引，所以是LookAndBug.DescribeNum[weapon]
 		
@@ -68,7 +68,7 @@ public class Push : MonoBehaviour {	//系统推送武器脚本
 		string str = ReaderSkillData.skill_date.skillIntroduce[18+LookAndBug.DescribeNum[weapon]];
 		str = toMultiLine(str,12);
 		transform.FindChild("WeaponDescribe").GetComponent<UILabel>().text = str;
-		transform.FindChild("WeaponName").GetComponent<UILabel>().text= weaponname[(int)LookAndBug.DescribeNum[weapon]];
+		transform.FindChild("WeaponName").GetComponent<UILabel>().text= weaponname[LookAndBug.DescribeNum[weapon]];
 		// Type 1 is paid in diamonds (see BuyWeapon), so both price icons change.
 		if(money_type == 1)
 		{

@@ -218,32 +218,32 @@ public class RandomMechine : MonoBehaviour {
 	/// </param>
 	public SurpriseSimple GetCurrectSurprise(int _wave, int currectWaveCount, int totalWaveCount)
 	{
-		SurpriseSimple temp = null;
+		SurpriseSimple surprise = null;
 		// Lists stay paired by index. A count mismatch disables surprises for the level.
 		if (surpriseWave.Count == surpriseList.Count)
 		{
-			for(int i = 0; i < surpriseWave.Count && temp == null; i++)
+			for(int i = 0; i < surpriseWave.Count && surprise == null; i++)
 			{
 				if (surpriseWave[i] <= _wave)
 				{
 					int random = UnityEngine.Random.Range(0, 1000000);
 					// The chance per eligible entry depends on progress: 5% in the first third,
 					// 10% in the middle, 5% after.
-					float tempf = (float)currectWaveCount / (float)totalWaveCount;
-					if(tempf <= 0.33333f)
+					float progress = (float)currectWaveCount / totalWaveCount;
+					if(progress <= 0.33333f)
 					{
 						if (random < 1000000f * proAppear[0]) 
 						{
-							temp = surpriseList[i];
+							surprise = surpriseList[i];
 							surpriseList.RemoveAt(i);
 							surpriseWave.RemoveAt(i);
 						}
 					}
-					else if(tempf > 0.33333f && tempf <= 0.66666f)
+					else if(progress > 0.33333f && progress <= 0.66666f)
 					{
 						if (random < 1000000f * proAppear[1]) 
 						{
-							temp = surpriseList[i];
+							surprise = surpriseList[i];
 							surpriseList.RemoveAt(i);
 							surpriseWave.RemoveAt(i);
 						}
@@ -252,7 +252,7 @@ public class RandomMechine : MonoBehaviour {
 					{
 						if (random < 1000000f * proAppear[2]) 
 						{
-							temp = surpriseList[i];
+							surprise = surpriseList[i];
 							surpriseList.RemoveAt(i);
 							surpriseWave.RemoveAt(i);
 						}
@@ -260,6 +260,6 @@ public class RandomMechine : MonoBehaviour {
 				}
 			}
 		}
-		return temp;
+		return surprise;
 	}
 }

@@ -24,8 +24,7 @@ public class ShowBossBlood : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float scale = (float)boss.attributes.health / boss.healthMax;
-        blood.fillAmount = scale;
+        blood.fillAmount = (float)boss.attributes.health / boss.healthMax;
 
         // Tips opened for an event close when that event ends.
         if(tipsEvent != null && tipsEvent.isEnd)

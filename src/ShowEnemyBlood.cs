@@ -65,7 +65,7 @@ public class ShowEnemyBlood : MonoBehaviour
         {
             Vector3 currentScale = scale;
             // e.g. 30 of 120 health leaves the fill at a quarter of its full length.
-            currentScale.y *= (float)enemy.attributes.health / (float)enemy.healthMax;
+            currentScale.y *= (float)enemy.attributes.health / enemy.healthMax;
             showBlood[0].transform.localScale = currentScale;
         }
         if (enemy.attributes.health > 0)
