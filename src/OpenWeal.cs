@@ -35,13 +35,13 @@ public class OpenWeal : MonoBehaviour
 	{
 		// Integer percentage of base health left. Anything at 50% or below pays 1.
 		int t_rate = Defense.instanse.health*100/Defense.instanse.healthMax;
-		int t_i = GameData.GetInt("LuckyTime");
+		int luckyTime = GameData.GetInt("LuckyTime");
 		if(t_rate >95)
-			return diamond_sss[t_i-1];
+			return diamond_sss[luckyTime-1];
 		else if(t_rate >80)
-			return diamond_ss[t_i-1];
+			return diamond_ss[luckyTime-1];
 		else if(t_rate>50)
-			return diamond_s[t_i-1];
+			return diamond_s[luckyTime-1];
 		else
 			return 1;
 

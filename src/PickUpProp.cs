@@ -10,20 +10,20 @@ public class PickUpProp : MonoBehaviour {
     void Start () {
         // The weights add up to 100 and p is in 0..99. For example p=50: 50-15=35, 35-30=5,
         // 5-30=-25, so i=2 and the name is "11".
-        int[] random = new int[] {15,30,30,25};
+        int[] weights = new int[] {15,30,30,25};
         //品质弥补
-        string[] name = new string[] { "15", "10", "11", "14" };
+        string[] names = new string[] { "15", "10", "11", "14" };
 
         int p = UnityEngine.Random.Range(0,100);
 
         int i = 0;
-        for ( ; i != random.Length ; ++i) {
-            p -= random[i];
+        for ( ; i != weights.Length ; ++i) {
+            p -= weights[i];
 
             if (p < 0)
                 break;
         }
-        surprise.name = name[i];
+        surprise.name = names[i];
 
         //新手教程应该出AKm
         if (GameData.GetInt("BigLevel") == 1) {

@@ -70,9 +70,9 @@ public class RPGBullet : MonoBehaviour {
 
     private void DamageRPG() {
         for (int i = 0; i < ProduceEnemy.enemyArray.Count; i++) {
-            Vector3 posIndex = thisTransform.position;
+            Vector3 posBullet = thisTransform.position;
             Vector3 posEnemy = ProduceEnemy.enemyArray[i].transform.position;
-            float dis = Vector3.Distance(posIndex, posEnemy);
+            float dis = Vector3.Distance(posBullet, posEnemy);
 
             if (dis <= DamageRangeRPG && ProduceEnemy.enemyArray[i].hitDamage != null) {
                 if (bullet.isCrit) {
@@ -85,9 +85,9 @@ public class RPGBullet : MonoBehaviour {
         }
 
         for (int i = 0; i < ProduceEnemy.enemyWeapon.Count; i++) {
-            Vector3 posIndex = transform.position;
+            Vector3 posBullet = transform.position;
             Vector3 posEnemy = ProduceEnemy.enemyWeapon[i].transform.position;
-            float dis = Vector3.Distance(posIndex, posEnemy);
+            float dis = Vector3.Distance(posBullet, posEnemy);
 
             if (dis <= DamageRangeRPG) {
                 ProduceEnemy.enemyWeapon[i].HitWeapon(1);

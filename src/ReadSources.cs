@@ -70,16 +70,15 @@ public class ReadSources : MonoBehaviour {
 		doc.Load(xmlName);
 		XmlNode root = doc.SelectSingleNode("XmlInfo");
 
-		foreach(XmlElement i in root.ChildNodes)
+		foreach(XmlElement element in root.ChildNodes)
 		{
 		
-			if(i.GetAttribute("name")==_objectName)
+			if(element.GetAttribute("name")==_objectName)
 			{
 					_objectInfo.elementName = _objectName;
-					_objectInfo.elementPath = i.GetAttribute("path");
+					_objectInfo.elementPath = element.GetAttribute("path");
 
-					string a =i.GetAttribute("type");
-				switch(a)
+				switch(element.GetAttribute("type"))
 					{
 					
 					case ".prefab":

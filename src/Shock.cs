@@ -45,9 +45,9 @@ public class Shock : MonoBehaviour {
             }
         }
         // No idle effect was found, so the pool grows by one.
-        GameObject lo = Instantiate(effect, e_pos, effect.transform.rotation) as GameObject;
-        list.Add(lo);
-        StartCoroutine(CloseEffect(lo, t_time));
+        GameObject newEffect = Instantiate(effect, e_pos, effect.transform.rotation) as GameObject;
+        list.Add(newEffect);
+        StartCoroutine(CloseEffect(newEffect, t_time));
         
     }
     /// <summary>

@@ -43,9 +43,9 @@ public class ShooterEnemy : BaseEnemy
         // The grenade leaves the hand at 37% of the attack animation, once per loop.
         if (!is_attack && animation["attack"].time >= 0.37f * animation["attack"].length)
         {
-            GameObject obj = Instantiate(grenade, hand.position, hand.rotation) as GameObject;
-            obj.AddComponent<ShooterBomb>();
-            obj.GetComponent<ShooterBomb>().damage = attributes.damage;
+            GameObject bomb = Instantiate(grenade, hand.position, hand.rotation) as GameObject;
+            bomb.AddComponent<ShooterBomb>();
+            bomb.GetComponent<ShooterBomb>().damage = attributes.damage;
             is_attack = true;
         }
         // Rewinding the clip and clearing the flag allows the next throw.

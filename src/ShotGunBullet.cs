@@ -57,7 +57,7 @@ public class ShotGunBullet : MonoBehaviour {
     /// 霰弹枪伤害
     /// </summary>
     private void DamageShotGun() {
-        Vector3 posIndex = Vector3.zero;
+        Vector3 posEnemy = Vector3.zero;
         float radius = 0f;
 
         // The array needs at least three children. Children 1 and 0 mark the cone's edges and
@@ -73,10 +73,10 @@ public class ShotGunBullet : MonoBehaviour {
         rightPos = childBaseBullet[0].transform.position + new Vector3(1.2f * v4.x, 0.0f, 1.2f * v4.y);
 
         for (int i = 0; i < ProduceEnemy.enemyArray.Count; i++) {
-            posIndex = ProduceEnemy.enemyArray[i].transform.position;
+            posEnemy = ProduceEnemy.enemyArray[i].transform.position;
 
             radius = 1.0f + Vector3.Distance(childBaseBullet[2].transform.position, firePoint);
-            if (MathTool.PointInSector(posIndex, firePoint, leftPos, rightPos, radius)
+            if (MathTool.PointInSector(posEnemy, firePoint, leftPos, rightPos, radius)
                 && ProduceEnemy.enemyArray[i].hitDamage != null) {
                 if (GetComponent<BaseBullet>().isDizzy) {
                     ProduceEnemy.enemyArray[i].OnShock();
@@ -92,10 +92,10 @@ public class ShotGunBullet : MonoBehaviour {
 
         // Enemy weapons use the unwidened edges and a 0.5 margin instead of 1.0.
         for (int i = 0; i < ProduceEnemy.enemyWeapon.Count; i++) {
-            posIndex = ProduceEnemy.enemyWeapon[i].transform.position;
+            posEnemy = ProduceEnemy.enemyWeapon[i].transform.position;
 
             radius = 0.5f + Vector3.Distance(childBaseBullet[2].transform.position, firePoint);
-            if (MathTool.PointInSector(posIndex, firePoint, childBaseBullet[1].transform.position, childBaseBullet[0].transform.position, radius)) {
+            if (MathTool.PointInSector(posEnemy, firePoint, childBaseBullet[1].transform.position, childBaseBullet[0].transform.position, radius)) {
                 ProduceEnemy.enemyWeapon[i].HitWeapon(1);
             }
         }
