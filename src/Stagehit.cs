@@ -26,7 +26,7 @@ public class Stagehit : MonoBehaviour {
 			// t runs from 1 at the centre to 0 at 170 units away. For example, x=85 at scale 1
 			// gives t=0.5 and a size of 326x183.6. Full size is 380.8x214.2, which is 1.4 times
 			// the base.
-			float t=(float)(1-(int)(Mathf.Abs(v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			// t reaches exactly 1 only when the truncated offset is 0, meaning within 1 unit of
 			// the stop.

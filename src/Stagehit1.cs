@@ -29,7 +29,7 @@ public class Stagehit1 : MonoBehaviour {
 		{
 			// Distance from stop 340 is truncated to whole units before the division. For example,
 			// at scale 1 with x=255, t is 0.5.
-			float t=(float)(1-(int)(Mathf.Abs(340*scale-v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(340*scale-v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;

@@ -29,7 +29,7 @@ public class Stagehit2 : MonoBehaviour {
 		{
 			// Offset of 0 from 680 gives t=1 and enables the click. An offset of 170 gives t=0 and
 			// the base size 272x153.
-			float t=(float)(1-(int)(Mathf.Abs(680*scale-v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(680*scale-v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;

@@ -29,7 +29,7 @@ public class Stagehit3 : MonoBehaviour {
 		{
 			// For example, at scale 1 with x=1105, the offset is 85, so t is 0.5 and the card is
 			// half enlarged.
-			float t=(float)(1-(int)(Mathf.Abs(1020*scale-v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(1020*scale-v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;

@@ -29,7 +29,7 @@ public class Stagehit4 : MonoBehaviour {
 		{
 			// For example, at scale 1 with x=1360, the offset is 0, so t is 1, the card is at full
 			// size and it is clickable.
-			float t=(float)(1-(int)(Mathf.Abs(1360*scale-v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(1360*scale-v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;

@@ -29,7 +29,7 @@ public class Stagehit5 : MonoBehaviour {
 		{
 			// The strip is clamped at 1700, so the range above it is never reached. t follows the
 			// offset below 1700.
-			float t=(float)(1-(int)(Mathf.Abs(1700*scale-v.x))/(170*scale));
+			float t=1-(int)(Mathf.Abs(1700*scale-v.x))/(170*scale);
 			transform.localScale=new Vector3(272+108.8f*t,153+61.2f*t,1);
 			if(t==1)
 				tiaozhuan=true;

@@ -19,7 +19,7 @@ public class UIChange : MonoBehaviour {
     /// Per-axis factors used throughout this class: x is multiplied by 1/4 = 0.25 and y by 0.8/2.7
     /// ≈ 0.296. For example, a position of (400, 270) becomes (100, 80).
     /// </summary>
-    Vector3 T_Scale = new Vector3((float)1 / (float)4F, (float)0.8F / (float)2.7F, 1);
+    Vector3 T_Scale = new Vector3(1f / 4F, 0.8F / 2.7F, 1);
     private void Start() {
 
 
