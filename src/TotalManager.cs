@@ -158,7 +158,7 @@ public class TotalManager : MonoBehaviour
 			}
 		}
 		
-		gunSpr = GameObject.Find("CurrentGun").GetComponent<UITexture>() as UITexture;
+		gunSpr = GameObject.Find("CurrentGun").GetComponent<UITexture>();
 		weapon = Instantiate (weaponDeafult, towerPosition.position, weaponDeafult.transform.rotation) as GameObject;
 		bottomOb = Resources.Load("Prefabs_Avatar/dizuo")as GameObject;
 		
@@ -230,14 +230,14 @@ public class TotalManager : MonoBehaviour
 	{
 		BillListener.Instance.CallUmeng("Use_bingshuang");
 		// The freeze skill's cooldown pause is lifted after the stored frost time.
-		skillTwo aala = FindObjectOfType(typeof(skillTwo)) as skillTwo;
-		if(aala != null)
+		skillTwo freezeSkill = FindObjectOfType(typeof(skillTwo)) as skillTwo;
+		if(freezeSkill != null)
 		{
-			aala.Invoke("ResetSkill",GameData.GetFloat("frost_time"));	
+			freezeSkill.Invoke("ResetSkill",GameData.GetFloat("frost_time"));	
 		}
-		foreach(BaseEnemy bas in ProduceEnemy.enemyArray)
+		foreach(BaseEnemy enemy in ProduceEnemy.enemyArray)
 		{
-			bas.Frozen();
+			enemy.Frozen();
 		}
 	}
 	#endregion
@@ -298,16 +298,16 @@ public class TotalManager : MonoBehaviour
 	public void LeftChangeWeapon()
 	{
 		 
-		 int weapon;
+		 int weaponId;
 		// Steps left through the five slots with wrap-around, skipping slots holding -1.
 		barIndex --;
 		if(barIndex < 0)
 			barIndex = 4;
-		weapon = GameData.GetInt("BarEquip" + barIndex.ToString());
+		weaponId = GameData.GetInt("BarEquip" + barIndex.ToString());
 					
-		if(weapon > -1)
+		if(weaponId > -1)
 		{
-			ChangeWeapon(weapon);
+			ChangeWeapon(weaponId);
 		}
 		else
 		{
@@ -320,15 +320,15 @@ public class TotalManager : MonoBehaviour
 	public void RightChangeWeapon()
 	{
 		
-		int weapon;
+		int weaponId;
 		// Mirror of LeftChangeWeapon, wrapping from slot 4 to slot 0.
 		barIndex ++;
 		if(barIndex > 4)
 			barIndex = 0;
-		weapon = GameData.GetInt("BarEquip" + barIndex.ToString());
-		if(weapon > -1)
+		weaponId = GameData.GetInt("BarEquip" + barIndex.ToString());
+		if(weaponId > -1)
 		{
-			ChangeWeapon(weapon);
+			ChangeWeapon(weaponId);
 		}
 		else
 		{
@@ -393,15 +393,15 @@ public class TotalManager : MonoBehaviour
 	/// </summary>
 	public static int ReMilitery()
 	{
-		int a = 0;
+		int count = 0;
 		for (int i = 0; i < 40; i++)
 		{
 			if (GameData.GetInt("Military_" + (i + 1).ToString("D2")) == 1)
 			{
-				a++;
+				count++;
 			}
 		}
-		return a;
+		return count;
 	}
 	
 	#region Prop
@@ -486,7 +486,7 @@ public class TotalManager : MonoBehaviour
 			label.alpha = 1;
 			label.transform.localPosition = new Vector3(480, -80, 0);
 			// Slides the label from x 480 to x -600 over 8 seconds.
-			UITweener winTweener = TweenPosition.Begin (label.gameObject, 8.0f, new Vector3(-600, -80, 0));
+			TweenPosition.Begin (label.gameObject, 8.0f, new Vector3(-600, -80, 0));
 		}
 	}
 	
@@ -498,8 +498,8 @@ public class TotalManager : MonoBehaviour
 		label.transform.localPosition = new Vector3(175, -80, 0);
 		// Pulses alpha between 1 and 0.25 every 0.3 seconds until CloseMessage disables the
 		// tweens.
-		UITweener winTweener = TweenAlpha.Begin(label.gameObject, 0.3f, 0.25f);
-		winTweener.style = UITweener.Style.PingPong;
+		UITweener tween = TweenAlpha.Begin(label.gameObject, 0.3f, 0.25f);
+		tween.style = UITweener.Style.PingPong;
 	}
 	
 	public void CloseMessage()
