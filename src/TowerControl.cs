@@ -63,7 +63,7 @@ public class TowerControl : MonoBehaviour
     private GameObject fireStartEff;
     private GameObject fireStartEff1;
     private GameObject fireStartEff2;
-    private GameObject tempObject;//用以播放武器开火特效
+    private GameObject fireEffectPrefab;//用以播放武器开火特效
     private GameObject temp1;
     private GameObject temp2;
 
@@ -298,14 +298,14 @@ public class TowerControl : MonoBehaviour
             NGUITools.PlaySound(Resources.Load("Audio/Sound/" + TotalManager.ShotAudioName[weaponID]) as AudioClip, volume);
 
             //在发射点播放子弹出膛后的特效
-            tempObject = Resources.Load("Prefabs_Effect/Effect_Bullet/" + TotalManager.ShotEffectName[weaponID]) as GameObject;
-            if (tempObject == null)
+            fireEffectPrefab = Resources.Load("Prefabs_Effect/Effect_Bullet/" + TotalManager.ShotEffectName[weaponID]) as GameObject;
+            if (fireEffectPrefab == null)
             {
                 Debug.Log("the effect is empty");
             }
             else
             {
-                fireStartEff = Instantiate(tempObject, bulletPos.position, gunUp.rotation)as GameObject;
+                fireStartEff = Instantiate(fireEffectPrefab, bulletPos.position, gunUp.rotation)as GameObject;
                 if(weaponID == 10)//双管大炮
                 {
                     fireStartEff1 = Instantiate(Resources.Load("Prefabs_Effect/Effect_Bullet/" + TotalManager.ShotEffectName[weaponID]),
@@ -369,8 +369,8 @@ public class TowerControl : MonoBehaviour
                 Debug.Log("the bullet is empty: please set a value for the g_Bllet.");
             }
             // This runs even when g_Bullet is null; the check above only logs.
-            GameObject temp = Instantiate(g_Bullet, bulletPos.position, bulletPos.rotation) as GameObject;
-            bulletAttrubutes = temp.GetComponent<BaseBullet>();
+            GameObject bullet = Instantiate(g_Bullet, bulletPos.position, bulletPos.rotation) as GameObject;
+            bulletAttrubutes = bullet.GetComponent<BaseBullet>();
             //设置子弹伤害等属性
             bulletAttrubutes.weaponTypeIndex = (int)weaponVar;
             /*平衡性修改 武器伤害加成*/
@@ -382,7 +382,7 @@ public class TowerControl : MonoBehaviour
 
             // Only weapon type 1 gets a random sideways spread, up to plus or minus offset times
             // the right vector.
-            if(bulletAttrubutes.weaponTypeIndex == 1)
+            if(bulletAttrubutes.weaponTypeIndex == (int)weaponVariety.CONTINUE)
                 //触屏扰动，子弹方向随机偏移
             {
                 bulletAttrubutes.moveDirection = bulletPos.forward + Random.Range(-offset, offset) * bulletPos.right;
@@ -402,16 +402,16 @@ public class TowerControl : MonoBehaviour
             {
                 // One of the first three UMPMat materials is picked at random, so the array needs
                 // at least three.
-                temp.transform.GetChild(0).renderer.material = UMPMat[Random.Range(0,3)];
+                bullet.transform.GetChild(0).renderer.material = UMPMat[Random.Range(0,3)];
             }
             //添加魔法属性
-            EnchantingControl enchatingControl = GetComponent<EnchantingControl>();
-            if (enchatingControl != null)
+            EnchantingControl enchantingControl = GetComponent<EnchantingControl>();
+            if (enchantingControl != null)
             {
-                BulletCheck[] bulletChecks = temp.GetComponentsInChildren<BulletCheck>();
-                foreach (BulletCheck bucletCheck in bulletChecks)
+                BulletCheck[] bulletChecks = bullet.GetComponentsInChildren<BulletCheck>();
+                foreach (BulletCheck bulletCheck in bulletChecks)
                 {
-                    enchatingControl.RandomEnchanting(bucletCheck.gameObject);
+                    enchantingControl.RandomEnchanting(bulletCheck.gameObject);
                 }
             }
 
@@ -420,7 +420,7 @@ public class TowerControl : MonoBehaviour
             if (Pro < dizzyProbability + GameData.GetFloat("stun_rate"))
             {
                 bulletAttrubutes.isDizzy = true;
-                temp.GetComponent<BaseBullet>().isDizzy = true;
+                bullet.GetComponent<BaseBullet>().isDizzy = true;
             }
             Pro = Random.Range(0f, 1f);
             if (Pro < strikeProbability)
@@ -435,11 +435,11 @@ public class TowerControl : MonoBehaviour
             //霰弹枪增加子弹
             if (weaponVar == weaponVariety.RANGE)
             {
-                temp.GetComponent<ShotGunBullet>().SetChild();
+                bullet.GetComponent<ShotGunBullet>().SetChild();
             }
             //武器在它的冷却时间后获得开火几率
             fireTime = fireInterval;
-            temp = null;
+            bullet = null;
             bulletAttrubutes = null;
         }
     }
