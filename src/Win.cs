@@ -268,8 +268,8 @@ public class Win : MonoBehaviour, DoTask {
     /// </summary>
     public void doTask(int n) {
         if (n == 0) {
-            int temp = StageIndex();
-            GameData.SetInt("Level_S"+temp.ToString(), GameData.GetInt("Level_S" + temp.ToString())+1);
+            int stage = StageIndex();
+            GameData.SetInt("Level_S"+stage.ToString(), GameData.GetInt("Level_S" + stage.ToString())+1);
             int one_level_num = 0;
             for (int i = 1; i <= 36; i++) {
                 if (GameData.GetInt("Level_S" + i) > 0) {
@@ -292,8 +292,8 @@ public class Win : MonoBehaviour, DoTask {
 
         if (n == 1) {
 
-            int temp = StageIndex();
-            GameData.SetInt("Level_SS"+temp.ToString(), GameData.GetInt("Level_SS" + temp.ToString())+1);
+            int stage = StageIndex();
+            GameData.SetInt("Level_SS"+stage.ToString(), GameData.GetInt("Level_SS" + stage.ToString())+1);
             int one_level_num = 0;
             for (int i = 1; i <= 36; i++)
             {

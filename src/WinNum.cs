@@ -65,7 +65,7 @@ public class WinNum : MonoBehaviour, DoTask {
        
         int oldGold = GameData.GetInt("gold");
         coin = TotalManager.zombieCoin + militaryAward;
-        int growNum = 0;
+        int grade = 0;
         if (score >= 95)
         {
             // For example, 200 kill coins, a rank bonus of 96 and the top grade (100%) give 200 +
@@ -73,10 +73,10 @@ public class WinNum : MonoBehaviour, DoTask {
             coin = TotalManager.zombieCoin + militaryAward + (int)(TotalManager.zombieCoin * scorePercent[6]);
             Gold.text = coin.ToString();
             
-            int temp = Win.StageIndex();
+            int stage = Win.StageIndex();
             // A gem is given while this stage's top-grade count is at most 1. Win.Start has
             // already counted the current clear.
-            if (GameData.GetInt("Level_S" + temp.ToString()) <= 1)
+            if (GameData.GetInt("Level_S" + stage.ToString()) <= 1)
             {
                 Diamond.text = "1";
                 GameData.SetInt("diamond", GameData.GetInt("diamond") + 1);
@@ -88,7 +88,7 @@ public class WinNum : MonoBehaviour, DoTask {
             // Only the bonus part is added to the saved gold here, since kill coins are left out
             // of gold_award.
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 7;
+            grade = 7;
            
         }
         else if (score < 95 && score >= 89)
@@ -97,7 +97,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 6;
+            grade = 6;
         }
         else if (score < 89 && score >= 69)
         {
@@ -105,7 +105,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 5;
+            grade = 5;
 
         }
         else if (score < 69 && score >= 49)
@@ -114,7 +114,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 4;
+            grade = 4;
         }
         else if (score < 49 && score >= 29)
         {
@@ -122,7 +122,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 3;
+            grade = 3;
         }
         else if (score < 29 && score >= 19)
         {
@@ -130,7 +130,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 2;
+            grade = 2;
         }
         else
         {
@@ -138,7 +138,7 @@ public class WinNum : MonoBehaviour, DoTask {
             Gold.text = coin.ToString();
             Diamond.text = "0";
             gold_award = coin - TotalManager.zombieCoin;
-            growNum = 1;
+            grade = 1;
 
         }
         if (gold_award != 0)
@@ -146,11 +146,11 @@ public class WinNum : MonoBehaviour, DoTask {
             doTask(0);
         }
         // Coin bucket for analytics: the total divided by 500, capped at 8.
-        int doubleGold = coin / 500;
-        string temp_name = GameData.GetInt("BigLevel") + "_" + GameData.GetInt("SmallLevel");
-        doubleGold = Mathf.Min(doubleGold, 8);
-        BillListener.Instance.CallUmengLevelGold("Level" + temp_name + "_easy_totalcions", doubleGold + "");
-        BillListener.Instance.CallUmengLevelGold("Level" + temp_name + "_easy_grade", growNum + "");
+        int goldBucket = coin / 500;
+        string levelName = GameData.GetInt("BigLevel") + "_" + GameData.GetInt("SmallLevel");
+        goldBucket = Mathf.Min(goldBucket, 8);
+        BillListener.Instance.CallUmengLevelGold("Level" + levelName + "_easy_totalcions", goldBucket + "");
+        BillListener.Instance.CallUmengLevelGold("Level" + levelName + "_easy_grade", grade + "");
         oldGold+=gold_award;
         GameData.SetInt("gold", oldGold);
         GameData.Flush();
@@ -168,10 +168,10 @@ public class WinNum : MonoBehaviour, DoTask {
      public void doTask(int n)
     {
         if (GameData.GetInt("SmallLevel") == 7) {
-            int temp = 11+GameData.GetInt("BigLevel");
-            if (GameData.GetInt("Military_"+temp) == 0)
+            int militaryId = 11+GameData.GetInt("BigLevel");
+            if (GameData.GetInt("Military_"+militaryId) == 0)
             {
-                GameData.SetInt("Military_"+temp, 1);
+                GameData.SetInt("Military_"+militaryId, 1);
             }
             if (GameData.GetInt("BigLevel") == 6 && GameData.GetInt("Military_18") == 0) {
                  GameData.SetInt("Military_18", 1);
