@@ -119,21 +119,21 @@ public class WealManage : ProduceEnemy {
 		if (game_time > 0) {
 			int pathIndex = UnityEngine.Random.Range (0, 3);
 			int rate_num = UnityEngine.Random.Range (0, 100);
-			int tempRate = new int ();
+			int enemyIndex = new int ();
 			
 			// Always spawns the zombie type at index 11, so the enemy list in the level XML needs
 			// at least 12 entries.
-			tempRate = 11;
+			enemyIndex = 11;
 			
 			//路线数组赋值
 			PathNode pathReader = PathTran [pathIndex].GetComponent<PathNode> ();
 			
 			//单个怪物数组赋值
-			GameObject goo = ManagerPool.Spawn (zombie [tempRate], pathReader.trans [0].position, pathReader.trans [0].rotation);
+			GameObject enemyObject = ManagerPool.Spawn (zombie [enemyIndex], pathReader.trans [0].position, pathReader.trans [0].rotation);
 	
-			BaseAttributes data = new BaseAttributes ((int)ProduceEnemy.EnemyData [tempRate] [1], (int)ProduceEnemy.EnemyData [tempRate] [4],
-			                                               (int)ProduceEnemy.EnemyData [tempRate] [0], ProduceEnemy.EnemyData [tempRate] [3], (int)ProduceEnemy.EnemyData [tempRate] [2]);
-			BaseEnemy ene = goo.GetComponent<BaseEnemy> ();
+			BaseAttributes data = new BaseAttributes ((int)ProduceEnemy.EnemyData [enemyIndex] [1], (int)ProduceEnemy.EnemyData [enemyIndex] [4],
+			                                               (int)ProduceEnemy.EnemyData [enemyIndex] [0], ProduceEnemy.EnemyData [enemyIndex] [3], (int)ProduceEnemy.EnemyData [enemyIndex] [2]);
+			BaseEnemy ene = enemyObject.GetComponent<BaseEnemy> ();
 			ProduceEnemy.enemyArray.Add (ene);
 			ene.attributes = data;
 			if (GameData.GetInt ("WealLevel") == 0) {
@@ -145,11 +145,11 @@ public class WealManage : ProduceEnemy {
 			}
 			// Copies positions now, so each enemy keeps the end point it was given even after the
 			// slot is reused.
-			Vector3[] tmp = new Vector3[pathReader.trans.Length];
-			for (int i = 0; i != tmp.Length; i++) {
-				tmp [i] = pathReader.trans [i].position;
+			Vector3[] path = new Vector3[pathReader.trans.Length];
+			for (int i = 0; i != path.Length; i++) {
+				path [i] = pathReader.trans [i].position;
 			}
-			ene.path = tmp;
+			ene.path = path;
 		}
 	}
 
@@ -169,9 +169,9 @@ public class WealManage : ProduceEnemy {
 		data.health = OpenWeal.EnemyHealth [GameData.GetInt ("LuckyTime") - 1];
 		// A roll from 1 to 100 picks the first threshold it does not exceed. For example, a roll
 		// of 30 passes 20, stops at 35, and gives 25 gold.
-		byte goldTmp = (byte)UnityEngine.Random.Range (1, 101);
+		byte goldRoll = (byte)UnityEngine.Random.Range (1, 101);
 		for (int i = 0; i < goldnum.Length; i++) {
-			if (goldTmp <= goldpro [i]) {
+			if (goldRoll <= goldpro [i]) {
 				data.gold = goldnum [i];
 				break;
 			}
@@ -181,15 +181,15 @@ public class WealManage : ProduceEnemy {
 
 	private void ReadLevelData (XmlNode level)
 	{
-		string[] enemyArray = level.Attributes ["enemy"].InnerXml.Split (new char[] {
+		string[] enemyNames = level.Attributes ["enemy"].InnerXml.Split (new char[] {
 			','
 		});
-		zombie = new GameObject[enemyArray.Length];
-		for (int i = 0; i != enemyArray.Length; i++) {
-			Debug.Log (enemyArray [i]);
-			zombie [i] = Resources.Load ("Prefabs_Monster/" + enemyArray [i]) as GameObject;
+		zombie = new GameObject[enemyNames.Length];
+		for (int i = 0; i != enemyNames.Length; i++) {
+			Debug.Log (enemyNames [i]);
+			zombie [i] = Resources.Load ("Prefabs_Monster/" + enemyNames [i]) as GameObject;
 			ManagerPool.AddPool (zombie [i], 1);
-			Debug.Log (enemyArray [i]);
+			Debug.Log (enemyNames [i]);
 		}
 
 		foreach (XmlNode surise in level.ChildNodes) {
