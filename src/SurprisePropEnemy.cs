@@ -133,8 +133,8 @@ public class SurprisePropEnemy : BaseEnemy {
     {
         foreach (BaseEnemy enemy in ProduceEnemy.enemyArray)
         {
-            float disance = Vector3.Distance(boomPoint, enemy.transform.position);
-            if (disance <= 2.0f && enemy.hitDamage!= null)
+            float distance = Vector3.Distance(boomPoint, enemy.transform.position);
+            if (distance <= 2.0f && enemy.hitDamage!= null)
             {
                 // Twice this enemy's own max health, applied to every enemy within 2 units.
                 enemy.hitDamage(healthMax * 2);

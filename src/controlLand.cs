@@ -16,9 +16,9 @@ public class ControlLand : MonoBehaviour {
 			GameData.SetInt("LastData",0);
 
 		DailyTaskDecide();
-		int TempTime = DateTime.Now.DayOfYear;
+		int today = DateTime.Now.DayOfYear;
 		//日期变化时重置每日任务数据
-		if(GameData.GetInt("LastData") != TempTime)
+		if(GameData.GetInt("LastData") != today)
 		{
 
 			GameData.SetInt("bLand",0);
