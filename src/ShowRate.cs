@@ -10,10 +10,10 @@ public class ShowRate : MonoBehaviour {
 		float[] Rate=new float[10];
 		float[] ReallyRate=new float[10];
 		/// <summary>
-		/// Label i reads its prefix from name[i], so label must hold at most ten entries in this
+		/// Label i reads its prefix from labelPrefix[i], so label must hold at most ten entries in this
 		/// order.
 		/// </summary>
-		string[] name={"攻击加成: ","血量增加: ","闪避几率: ","反击几率: ","开火速度: ","暴击几率: ","击晕几率: ","穿透几率: ","金币加成: ","冷却缩减: "};
+		string[] labelPrefix={"攻击加成: ","血量增加: ","闪避几率: ","反击几率: ","开火速度: ","暴击几率: ","击晕几率: ","穿透几率: ","金币加成: ","冷却缩减: "};
 		// Use this for initialization
 		void Start () {
 				for(int i=0;i<3;i++)
@@ -57,7 +57,7 @@ public class ShowRate : MonoBehaviour {
 				Debug.Log(ReallyRate[0]);
 				for(int i=0;i<label.Length;i++)
 						{
-								label[i].text=name[i]+(ReallyRate[i]*100).ToString("0")+"%";
+								label[i].text=labelPrefix[i]+(ReallyRate[i]*100).ToString("0")+"%";
 						}
 		}
 }

@@ -27,7 +27,7 @@ public class SmallLevel : MonoBehaviour {
     string key_name = string.Empty;//小关卡的键
     int key_value = 0;//小关卡分数的键值
     bool isEnter = true;//是否允许进入某个小关卡
-    int j = 0;
+    int bigLevel = 0;
     #endregion
 
     void Start()
@@ -89,11 +89,11 @@ public class SmallLevel : MonoBehaviour {
                 spriteOne_obj.SetActive(false);
             }
             #region 每张地图的第一关的选值：即解锁
-            j = GameData.GetInt("BigLevel");
+            bigLevel = GameData.GetInt("BigLevel");
             int key_value2 = GameData.GetInt("BigLevel" + GameData.GetInt("BigLevel") + "SmallLevel1");
             // While the map's first level is locked or unscored, focus is forced back to level 1
             // and marked as already clicked.
-            if (GameData.GetInt("mapLock" + j.ToString()) == 1 || key_value2 == 0)
+            if (GameData.GetInt("mapLock" + bigLevel.ToString()) == 1 || key_value2 == 0)
             {
                 spriteOne_obj.SetActive(true);
                 isClick = true;
@@ -192,7 +192,7 @@ public class SmallLevel : MonoBehaviour {
             }
             // Levels here cannot be entered while this map's lock flag is 1, so a tap only selects
             // them.
-            if (GameData.GetInt("mapLock" + j.ToString()) == 1 && small_level_ != go_button_.choiceNum)//地图第一关没有解开的情况下，其余地图均不能进入（但可点击显示）
+            if (GameData.GetInt("mapLock" + bigLevel.ToString()) == 1 && small_level_ != go_button_.choiceNum)//地图第一关没有解开的情况下，其余地图均不能进入（但可点击显示）
             {
                 isClick = false;
             }

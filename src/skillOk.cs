@@ -6,7 +6,7 @@ public class skillOk : MonoBehaviour {
 	public GameObject sprites_obj;
 	private string[] sprites = { "01", "02", "03", "04", "05", "06", "07", "08", "09", "10", "11", "12", "13" };
 	private float timeadd;
-	private int i;
+	private int spriteIndex;
 	void Start ()
 	{
 		black_sprite = GetComponent<UISprite> ();
@@ -17,16 +17,16 @@ public class skillOk : MonoBehaviour {
 			sprites_obj.SetActive (true);
 			// The sound plays only on the first frame after fill reaches 0, because both counters
 			// are still at 0 then.
-			if (i == 0 && timeadd == 0) {
+			if (spriteIndex == 0 && timeadd == 0) {
 				NGUITools.PlaySound (Resources.Load ("Audio/Sound/skillOk") as AudioClip);
 			}
 			// Steps through the 13 frames at roughly one per 0.04 seconds, then hides them until
 			// fill rises again and resets both counters.
-			if (i < 13) {
+			if (spriteIndex < 13) {
 				timeadd += Time.deltaTime;
 				if (timeadd > 0.04f) {
-					skill_name.spriteName = sprites [i];
-					i++;
+					skill_name.spriteName = sprites [spriteIndex];
+					spriteIndex++;
 					timeadd = 0;
 				}
 			} else {
@@ -34,7 +34,7 @@ public class skillOk : MonoBehaviour {
 			}
 		} else {
 			sprites_obj.SetActive (false);
-			i = 0;
+			spriteIndex = 0;
 			timeadd = 0;
 		}
 	}
