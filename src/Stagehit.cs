@@ -17,8 +17,7 @@ public class Stagehit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float localscaleX=trans.localScale.x;
-		scale=localscaleX/scaleX;
+		scale=trans.localScale.x/scaleX;
 		Vector4 v=move_.cliprange;
 
 		 if(v.x>-170*scale&&v.x<=170*scale)

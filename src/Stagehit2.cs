@@ -21,8 +21,7 @@ public class Stagehit2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float localscaleX=trans.localScale.x;
-		scale=localscaleX/scaleX;
+		scale=trans.localScale.x/scaleX;
 		Vector4 v=move_.cliprange;
 
 		if(v.x>510*scale&&v.x<=850*scale)

@@ -21,8 +21,7 @@ public class Stagehit4 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float localscaleX=trans.localScale.x;
-		scale=localscaleX/scaleX;
+		scale=trans.localScale.x/scaleX;
 		Vector4 v=move_.cliprange;
 
 		if(v.x>1190*scale&&v.x<=1530*scale)
