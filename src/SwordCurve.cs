@@ -80,8 +80,8 @@ public class SwordCurve : MonoBehaviour
         }
         Destroy(gameObject);
 		//消失位置播放特效
-		GameObject ob = Instantiate(disappearEffect,transform.position,transform.rotation) as GameObject;
-		Destroy(ob,1.5f);
+		GameObject effect = Instantiate(disappearEffect,transform.position,transform.rotation) as GameObject;
+		Destroy(effect,1.5f);
     }
     //武器消失的时候将他的脚本清除掉
     void OnDestroy()
